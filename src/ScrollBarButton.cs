@@ -1,0 +1,66 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public class ScrollBarButton : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler, IPointerExitHandler
+{
+
+    public Slider mySlider;
+    public bool AddToValue = true;
+    GameMaster gameMaster;
+
+    /// <summary>
+    /// Both directions move the value by a tenth of maxValue and clamp at the ends. Reaching 0 from
+    /// a low value needs a value above 0.9.
+    /// </summary>
+    public void OnPointerDown(PointerEventData eventData)
+    {     
+        float MaxValue = mySlider.maxValue;
+
+        if (AddToValue)
+        {
+            // Compared against the absolute value, not the ratio used in the other branch.
+            if (mySlider.value > .9)
+            {
+                if (mySlider.value / MaxValue < .1)
+                {
+                    mySlider.value = 0;                    
+                }
+                else
+                {
+                    mySlider.value -= .1f * MaxValue;                   
+                }            
+            }
+        }
+        else
+        {
+            if (mySlider.value / MaxValue > .9)
+            {
+                mySlider.value = MaxValue;             
+            }
+            else
+            {
+                mySlider.value += .1f * MaxValue;              
+            }
+        }
+
+    }
+
+    public void Awake()
+    {
+        gameMaster = FindObjectOfType<GameMaster>();
+    }
+
+    /// <summary>
+    /// Finger cursor while hovering the arrow.
+    /// </summary>
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        CursorControllerStatic.CursorToFinger();
+    }
+
+    public void OnPointerExit(PointerEventData eventData)
+    {
+        CursorControllerStatic.CursorToDefault();
+    }
+}

@@ -1,0 +1,101 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Module logic for display-only pages with nothing to grade; it just reveals or hides content.
+/// </summary>
+public class StaticDisplayLogic : MonoBehaviour, IInteractiveModuleLogic
+{
+    public List<ShowAndHide> ShowHideComponents = new List<ShowAndHide>();
+    private GameMaster gameMaster;
+    public AudioSource audioSource;
+    private IEnumerator SingleSoundCoroutine;
+    public ShowMoreGrammarReferenceVideoLinks moduleLinks;
+    public IEnumerator PlayingAudioCoroutine;
+    private SAMaster SA_Master;
+
+    public void PassGameMaster(GameMaster theGameMaster)
+    {
+        gameMaster = theGameMaster;
+    }
+
+    public void Awake()
+    {
+        SA_Master = GetComponent<SAMaster>();
+    }
+
+    /// <summary>
+    /// Throws on any call, so check buttons must not be wired to this module.
+    /// </summary>
+    public bool Check(bool isCheckPressed, bool playSound)
+    {
+        throw new System.NotSupportedException();
+    }
+
+    public bool hasShowAll()
+    {
+        if (ShowHideComponents.Count > 0)
+        {
+            return true;
+        }
+        else
+        {
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// Hides every group again and makes its button pressable and blue. Each ShowAndHide object
+    /// needs an Image and an OrangeBlueToggleButton.
+    /// </summary>
+    public void ReInstatePlayerSelections()
+    {
+        for (int i = 0; i < ShowHideComponents.Count; i++)
+        {
+            ShowHideComponents[i].Hide();
+            ShowHideComponents[i].gameObject.GetComponent<Image>().raycastTarget = true;
+            ShowHideComponents[i].gameObject.GetComponent<OrangeBlueToggleButton>().SetButtonColorToBlue(); 
+        }
+    }
+
+    public Modules ReturnModuleType()
+    {
+        return Modules.StaticDisplay;
+    }
+
+    /// <summary>
+    /// Throws on any call, like Check.
+    /// </summary>
+    public bool ShouldCheckReActivate()
+    {
+        throw new System.NotSupportedException();
+    }
+
+    /// <summary>
+    /// Shows all groups and stops their buttons taking clicks, so they stay shown until the
+    /// selections are reinstated. The argument is ignored.
+    /// </summary>
+    public void ShowAll(bool isShowAllPressed)
+    {
+        for (int i = 0; i < ShowHideComponents.Count; i++)
+        {
+            ShowHideComponents[i].Show();
+            ShowHideComponents[i].gameObject.GetComponent<Image>().raycastTarget = false;
+            ShowHideComponents[i].gameObject.GetComponent<OrangeBlueToggleButton>().SetButtonColorToOrange();
+        }
+    }
+
+    /// <summary>
+    /// Stops rather than pauses, so playback restarts from the beginning.
+    /// </summary>
+    public void SecondarySoundWantsMainTrackToPause() 
+    {
+        audioSource.Stop();
+    }
+
+    public void TasksToStopWhenSceneUnloads()
+    {
+    }
+}
