@@ -18,7 +18,7 @@ public class ChangeTheCursorWhenExitingTheWhiteboardPanel : MonoBehaviour, IPoin
     {
         // Pen mode is left out, so with the pen selected leaving the panel keeps the system
         // cursor.
-        if (whiteboardInteraction.whiteboardCursor != WhiteboardInteraction.WhiteboardCursor.pen)
+        if (whiteboardInteraction.whiteboardCursor != WhiteboardCursors.pen)
         {
             whiteboardInteraction.ChangeTheCursor();
         }

@@ -39,7 +39,7 @@ public class DraggableDrawingText : MonoBehaviour,IPointerDownHandler, IPointerE
             whiteboardInteraction.OpenPanel(2, true);
             whiteboardInteraction.DeselectTheLastButtonSelection();
         }
-        else if (gameMaster.VisibleWindow == VisibleWindows.None)
+        else if (gameMaster.VisibleWindow == VisibleWindows.Module)
         {
             whiteboardInteraction.DeselectTheMouseButton();
             gameMaster.VisibleWindow = VisibleWindows.Painting;
@@ -86,7 +86,7 @@ public class DraggableDrawingText : MonoBehaviour,IPointerDownHandler, IPointerE
         if (gameMaster.VisibleWindow == VisibleWindows.Painting)
         {
             myLastState = LastStateHand.inside;
-            if (whiteboardInteraction.whiteboardCursor == WhiteboardCursors.normal)
+            if (whiteboardInteraction.whiteboardCursor == WhiteboardCursors.mouse)
             {
 
                 CursorControllerStatic.CursorToDefault();

@@ -39,7 +39,7 @@ public class DraggableHidePanel : MonoBehaviour, IPointerDownHandler, IPointerEn
             whiteboardInteraction.ActivateTheDrawingAreas();
             
         }
-        else if (gameMaster.VisibleWindow == VisibleWindows.None)
+        else if (gameMaster.VisibleWindow == VisibleWindows.Module)
         {
             whiteboardInteraction.DeselectTheMouseButton();
             whiteboardInteraction.DeselectAll();
@@ -89,7 +89,7 @@ public class DraggableHidePanel : MonoBehaviour, IPointerDownHandler, IPointerEn
         if (gameMaster.VisibleWindow == VisibleWindows.Painting)
         {
             myLastState = LastStateHand.inside;
-            if (whiteboardInteraction.whiteboardCursor == WhiteboardCursors.normal)
+            if (whiteboardInteraction.whiteboardCursor == WhiteboardCursors.mouse)
             {
 
                 CursorControllerStatic.CursorToDefault();

@@ -749,7 +749,7 @@ public class GameMaster : MonoBehaviour
 
                 // Grammar reference and contents pages lose the up button when their scene path
                 // has four '/' separators, as in "Assets/Scenes/Book/Unit/Page.unity".
-                if (pageManager.gameObject.scene.path.CountCharsInPath('/') == 4)
+                if (MyGameUtilities.CountCharsInPath(pageManager.gameObject.scene.path, '/') == 4)
                 {
                     DisableButton(goUpButton);
                 }

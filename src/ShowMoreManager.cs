@@ -12,7 +12,7 @@ public class ShowMoreManager : MonoBehaviour
     public List<RawImage> rawImage = new List<RawImage>();
     public Scrollbar myScrollbar;
     public RectTransform ShowMore_Container;
-    private Texture[] showMoreImages;
+    protected Texture[] showMoreImages;
     private float totalImageHeight;
 
     public void InstantiateCanvas()
@@ -38,7 +38,7 @@ public class ShowMoreManager : MonoBehaviour
     /// Uses rawImage slots in order and allows at most 5 images; more than the slots present throws
     /// an index error.
     /// </summary>
-    private void ApplyShowMoreImages()
+    protected void ApplyShowMoreImages()
     {
         float currentScrollbarValue = myScrollbar.value;
         totalImageHeight = 0;

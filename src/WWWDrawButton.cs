@@ -38,7 +38,7 @@ public class WWWDrawButton : MonoBehaviour, IPointerDownHandler, IPointerExitHan
 
     public void OnPointerDown(PointerEventData eventData)
     {
-        if (gameMaster.VisibleWindow == VisibleWindows.Play)
+        if (gameMaster.VisibleWindow == VisibleWindows.Module)
         {
             WebAddressURL = UnityWebRequest.EscapeURL(WebAddressString);
             Application.OpenURL("https://" + WebAddressURL);
@@ -75,7 +75,7 @@ public class WWWDrawButton : MonoBehaviour, IPointerDownHandler, IPointerExitHan
 
     public void OnPointerEnter(PointerEventData eventData)
     {
-        if (gameMaster.VisibleWindow == VisibleWindows.Play)
+        if (gameMaster.VisibleWindow == VisibleWindows.Module)
         {
             CursorControllerStatic.CursorToFinger();
 
@@ -98,7 +98,7 @@ public class WWWDrawButton : MonoBehaviour, IPointerDownHandler, IPointerExitHan
     /// </summary>
     public void OnPointerExit(PointerEventData eventData)
     {
-        if (gameMaster.VisibleWindow == VisibleWindows.Play)
+        if (gameMaster.VisibleWindow == VisibleWindows.Module)
         {
             transform.localScale = Vector3.one;
 

@@ -1,0 +1,82 @@
+// Stand-in for UnityEngine.UI.ILayoutElement, ContentSizeFitter and LayoutRebuilder (Unity is not available here): a fitter sizes its rect to the preferred size of the layout elements on its object (e.g. a text), at the end of each frame or at once through ForceRebuildLayoutImmediate.
+using System.Collections;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    // The part of Unity's interface the stand-in reads (texts report their laid-out size).
+    public interface ILayoutElement
+    {
+        float preferredWidth { get; }
+        float preferredHeight { get; }
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public class ContentSizeFitter : UIBehaviour
+    {
+        public enum FitMode { Unconstrained, PreferredSize }
+
+        [SerializeField] FitMode m_HorizontalFit, m_VerticalFit;
+        public FitMode horizontalFit { get => m_HorizontalFit; set => m_HorizontalFit = value; }
+        public FitMode verticalFit { get => m_VerticalFit; set => m_VerticalFit = value; }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            StartCoroutine(FitEveryFrame());
+        }
+
+        // Unity lays out dirty rects after LateUpdate; fitting every frame there gives the same sizes.
+        IEnumerator FitEveryFrame()
+        {
+            while (true)
+            {
+                yield return new WaitForEndOfFrame();
+                if (isActiveAndEnabled) Fit();
+            }
+        }
+
+        internal void Fit()
+        {
+            RectTransform rt = (RectTransform)transform;
+            if (m_HorizontalFit == FitMode.PreferredSize) SetSize(rt, 0, Preferred(0));
+            if (m_VerticalFit == FitMode.PreferredSize) SetSize(rt, 1, Preferred(1));
+        }
+
+        float Preferred(int axis)
+        {
+            float size = 0;
+            foreach (ILayoutElement e in GetComponents<ILayoutElement>())
+            {
+                if (e is Behaviour b && !b.isActiveAndEnabled) continue;
+                size = Mathf.Max(size, axis == 0 ? e.preferredWidth : e.preferredHeight);
+            }
+            return size;
+        }
+
+        // Changes sizeDelta so that rect's size on the axis becomes `size`, whatever the anchors.
+        static void SetSize(RectTransform rt, int axis, float size)
+        {
+            Vector2 sd = rt.sizeDelta;
+            if (axis == 0) sd.x += size - rt.rect.width; else sd.y += size - rt.rect.height;
+            if (sd != rt.sizeDelta) rt.sizeDelta = sd;
+        }
+    }
+
+    public static class LayoutRebuilder
+    {
+        // Applies every active ContentSizeFitter under `layoutRoot` (itself included) now, deepest first.
+        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
+        {
+            if (layoutRoot) FitTree(layoutRoot);
+        }
+
+        static void FitTree(Transform t)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            for (int i = 0; i < t.childCount; i++) FitTree(t.GetChild(i));
+            foreach (ContentSizeFitter f in t.GetComponents<ContentSizeFitter>())
+                if (f.enabled) f.Fit();
+        }
+    }
+}
