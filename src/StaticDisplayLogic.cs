@@ -27,11 +27,11 @@ public class StaticDisplayLogic : MonoBehaviour, IInteractiveModuleLogic
     }
 
     /// <summary>
-    /// Throws on any call, so check buttons must not be wired to this module.
+    /// Nothing to grade on a display page, so nothing is ever correct.
     /// </summary>
     public bool Check(bool isCheckPressed, bool playSound)
     {
-        throw new System.NotSupportedException();
+        return false;
     }
 
     public bool hasShowAll()
@@ -66,11 +66,11 @@ public class StaticDisplayLogic : MonoBehaviour, IInteractiveModuleLogic
     }
 
     /// <summary>
-    /// Throws on any call, like Check.
+    /// Check never comes back on a display page.
     /// </summary>
     public bool ShouldCheckReActivate()
     {
-        throw new System.NotSupportedException();
+        return false;
     }
 
     /// <summary>

@@ -28,6 +28,28 @@ public partial class WarmUpLogic : MonoBehaviour, IInteractiveModuleLogic
         return false;
     }
 
+    /// <summary>
+    /// A warm up has nothing to grade: Check finds nothing correct and never comes back, and the
+    /// shared show all has nothing to show or restore.
+    /// </summary>
+    public bool Check(bool isCheckPressed, bool playSound)
+    {
+        return false;
+    }
+
+    public void ShowAll(bool isShowAllPressed)
+    {
+    }
+
+    public void ReInstatePlayerSelections()
+    {
+    }
+
+    public bool ShouldCheckReActivate()
+    {
+        return false;
+    }
+
     public void TasksToStopWhenSceneUnloads()
     {
         //No tasks on this module - only when the scene actually unloads.

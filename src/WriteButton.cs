@@ -12,7 +12,7 @@ public class WriteButton : MonoBehaviour, IPointerDownHandler
     public Sprite Orange;
     public bool isSelected;
     public bool isBlue = true;
-    public WriteComponent writeComponent;
+    public OralSummaryComponent writeComponent;
     public void OnPointerDown(PointerEventData eventData)
     {
         isSelected = !isSelected;

@@ -9,7 +9,7 @@ public class WriteLogic : MonoBehaviour, IInteractiveModuleLogic
 {
     public GameMaster gameMaster;
 
-    public List<WriteComponent> writeComponents = new List<WriteComponent>();
+    public List<OralSummaryComponent> writeComponents = new List<OralSummaryComponent>();
 
     public AudioSource audioSource;
 
