@@ -31,15 +31,11 @@ namespace UnityEngine
 
     public static class RectTransformUtility
     {
-        // Screen point into the rect's local space (origin at its pivot): undoes the rect's world
-        // position, rotation and accumulated scale. `cam` is ignored (overlay canvas).
+        // Screen point into the rect's local space (origin at its pivot), undoing the world position,
+        // rotation and scale of the rect and its parents. `cam` is ignored (overlay canvas).
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
-            Vector3 p = rect.position;
-            Vector3 d = Quaternion.Inverse(rect.rotation) * new Vector3(screenPoint.x - p.x, screenPoint.y - p.y, 0);
-            Vector2 s = Vector2.one;
-            for (Transform t = rect; t != null; t = t.parent) s = Vector2.Scale(s, t.localScale);
-            localPoint = new Vector2(s.x != 0 ? d.x / s.x : 0, s.y != 0 ? d.y / s.y : 0);
+            localPoint = rect.InverseTransformPoint(new Vector3(screenPoint.x, screenPoint.y, rect.position.z));
             return true;
         }
     }

@@ -20,10 +20,19 @@ namespace UnityEngine.UI
         public FitMode horizontalFit { get => m_HorizontalFit; set => m_HorizontalFit = value; }
         public FitMode verticalFit { get => m_VerticalFit; set => m_VerticalFit = value; }
 
+        [System.NonSerialized] Coroutine m_Loop;
+
         protected override void OnEnable()
         {
             base.OnEnable();
-            StartCoroutine(FitEveryFrame());
+            m_Loop = StartCoroutine(FitEveryFrame());
+        }
+
+        protected override void OnDisable()
+        {
+            if (m_Loop != null) StopCoroutine(m_Loop);
+            m_Loop = null;
+            base.OnDisable();
         }
 
         // Unity lays out dirty rects after LateUpdate; fitting every frame there gives the same sizes.
@@ -32,7 +41,7 @@ namespace UnityEngine.UI
             while (true)
             {
                 yield return new WaitForEndOfFrame();
-                if (isActiveAndEnabled) Fit();
+                Fit();
             }
         }
 

@@ -22,7 +22,8 @@ namespace UnityEngine.UI
 
         [System.NonSerialized] Scrollbar m_HookedH, m_HookedV;
         [System.NonSerialized] UnityAction<float> m_OnH, m_OnV;
-        [System.NonSerialized] bool m_Dragging, m_RebuildPending;
+        [System.NonSerialized] bool m_Dragging;
+        [System.NonSerialized] Coroutine m_Rebuild;
         [System.NonSerialized] Vector2 m_ContentStart, m_DragTotal;
 
         public RectTransform content { get => m_Content; set { m_Content = value; SetDirty(); } }
@@ -52,7 +53,8 @@ namespace UnityEngine.UI
         protected override void OnDisable()
         {
             m_Dragging = false;
-            m_RebuildPending = false;
+            if (m_Rebuild != null) StopCoroutine(m_Rebuild);
+            m_Rebuild = null;
             m_HookedH?.onValueChanged.RemoveListener(m_OnH);
             m_HookedV?.onValueChanged.RemoveListener(m_OnV);
             m_HookedH = m_HookedV = null;
@@ -82,16 +84,13 @@ namespace UnityEngine.UI
         // Like Unity's canvas update: a dirty ScrollRect is rebuilt once, after LateUpdate.
         void SetDirty()
         {
-            if (m_RebuildPending || !isActiveAndEnabled) return;
-            m_RebuildPending = true;
-            StartCoroutine(RebuildAtEndOfFrame());
+            if (m_Rebuild == null && isActiveAndEnabled) m_Rebuild = StartCoroutine(RebuildAtEndOfFrame());
         }
 
         IEnumerator RebuildAtEndOfFrame()
         {
             yield return new WaitForEndOfFrame();
-            m_RebuildPending = false;
-            if (!isActiveAndEnabled) yield break;
+            m_Rebuild = null;
             Rebuild(CanvasUpdate.Prelayout);
             Rebuild(CanvasUpdate.Layout);
             Rebuild(CanvasUpdate.PostLayout);
@@ -223,17 +222,16 @@ namespace UnityEngine.UI
 
         static void Extent(RectTransform rt, int axis, out float min, out float size)
         {
-            float s = ParentScale(rt, axis) * (axis == 0 ? rt.localScale.x : rt.localScale.y);
+            Vector3 s = rt.lossyScale, p = rt.position;
             Rect r = rt.rect;
-            Vector3 p = rt.position;
-            size = (axis == 0 ? r.width : r.height) * s;
-            min = (axis == 0 ? p.x + r.x * s : p.y + r.y * s);
+            size = axis == 0 ? r.width * s.x : r.height * s.y;
+            min = axis == 0 ? p.x + r.x * s.x : p.y + r.y * s.y;
         }
 
+        // Screen units per unit of t's anchoredPosition.
         static float ParentScale(Transform t, int axis)
         {
-            float s = 1;
-            for (t = t.parent; t != null; t = t.parent) s *= axis == 0 ? t.localScale.x : t.localScale.y;
+            float s = t.parent == null ? 1 : axis == 0 ? t.parent.lossyScale.x : t.parent.lossyScale.y;
             return s == 0 ? 1 : s;
         }
 
