@@ -59,6 +59,7 @@ public static class ToolbarScene
 
         Settings(master.GetComponent<SettingsManager>(), gm);
         NotePad(gm);
+        WhiteboardScene.Build(gm, toolbar);
 
         var transition = Ui.RootCanvas("SceneTransition", true, typeof(SceneTransition), typeof(FadeToBlackAnimation));
         var plane = Ui.Img("Plane", transition.transform);

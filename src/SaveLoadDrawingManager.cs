@@ -117,9 +117,8 @@ public class SaveLoadDrawingManager : MonoBehaviour {
 
             if (Files.Length != 0) // if it's found
             {
-                // Splits on a backslash only. If the path has no backslash, k is 0 and the whole
-                // path is kept.
-                int k = Files[0].LastIndexOf("\\") + 1;
+                // Splits on the last backslash or slash, so only the file name is kept.
+                int k = Files[0].LastIndexOfAny(new[] { '\\', '/' }) + 1;
 
                 // Get the name of the file and exclude the extension
                 string str = Files[0].Substring(k, Files[0].Length - k);

@@ -40,7 +40,7 @@ public class WWWDrawButton : MonoBehaviour, IPointerDownHandler, IPointerExitHan
     {
         if (gameMaster.VisibleWindow == VisibleWindows.Module)
         {
-            WebAddressURL = UnityWebRequest.EscapeURL(WebAddressString);
+            WebAddressURL = System.Uri.EscapeUriString(WebAddressString);
             Application.OpenURL("https://" + WebAddressURL);
 
             DeActivate();

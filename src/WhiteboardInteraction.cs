@@ -1271,9 +1271,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     {
         int index = gameMaster.moduleLinks.gameObject.scene.buildIndex;
 
-        // The indicator is turned on only when the current page's build index is not in the stored
-        // list.
-        if (myXMLManager.bookData.listOfPageBuildID.IndexOf(index) == -1)
+        // The indicator is turned on when the current page's build index is in the stored list.
+        if (myXMLManager.bookData.listOfPageBuildID.IndexOf(index) != -1)
         {
             notesIndicator.NotesAvailable();
         }
@@ -1799,7 +1798,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     {
         // The escaped form is used to open the link, and the raw text is kept for display and
         // saving.
-        SelectedWebButton.WebAddressURL = UnityWebRequest.EscapeURL(inputText.text);
+        SelectedWebButton.WebAddressURL = Uri.EscapeUriString(inputText.text);
         SelectedWebButton.WebAddressString = inputText.text;
         CloseLastOpenPanel(false);
         SelectedWebButton.GetComponent<Image>().sprite = SelectedWebButton.normal;
@@ -1808,7 +1807,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
     public void GoButtonPressedForWebLink(TMP_Text inputText)
     {
-        SelectedWebButton.WebAddressURL = UnityWebRequest.EscapeURL(inputText.text);
+        SelectedWebButton.WebAddressURL = Uri.EscapeUriString(inputText.text);
         SelectedWebButton.WebAddressString = inputText.text;
         Application.OpenURL("https://" + SelectedWebButton.WebAddressURL);
     }

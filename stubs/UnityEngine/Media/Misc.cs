@@ -1,5 +1,5 @@
 // Stand-in for the remaining UnityEngine types src uses (Unity is not available here): LineRenderer and Renderer,
-// Physics2D raycasts against 2D box colliders, LayerMask, EventTrigger, UnityEngine.Video.VideoClip, UnityEngine.Networking.UnityWebRequest.
+// Physics2D raycasts against 2D box colliders, LayerMask, EventTrigger (pointer down/up entries), UnityEngine.Video.VideoClip, UnityEngine.Networking.UnityWebRequest.
 using System;
 using System.Collections.Generic;
 
@@ -143,8 +143,31 @@ namespace UnityEngine
 
 namespace UnityEngine.EventSystems
 {
-    // src only looks it up to destroy it on a cloned button; no trigger entries are used.
-    public class EventTrigger : MonoBehaviour { }
+    // The scene's and prefabs' inspector-wired pointer calls (e.g. a resize handle's press and release);
+    // src itself only looks it up to destroy it on a cloned button.
+    public enum EventTriggerType { PointerDown = 2, PointerUp = 3 }
+
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
+    {
+        [System.Serializable] public class TriggerEvent : UnityEngine.Events.UnityEvent<BaseEventData> { }
+
+        [System.Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID = EventTriggerType.PointerDown;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        void Execute(EventTriggerType id, BaseEventData eventData)
+        {
+            foreach (var entry in triggers) if (entry.eventID == id) entry.callback.Invoke(eventData);
+        }
+
+        public virtual void OnPointerDown(PointerEventData eventData) => Execute(EventTriggerType.PointerDown, eventData);
+        public virtual void OnPointerUp(PointerEventData eventData) => Execute(EventTriggerType.PointerUp, eventData);
+    }
 }
 
 namespace UnityEngine.Video
