@@ -1,0 +1,68 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Job 27: drawing on the page with the whiteboard's pen, marker and eraser.</summary>
+public class WhiteboardDrawingTests : WhiteboardPage
+{
+    [Fact]
+    public void PenMarkerAndEraserStrokesChangeThePixelsAndUndoRedoStepThroughThem()
+    {
+        var line = (from: new Vector2(400, 600), to: new Vector2(800, 600));
+        Press("Pen");
+        Assert.Equal("PenHighlighted", Icon("Pen").name);
+        Assert.Equal("pen", Cursor);
+        Stroke(Scrollable, line.from, line.to);
+        Assert.Equal((Color32)Color.black, PixelUnder(new Vector2(600, 600)));
+
+        Press("Toolbar/PenOptions/Content/Red");
+        Stroke(Scrollable, new Vector2(400, 700), new Vector2(800, 700));
+        Assert.Equal((Color32)Color.red, PixelUnder(new Vector2(600, 700)));
+
+        Press("Marker");
+        Assert.Equal("Pen", Icon("Pen").name);
+        Assert.Equal("MarkerHighlighted", Icon("Marker").name);
+        Assert.Equal("marker", Cursor);
+        Stroke(Scrollable, new Vector2(400, 900), new Vector2(800, 950));
+        Assert.Equal(new Color32(255, 255, 0, 128), PixelUnder(new Vector2(600, 900)));
+
+        Press("Eraser");
+        Assert.Equal("eraser", Cursor);
+        Stroke(Scrollable, line.from, line.to);
+        Assert.Equal(0, PixelUnder(new Vector2(600, 600)).a);
+
+        Press("Undo");
+        Assert.Equal((Color32)Color.black, PixelUnder(new Vector2(600, 600)));
+        Press("Redo");
+        Assert.Equal(0, PixelUnder(new Vector2(600, 600)).a);
+
+        Press("EraseAll");
+        Assert.Equal(0, Painted(Drawable.scrollableTexture));
+        Assert.False(Drawable.undoButton.raycastTarget);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Nine steps are kept: the eleventh stroke pushes the oldest two out, so nine undos stop at the
+    // page as it was after the second stroke, and the undo button turns off there.
+    [Fact]
+    public void UndoKeepsTheLastNineStrokes()
+    {
+        Press("Pen");
+        var dot = new Vector2[11];
+        for (int i = 0; i < dot.Length; i++)
+        {
+            dot[i] = new Vector2(100 + 100 * i, 600);
+            Stroke(Scrollable, dot[i], dot[i], 1);
+        }
+        Assert.Equal(9, Drawable.stepsTaken_main);
+
+        for (int i = 0; i < 9; i++) Press("Undo");
+
+        Assert.Equal((Color32)Color.black, PixelUnder(dot[0]));
+        Assert.Equal((Color32)Color.black, PixelUnder(dot[1]));
+        Assert.Equal(0, PixelUnder(dot[2]).a);
+        Assert.False(Drawable.undoButton.raycastTarget);
+        Press("Redo");
+        Assert.Equal((Color32)Color.black, PixelUnder(dot[2]));
+        Assert.Empty(Engine.Exceptions);
+    }
+}
