@@ -69,7 +69,7 @@ public abstract class WhiteboardPage : IDisposable
         Engine.PointerDown(target.gameObject, at);
         Engine.Step();
         Engine.MousePosition = at + delta;
-        Engine.Step();
+        Engine.Run(0.5f);
         Engine.PointerUp(target.gameObject, at + delta);
         Engine.Step();
     }
