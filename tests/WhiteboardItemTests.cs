@@ -75,14 +75,15 @@ public class WhiteboardItemTests : WhiteboardPage
     [Fact]
     public void ALinkPressedInTheNormalViewOpensItsAddress()
     {
-        var link = PlaceLink(new Vector2(700, 600), "www.example.com/page");
+        var link = PlaceLink(new Vector2(700, 600), "www.example.com/page", go: true);
         Assert.Equal("www.example.com/page", link.GetComponent<WWWDrawButton>().WebAddressString);
+        Assert.Equal("www.example.com/page", link.GetComponent<WWWDrawButton>().WebAddressURL);
 
         Press("Mouse_button");
         BookHost.Settle();
         Engine.Press(link.gameObject);
 
-        Assert.Equal(new[] { "https://www.example.com/page" }, Engine.OpenedUrls);
+        Assert.Equal(new[] { "https://www.example.com/page", "https://www.example.com/page" }, Engine.OpenedUrls);
         Assert.Empty(Engine.Exceptions);
     }
 }

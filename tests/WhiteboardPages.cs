@@ -109,12 +109,13 @@ public abstract class WhiteboardPage : IDisposable
         return box;
     }
 
-    /// <summary>The link tool pressed on the page, the address typed and OK pressed.</summary>
-    protected static RectTransform PlaceLink(Vector2 at, string address)
+    /// <summary>The link tool pressed on the page, the address typed (and tried with Go) and OK pressed.</summary>
+    protected static RectTransform PlaceLink(Vector2 at, string address, bool go = false)
     {
         Press("WWWLink");
         Stroke(Scrollable, at, at, 1);
         Type(WebAddress, address);
+        if (go) Press("Toolbar/WebLinkOptions/Content/Go");
         Press("Toolbar/WebLinkOptions/Content/OK");
         return Placed("WWWLink");
     }
