@@ -1,0 +1,118 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 31 and 32: zooming the page, and the notepad's pages.</summary>
+public class WhiteboardViewTests : WhiteboardPage
+{
+    static void Zoom(string button)
+    {
+        Press(button);
+        Engine.Run(0.3f);
+    }
+
+    // The magnifier points the zoom at the open page's box, then its zoom buttons step the scale.
+    [Fact]
+    public void ZoomStepsTheScaleTheMagnifierPansWithinBoundsAndResetReturnsToOne()
+    {
+        Press("Magnifier_button");
+        var box = (RectTransform)Wb.ZoomBox.transform;
+        Assert.Equal("ZoomBox", box.name);
+        Zoom("ZoomIn");
+        Assert.Equal(1.2f, box.localScale.x);
+        Assert.True(Wb.zoomOutButton.raycastTarget);
+        Zoom("ZoomIn");
+        Zoom("ZoomIn");
+        Assert.Equal(2f, box.localScale.x);
+        Zoom("ZoomOut");
+        Assert.Equal(1.5f, box.localScale.x);
+
+        // At scale 1.5 the box stops moving right once it is past 960 x 0.5 = 480.
+        Engine.BeginDrag(box.gameObject);
+        for (int i = 0; i < 10; i++) Engine.Drag(box.gameObject, new Vector2(100, 0));
+        Engine.EndDrag(box.gameObject);
+        Assert.Equal(500f, box.offsetMax.x);
+
+        Press("ZoomReset");
+        Assert.Equal((1f, 0f, 0), (box.localScale.x, box.offsetMax.x, Wb.zoomStepCounter));
+        Assert.False(Wb.zoomOutButton.raycastTarget);
+        Assert.True(Wb.zoomInButton.raycastTarget);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    static string Counter => Wb.notePadManager.pageCounter.text;
+    static Color32[] Shown => Drawable.notePadTexture.GetPixels32();
+
+    // Opens the notepad with the pen chosen and draws a line at height y on its page.
+    static Color32[] DrawOnNotePad(float y)
+    {
+        Stroke(NotePad, new Vector2(400, y), new Vector2(800, y));
+        return Shown;
+    }
+
+    static void OpenNotePadWithPen()
+    {
+        Press("NotePad");
+        Press("Pen");
+    }
+
+    static void DeletePage()
+    {
+        Press("RemovePage");
+        Assert.True(Wb.notePadManager.ConfirmationCanvas.enabled);
+        Press("Yes");
+    }
+
+    [Fact]
+    public void NotePadPagesAreAddedTurnedAndDeletedKeepingTheirDrawings()
+    {
+        OpenNotePadWithPen();
+        Assert.True(Wb.NotePadCanvas.enabled);
+        Assert.Equal("1/1", Counter);
+        var first = DrawOnNotePad(500);
+        Assert.True(Painted(Drawable.notePadTexture) > 0);
+
+        Press("AddPage");
+        Assert.Equal("2/2", Counter);
+        Assert.Equal(0, Painted(Drawable.notePadTexture));
+        var second = DrawOnNotePad(300);
+
+        Press("PreviousPage");
+        Assert.Equal("1/2", Counter);
+        Assert.True(first.SequenceEqual(Shown));
+        Press("NextPage");
+        Assert.Equal("2/2", Counter);
+        Assert.True(second.SequenceEqual(Shown));
+
+        DeletePage();
+        Assert.Equal("1/1", Counter);
+        Assert.True(first.SequenceEqual(Shown));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Deleting a page lets the next one take its place; deleting the last page steps back, and the
+    // last page left cannot be deleted.
+    [Fact]
+    public void DeletingAPageKeepsThePageListInStep()
+    {
+        OpenNotePadWithPen();
+        var first = DrawOnNotePad(300);
+        Press("AddPage");
+        DrawOnNotePad(400);
+        Press("AddPage");
+        var third = DrawOnNotePad(500);
+        Press("PreviousPage");
+
+        DeletePage();
+        Assert.Equal("2/2", Counter);
+        Assert.True(third.SequenceEqual(Shown));
+        Assert.Equal(2, Wb.notePadManager.ListOfItemContainers.Count);
+
+        DeletePage();
+        Assert.Equal("1/1", Counter);
+        Assert.True(first.SequenceEqual(Shown));
+        Assert.False(Wb.notePadManager.RemoveButton.raycastTarget);
+        Assert.False(Wb.notePadManager.NextPageButton.raycastTarget);
+        Assert.Empty(Engine.Exceptions);
+    }
+}
