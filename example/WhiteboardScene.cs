@@ -25,8 +25,6 @@ public static class WhiteboardScene
         wb.changeTheCursorWhenExitingTheWhiteboardPanel = drawable.changeTheCursorWhenExiting = exit;
         drawable.PenColor = Color.black;
         drawable.MarkerColor = new Color(1, 1, 0, 0.5f);
-        drawable.PenSizes = new List<int> { 3, 6 };
-        drawable.MarkerSizes = new List<int> { 10, 20 };
 
         // Tool buttons: whiteBoardButtons is indexed by WhiteboardCursors (the tool numbers).
         var tools = new (string name, int cursor, UnityAction click)[]
@@ -121,11 +119,9 @@ public static class WhiteboardScene
         settings.myDrawable2 = drawable;
         var display = Ui.Add<DisplayDrawingSelections>("Selection", content);
         display.gameObject.AddComponent<Image>().color = drawable.PenColor;
-        Ui.Node("Brush", display.transform);
         var red = Ui.Img("Red", content);
         red.color = Color.red;
         Ui.OnClick(red.gameObject, () => { settings.ChangeInDrawingColor(DrawTools.Pen, red.color, 1); display.ChangeColor(red.gameObject); });
-        Ui.OnClick(Ui.Img("Thick", content).gameObject, () => { settings.ChangeInDrawingSize(DrawTools.Pen, 1); display.ChangeDisplayBrushSize(6); });
     }
 
     // The text panel's controls; DrawTextController is found by its tag.
@@ -318,24 +314,16 @@ public static class WhiteboardScene
         manager.whiteboardInteraction = wb;
         var dialogs = Ui.Node("Dialogs", canvas.transform).transform;
         Ui.Img("Backdrop", dialogs);
-        var save = Ui.Node("SaveDialog", dialogs);
-        save.SetActive(false);
-        manager.inputField = Input(save.transform, "Name");
-        manager.SavedFiles_Content_container = Ui.Node("SavedFiles", save.transform).transform;
-        Ui.OnClick(Ui.Img("OK", save.transform).gameObject, manager.SaveFileOKButtonPressed);
-        Ui.OnClick(Ui.Img("Cancel", save.transform).gameObject, manager.saveFileCancelButtonPressed);
-        manager.SaveConfirmationPanel = Ui.Node("Overwrite", save.transform);
+        var save = Dialog(dialogs, "SaveDialog", manager.SaveFileOKButtonPressed, manager.saveFileCancelButtonPressed,
+            out manager.inputField, out manager.SavedFiles_Content_container);
+        manager.SaveConfirmationPanel = Ui.Node("Overwrite", save);
         Ui.Label("Question", manager.SaveConfirmationPanel.transform, "");
         Ui.OnClick(Ui.Img("Yes", manager.SaveConfirmationPanel.transform).gameObject, manager.ConfirmationOKPressed);
         manager.SaveConfirmationPanel.SetActive(false);
 
-        var load = Ui.Node("LoadDialog", dialogs);
-        load.SetActive(false);
-        manager.loadingName = Input(load.transform, "Name");
-        manager.LoadedFiles_Content_container = Ui.Node("SavedFiles", load.transform).transform;
-        Ui.OnClick(Ui.Img("OK", load.transform).gameObject, manager.OkButtonpressedForLoading);
-        Ui.OnClick(Ui.Img("Cancel", load.transform).gameObject, manager.CancelButtonpressedForLoading);
-        manager.LoadingErrorWarning = Ui.Label("NotFound", load.transform, "No drawing of that name").gameObject;
+        var load = Dialog(dialogs, "LoadDialog", manager.OkButtonpressedForLoading, manager.CancelButtonpressedForLoading,
+            out manager.loadingName, out manager.LoadedFiles_Content_container);
+        manager.LoadingErrorWarning = Ui.Label("NotFound", load, "No drawing of that name").gameObject;
         manager.LoadingErrorWarning.SetActive(false);
 
         manager.savedEntryPrefab = Engine.Prefab(() =>
@@ -345,5 +333,17 @@ public static class WhiteboardScene
             Ui.Label("Name", entry.transform, "");
             return entry.gameObject;
         });
+    }
+
+    // A dialog (hidden until asked for): the name field, the list of saved names, OK and Cancel.
+    static Transform Dialog(Transform dialogs, string name, UnityAction ok, UnityAction cancel, out TMP_InputField input, out Transform list)
+    {
+        var dialog = Ui.Node(name, dialogs).transform;
+        dialog.gameObject.SetActive(false);
+        input = Input(dialog, "Name");
+        list = Ui.Node("SavedFiles", dialog).transform;
+        Ui.OnClick(Ui.Img("OK", dialog).gameObject, ok);
+        Ui.OnClick(Ui.Img("Cancel", dialog).gameObject, cancel);
+        return dialog;
     }
 }
