@@ -31,6 +31,8 @@ public static class PageScenes
         Ui.Label("Title", menu, "English Coursebook");
         MenuButton(menu, "Contents", 3);
         MenuButton(menu, "Unit 1", 4);
+        var wordSearch = Ui.Node("Word Search", menu, typeof(Image), typeof(MainMenuAsksGameMasterToOpenWordSearch));
+        Ui.OnClick(wordSearch, wordSearch.GetComponent<MainMenuAsksGameMasterToOpenWordSearch>().OpenWordSearch);
     }
 
     /// <summary>A contents page: entries that open their page when pressed. The toolbar lays out its
@@ -61,7 +63,7 @@ public static class PageScenes
     }
 
     /// <summary>A task page with a circle-the-word exercise; review pages turn review mode on.</summary>
-    public static void Circle(bool review, params CircleItem[] items)
+    public static PageManager Circle(bool review, params CircleItem[] items)
     {
         var manager = new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>();
         if (review) manager.gameObject.AddComponent<ActivateReviewMode>();
@@ -81,6 +83,7 @@ public static class PageScenes
         logic.content_Container = Ui.Node("Exercise", content);
         logic.content_Container.transform.SetAsFirstSibling();
         foreach (var item in items) logic.circleComponents.Add(CircleRow(logic, item));
+        return manager;
     }
 
     // The module's links: its scroll area (module child 0, holding the ScrollRect) whose content
@@ -140,7 +143,7 @@ public static class PageScenes
     }
 
     // The two roots of a page that is not a task: "PageManager" and "Game_canvas" with the module.
-    static Transform Page(string name, params System.Type[] logic)
+    public static Transform Page(string name, params System.Type[] logic)
     {
         var manager = new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>();
         var module = Ui.Node(name, Ui.RootCanvas("Game_canvas").transform, logic);

@@ -50,6 +50,7 @@ public static class ToolbarScene
             gm.isCanvasOpen.Add(false);
             gm.isCanvasLoaded.Add(false);
         }
+        PopUps(gm);
 
         gm.TimerCanvas = Ui.RootCanvas("TimerCanvas", false, typeof(CanvasGroup), typeof(Timer));
         var timer = gm.TimerCanvas.GetComponent<Timer>();
@@ -69,6 +70,108 @@ public static class ToolbarScene
         gm.sceneTransition.fadeToBlackAnimation.plane = plane.rectTransform;
 
         CursorCanvas();
+    }
+
+    // What the four pop-up canvases hold: Show More and Grammar Reference stack a page's images in a
+    // window (the latter with its language switch); the word search has its unit/lesson list and
+    // words; the word list a pool of 90 rows. The word lists are the book's, six slots a unit (two
+    // units here, left empty: tests put in their own).
+    static void PopUps(GameMaster gm)
+    {
+        ImageWindow(gm, gm.PopUpCanvases[0].gameObject.AddComponent<ShowMoreManager>());
+        var grammar = gm.PopUpCanvases[3].gameObject.AddComponent<GrammarReferenceManager>();
+        ImageWindow(gm, grammar);
+        var language = Ui.Add<RawImage>("SwitchLanguage", grammar.transform).gameObject.AddComponent<SwitchGrammarReferenceButton>();
+        language.grammarReferenceManager = grammar;
+        language.GetComponent<RawImage>().texture = language.English = Ui.Texture();
+        language.Greek = Ui.Texture();
+        language.enlarge = 1.1f;
+
+        var search = gm.PopUpCanvases[1].gameObject.AddComponent<WordSearchManager>();
+        search.WordListTextAssets.AddRange(new TextAsset[12]);
+        search.WordsText = Ui.Label("Words", search.transform, "");
+        var list = Ui.Node("UnitLessonList", search.transform).transform;
+        for (int i = 0; i < 12; i++)
+        {
+            var entry = Ui.Node($"Unit {i / 6 + 1} Lesson {i % 6 + 1}", list, typeof(Image), typeof(UnitLessonSearchListPressed)).GetComponent<UnitLessonSearchListPressed>();
+            entry.manager = search;
+            entry.unit = i / 6;
+            entry.lesson = i % 6;
+            Ui.Label("Text", entry.transform, entry.name);
+        }
+
+        var wordList = gm.PopUpCanvases[2].gameObject.AddComponent<WordListManager>();
+        WordList(gm, wordList);
+        // The word list button also asks the list to finish its rows and reset (WordListManager.InstantiateCanvas).
+        gm.InteractionButtons[8].GetComponent<Button>().onClick.AddListener(wordList.InstantiateCanvas);
+    }
+
+    // A window whose container stacks up to five images, with its scroll bar.
+    static void ImageWindow(GameMaster gm, ShowMoreManager window)
+    {
+        window.gameMaster = gm;
+        window.myScrollbar = Ui.Add<Scrollbar>("Scrollbar", window.transform);
+        window.ShowMore_Container = Ui.Top(Ui.Node("Container", Ui.Node("Window", window.transform).transform), 0);
+        for (int i = 0; i < 5; i++)
+        {
+            var image = Ui.Add<RawImage>($"Image {i + 1}", window.ShowMore_Container);
+            image.rectTransform.anchorMin = image.rectTransform.anchorMax = image.rectTransform.pivot = new Vector2(0.5f, 1);
+            window.rawImage.Add(image);
+        }
+    }
+
+    // The word list: 90 rows (each: audio, English, its button, Greek, its button, picture), the
+    // show/hide-all toggles for English and Greek, and the picture panel behind its blinds.
+    static void WordList(GameMaster gm, WordListManager list)
+    {
+        list.gameMaster = gm;
+        list.audioSource = list.gameObject.AddComponent<AudioSource>();
+        list.WordListTextAssets2 = new System.Collections.Generic.List<TextAsset>(new TextAsset[12]);
+        list.UnitNames.AddRange(new[] { "Unit 1", "Unit 2" });
+        for (int i = 1; i <= 6; i++) list.LessonNames.Add("Lesson " + i);
+        list.content_Container = Ui.Node("Content", Ui.Node("Window", list.transform).transform);
+        for (int i = 1; i <= 90; i++)
+        {
+            int id = i;
+            var row = Ui.Add<WordListComponent>("Row " + i, list.content_Container.transform);
+            list.WordListEntries.Add(row);
+            Ui.OnClick(Ui.Img("Audio", row.transform).gameObject, () => list.PlaySound(id));
+            row.EnglishText = Ui.Label("English", row.transform, "");
+            RowButton(row, "EnglishButton", true);
+            row.GreekText = Ui.Label("Greek", row.transform, "");
+            RowButton(row, "GreekButton", false);
+            var picture = Ui.Img("Picture", row.transform).transform;
+            Ui.OnClick(picture.gameObject, () => list.ShowPicture(id, picture));
+            row.gameObject.SetActive(false);
+        }
+        list.englishToggle = ShowHideAll(list, "EnglishToggle", 0);
+        list.greekToggle = ShowHideAll(list, "GreekToggle", 1);
+        list.Blinds = (RectTransform)(list.blinds2 = Ui.Node("Blinds", list.transform)).transform;
+        list.PhotoImage = Ui.Img("Photo", list.Blinds);
+        list.TextAsImage = Ui.Label("TextAsImage", list.Blinds, "");
+        list.PhotoGlow = Ui.Img("PhotoGlow", list.transform).gameObject;
+    }
+
+    static void RowButton(WordListComponent row, string name, bool isEnglish)
+    {
+        var button = Ui.Node(name, row.transform, typeof(Image), typeof(SimpleToggleButton)).GetComponent<SimpleToggleButton>();
+        button.wordListComponent = row;
+        button.isEnglish = isEnglish;
+    }
+
+    // A show/hide-all switch: its Show and Hide halves set it and ask the list to follow.
+    static ToggleShowHide ShowHideAll(WordListManager list, string name, int id)
+    {
+        var toggle = Ui.Node(name, list.transform, typeof(Image), typeof(ToggleShowHide)).GetComponent<ToggleShowHide>();
+        toggle.ID = id;
+        toggle.imageComponent = toggle.GetComponent<Image>();
+        toggle.toggleShow = Ui.Sprite("ToggleShow");
+        toggle.toggleHide = Ui.Sprite("ToggleHide");
+        toggle.audioSource = list.audioSource;
+        toggle.toggleSound = Ui.Clip("Toggle", 0.2f);
+        Ui.OnClick(Ui.Img("Show", toggle.transform).gameObject, () => { toggle.ShowPressed(true); list.ShowAndHideAll(toggle); });
+        Ui.OnClick(Ui.Img("Hide", toggle.transform).gameObject, () => { toggle.HidePressed(true); list.ShowAndHideAll(toggle); });
+        return toggle;
     }
 
     static GameObject Blocker(string name, Transform parent, bool active)

@@ -47,8 +47,9 @@ public class CrosswordLogic : MonoBehaviour, IPointerDownHandler, IPointerUpHand
         Areas[ID].GetComponent<RectTransform>().pivot = new Vector2(0,1);
 
         Center = instance.GetComponent<RectTransform>().anchoredPosition;
-        // Throws if the cell's text is empty or childID is out of range.
-        var thisChar = CrosswordTransform.GetChild(childID).GetComponent<TMPro.TMP_Text>().text[0];
+        // The cell's letter is on its child 0, as CrosswordsCreator makes it. Throws if the text is
+        // empty or childID is out of range.
+        var thisChar = CrosswordTransform.GetChild(childID).GetChild(0).GetComponent<TMPro.TMP_Text>().text[0];
         
         
         

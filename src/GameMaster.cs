@@ -49,7 +49,10 @@ public class GameMaster : MonoBehaviour
                         {
                             PaintingPanelBlocker.SetActive(true);
                         }
-                        GameCanvas.enabled = false;
+                        if (GameCanvas)
+                        {
+                            GameCanvas.enabled = false;
+                        }
                         break;
                     case VisibleWindows.Painting:
                         UIPanelBlocker.SetActive(true);
@@ -637,6 +640,9 @@ public class GameMaster : MonoBehaviour
                     GameCanvas.enabled = false;
 
                     PopUpCanvases[0].GetComponent<ShowMoreManager>().InstantiateCanvas();
+                    break;
+                case 2://Word List: the page's unit and lesson pick its word list
+                    PopUpCanvases[2].GetComponent<WordListManager>().AttemptToLoadWordListTextAsset(pageManager);
                     break;
                 case 3:
                     PopUpCanvases[3].GetComponent<GrammarReferenceManager>().InstantiateCanvas();
