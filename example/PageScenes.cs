@@ -63,7 +63,7 @@ public static class PageScenes
     }
 
     /// <summary>A task page with a circle-the-word exercise; review pages turn review mode on.</summary>
-    public static PageManager Circle(bool review, params CircleItem[] items)
+    public static void Circle(bool review, params CircleItem[] items)
     {
         var manager = new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>();
         if (review) manager.gameObject.AddComponent<ActivateReviewMode>();
@@ -83,7 +83,6 @@ public static class PageScenes
         logic.content_Container = Ui.Node("Exercise", content);
         logic.content_Container.transform.SetAsFirstSibling();
         foreach (var item in items) logic.circleComponents.Add(CircleRow(logic, item));
-        return manager;
     }
 
     // The module's links: its scroll area (module child 0, holding the ScrollRect) whose content
