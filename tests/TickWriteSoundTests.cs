@@ -1,0 +1,143 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static TickWriteSoundPages;
+
+/// <summary>
+/// Jobs 11 to 16: tick the true sentences, tick the true sentence, write, oral summary, warm up with
+/// secondary audio and static display pages, loaded by GameMaster and pressed as the learner would.
+/// </summary>
+public class TickWriteSoundTests
+{
+    static string Ticks(TickMultipleSentencesComponent q) => string.Join(" ", q.ListOfButtonScr.Select(Sprite));
+
+    static string CheckButton()
+    {
+        var check = Gm.checkButton.GetComponent<MyUIToggle>();
+        return !check.isActive ? "off" : check.isToggled ? "toggled" : "on";
+    }
+
+    [Fact]
+    public void Job11_AQuestionIsCheckedAloneAndShowsItsCorrectSentences()
+    {
+        var logic = Open<TickMultipleSentenceLogic>(() => TickMultiple(new[] { 0, 2 }, new[] { 1 }));
+        var q = logic.tickMultipleSentencesComponents[0];
+
+        Engine.Press(q.ListOfButtonScr[0].gameObject);
+        Engine.Press(q.ListOfButtonScr[1].gameObject);
+        Assert.Equal("selected selected default", Ticks(q));
+        Assert.Equal(("CheckBlue", "on"), (Sprite(q.soloCheckButton), CheckButton()));
+
+        Engine.Press(q.soloCheckButton.gameObject);
+        Assert.Equal("correct wrong default", Ticks(q));
+        Assert.Equal(("Wrong", "toggled"), (Sprite(q.soloCheckButton), CheckButton()));
+        Assert.Equal("Wrong", Gm.audioSource.lastPlayed.name);
+        Assert.True(q.ShowCorrectButton.gameObject.activeSelf);
+
+        Engine.Press(q.ShowCorrectButton.gameObject);
+        Assert.Equal("correct default correct", Ticks(q));
+        Engine.Press(q.ShowCorrectButton.gameObject);
+        Assert.Equal("correct wrong default", Ticks(q));
+
+        Engine.Press(q.soloCheckButton.gameObject);
+        Assert.Equal("selected selected default", Ticks(q));
+        Assert.Equal(("CheckBlue", "on"), (Sprite(q.soloCheckButton), CheckButton()));
+        Assert.False(q.ShowCorrectButton.gameObject.activeSelf);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job12_OneSentenceIsTickedAndCheckMarksIt()
+    {
+        var logic = Open<TickTheTrueSentenceLogic>(() => TickTheTrue(2, 3));
+        var ticks = logic.sentences.Select(s => s.fourStateButton).ToList();
+        string Sprites() => string.Join(" ", ticks.Select(Sprite));
+
+        Engine.Press(ticks[0].gameObject);
+        Engine.Press(ticks[1].gameObject);
+        Assert.Equal("default selected default", Sprites());
+        Assert.Equal("on", CheckButton());
+
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal("default wrong default", Sprites());
+        Assert.Equal("Wrong", Gm.audioSource.lastPlayed.name);
+        Engine.Press(ticks[2].gameObject);
+        Assert.Equal("default wrong default", Sprites());
+
+        BookHost.Press(Gm.checkButton);
+        Engine.Press(ticks[2].gameObject);
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal("default default correct", Sprites());
+        Assert.Equal("Correct", Gm.audioSource.lastPlayed.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job13_ShowAllShowsEveryAnswerAndReleaseHidesThoseNotOpened()
+    {
+        var logic = Open<WriteLogic>(() => Write(2));
+        var items = logic.writeComponents;
+        string State() => string.Join(" ", items.Select(i => (i.answer1.activeSelf ? "shown:" : "hidden:") + Sprite(i.transform.Find("Write_button1"))));
+
+        Engine.Press(items[0].transform.Find("Write_button1").gameObject);
+        Assert.Equal("shown:Orange hidden:Blue", State());
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("shown:Orange shown:Orange", State());
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("shown:Orange hidden:Blue", State());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job14_ASectionPressPlaysItsAudioAndColoursTheButtons()
+    {
+        var logic = Open<OralSummaryLogic>(() => OralSummary(2));
+        string Colours() => string.Join(" ", logic.playSectionButtons.Select(b => b.GetComponent<UnityEngine.UI.Image>().color == Color.blue ? "blue" : "orange"));
+
+        Engine.Press(logic.playSectionButtons[1].gameObject);
+        Assert.Equal("Section 1", logic.audioSource.clip.name);
+        Assert.True(logic.audioSource.isPlaying);
+        Assert.Equal("blue orange", Colours());
+
+        Engine.Press(logic.playSectionButtons[0].gameObject);
+        Assert.Equal("Section 0", logic.audioSource.clip.name);
+        Assert.Equal("orange blue", Colours());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job15_AnSAButtonStopsTheMainTrackAndASecondPressStopsIt()
+    {
+        var logic = Open<WarmUpLogic>(() => WarmUp(2));
+        var master = logic.GetComponent<SAMaster>();
+        var sa = master.transform.GetComponentsInChildren<SAButton>()[1];
+        // Nothing in the project starts the main track: the scene's source plays it.
+        logic.audioSource.clip = master.mainTrack;
+        logic.audioSource.Play();
+        Engine.Run(2);
+
+        Engine.Press(sa.gameObject);
+        Engine.Run(1);
+        Assert.Equal(("SA 1", true, "Orange"), (logic.audioSource.clip.name, logic.audioSource.isPlaying, Sprite(sa)));
+
+        Engine.Press(sa.gameObject);
+        Engine.Run(1);
+        Assert.Equal((false, "Blue"), (logic.audioSource.isPlaying, Sprite(sa)));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Job16_ShowAllPressedAndReleasedShowsAndHidesTheGroups()
+    {
+        var logic = Open<StaticDisplayLogic>(() => Static(2));
+        string State() => string.Join(" ", logic.ShowHideComponents.Select(g => (g.targets[0].activeSelf ? "shown:" : "hidden:") + Sprite(g)));
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("shown:orange shown:orange", State());
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("hidden:blue hidden:blue", State());
+        Assert.Equal("off", CheckButton());
+        Assert.Empty(Engine.Exceptions);
+    }
+}
