@@ -57,8 +57,8 @@ public class TickMultipleSentenceLogic : MonoBehaviour, IInteractiveModuleLogic
     }
 
     /// <summary>
-    /// Checking marks every ticked question; unchecking clears the marks. True when every ticked
-    /// question is right.
+    /// Checking marks every ticked question (its show-correct button off); unchecking clears the
+    /// marks. True when every ticked question is right.
     /// </summary>
     public bool Check(bool isCheckPressed, bool playSound)
     {
@@ -69,6 +69,7 @@ public class TickMultipleSentenceLogic : MonoBehaviour, IInteractiveModuleLogic
             if (isCheckPressed && component.atleastOnSlotIsActive)
             {
                 component.soloCheckButton.isSelected = true;
+                component.ShowCorrectButton.isSelected = false;
                 if (!component.SoloCheck(false))
                     numberOfWrongAnswers++;
             }
@@ -86,7 +87,8 @@ public class TickMultipleSentenceLogic : MonoBehaviour, IInteractiveModuleLogic
     }
 
     /// <summary>
-    /// Shows only the true sentences and locks every question until the selections are reinstated.
+    /// Shows only the true sentences and locks every question, its show-correct button hidden and
+    /// off, until the selections are reinstated.
     /// </summary>
     public void ShowAll(bool isShowAllPressed)
     {
@@ -106,6 +108,7 @@ public class TickMultipleSentenceLogic : MonoBehaviour, IInteractiveModuleLogic
             }
             component.soloCheckButton.DisableSmallButton();
             component.ShowCorrectButton.gameObject.SetActive(false);
+            component.ShowCorrectButton.isSelected = false;
         }
     }
 

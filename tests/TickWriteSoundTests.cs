@@ -47,6 +47,39 @@ public class TickWriteSoundTests
     }
 
     [Fact]
+    public void PageCheckAndShowAllGoThroughEveryTickedQuestion()
+    {
+        var logic = Open<TickMultipleSentenceLogic>(() => TickMultiple(new[] { 0, 2 }, new[] { 1 }));
+        var (q0, q1) = (logic.tickMultipleSentencesComponents[0], logic.tickMultipleSentencesComponents[1]);
+        Engine.Press(q0.ListOfButtonScr[1].gameObject);
+        Engine.Press(q0.soloCheckButton.gameObject);
+        Engine.Press(q0.ShowCorrectButton.gameObject);
+        Engine.Press(q1.ListOfButtonScr[1].gameObject);
+        Assert.Equal("on", CheckButton());
+
+        // A show-correct button left on is off once Show All is released or the page is checked.
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal(("correct default correct", "default correct default", "off"), (Ticks(q0), Ticks(q1), CheckButton()));
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal(("default wrong default", "default selected default", "on"), (Ticks(q0), Ticks(q1), CheckButton()));
+        Engine.Press(q0.ShowCorrectButton.gameObject);
+        Assert.Equal("correct default correct", Ticks(q0));
+
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal(("default wrong default", "default correct default", "toggled"), (Ticks(q0), Ticks(q1), CheckButton()));
+        Engine.Press(q0.ShowCorrectButton.gameObject);
+        Assert.Equal("correct default correct", Ticks(q0));
+
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal(("default selected default", "default selected default", "on"), (Ticks(q0), Ticks(q1), CheckButton()));
+        Engine.Press(q0.ListOfButtonScr[1].gameObject);
+        Assert.Equal("on", CheckButton());
+        Engine.Press(q1.ListOfButtonScr[1].gameObject);
+        Assert.Equal("off", CheckButton());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void Job12_OneSentenceIsTickedAndCheckMarksIt()
     {
         var logic = Open<TickTheTrueSentenceLogic>(() => TickTheTrue(2, 3));
@@ -69,6 +102,25 @@ public class TickWriteSoundTests
         BookHost.Press(Gm.checkButton);
         Assert.Equal("default default correct", Sprites());
         Assert.Equal("Correct", Gm.audioSource.lastPlayed.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ShowAllShowsTheTrueSentenceAndReleaseBringsBackTheTick()
+    {
+        var logic = Open<TickTheTrueSentenceLogic>(() => TickTheTrue(2, 3));
+        var ticks = logic.sentences.Select(s => s.fourStateButton).ToList();
+        string Sprites() => string.Join(" ", ticks.Select(Sprite));
+        Engine.Press(ticks[1].gameObject);
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal(("default default correct", "off"), (Sprites(), CheckButton()));
+        Engine.Press(ticks[0].gameObject);
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal(("default selected default", "on"), (Sprites(), CheckButton()));
+
+        Engine.Press(ticks[1].gameObject);
+        Assert.Equal(("default default default", "off"), (Sprites(), CheckButton()));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -124,6 +176,23 @@ public class TickWriteSoundTests
         Engine.Press(sa.gameObject);
         Engine.Run(1);
         Assert.Equal((false, "Blue"), (logic.audioSource.isPlaying, Sprite(sa)));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void AnotherSAButtonTakesOverAndAFinishedClipTurnsItsButtonBlue()
+    {
+        var master = Open<WarmUpLogic>(() => WarmUp(2)).GetComponent<SAMaster>();
+        var sa = master.transform.GetComponentsInChildren<SAButton>();
+
+        Engine.Press(sa[0].gameObject);
+        Engine.Press(sa[1].gameObject);
+        Engine.Run(1);
+        Assert.Equal(("SA 1", "Blue", "Orange"), (master.audioSource.clip.name, Sprite(sa[0]), Sprite(sa[1])));
+        Engine.Run(3);
+        Assert.Equal((false, "Blue"), (master.audioSource.isPlaying, Sprite(sa[1])));
+        Engine.Press(sa[1].gameObject);
+        Assert.Equal((true, "Orange"), (master.audioSource.isPlaying, Sprite(sa[1])));
         Assert.Empty(Engine.Exceptions);
     }
 
