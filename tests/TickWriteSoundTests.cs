@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,7 +10,12 @@ using static TickWriteSoundPages;
 /// </summary>
 public class TickWriteSoundTests
 {
-    static string Ticks(TickMultipleSentencesComponent q) => string.Join(" ", q.ListOfButtonScr.Select(Sprite));
+    static string Sprites(IEnumerable<Component> buttons) => string.Join(" ", buttons.Select(Sprite));
+
+    static string Ticks(TickMultipleSentencesComponent q) => Sprites(q.ListOfButtonScr);
+
+    static FourStateTickButtonScr[] OpenTickTheTrue() =>
+        Open<TickTheTrueSentenceLogic>(() => TickTheTrue(2, 3)).sentences.Select(s => s.fourStateButton).ToArray();
 
     static string CheckButton()
     {
@@ -82,25 +88,23 @@ public class TickWriteSoundTests
     [Fact]
     public void Job12_OneSentenceIsTickedAndCheckMarksIt()
     {
-        var logic = Open<TickTheTrueSentenceLogic>(() => TickTheTrue(2, 3));
-        var ticks = logic.sentences.Select(s => s.fourStateButton).ToList();
-        string Sprites() => string.Join(" ", ticks.Select(Sprite));
+        var ticks = OpenTickTheTrue();
 
         Engine.Press(ticks[0].gameObject);
         Engine.Press(ticks[1].gameObject);
-        Assert.Equal("default selected default", Sprites());
+        Assert.Equal("default selected default", Sprites(ticks));
         Assert.Equal("on", CheckButton());
 
         BookHost.Press(Gm.checkButton);
-        Assert.Equal("default wrong default", Sprites());
+        Assert.Equal("default wrong default", Sprites(ticks));
         Assert.Equal("Wrong", Gm.audioSource.lastPlayed.name);
         Engine.Press(ticks[2].gameObject);
-        Assert.Equal("default wrong default", Sprites());
+        Assert.Equal("default wrong default", Sprites(ticks));
 
         BookHost.Press(Gm.checkButton);
         Engine.Press(ticks[2].gameObject);
         BookHost.Press(Gm.checkButton);
-        Assert.Equal("default default correct", Sprites());
+        Assert.Equal("default default correct", Sprites(ticks));
         Assert.Equal("Correct", Gm.audioSource.lastPlayed.name);
         Assert.Empty(Engine.Exceptions);
     }
@@ -108,19 +112,17 @@ public class TickWriteSoundTests
     [Fact]
     public void ShowAllShowsTheTrueSentenceAndReleaseBringsBackTheTick()
     {
-        var logic = Open<TickTheTrueSentenceLogic>(() => TickTheTrue(2, 3));
-        var ticks = logic.sentences.Select(s => s.fourStateButton).ToList();
-        string Sprites() => string.Join(" ", ticks.Select(Sprite));
+        var ticks = OpenTickTheTrue();
         Engine.Press(ticks[1].gameObject);
 
         BookHost.Press(Gm.showAllButton);
-        Assert.Equal(("default default correct", "off"), (Sprites(), CheckButton()));
+        Assert.Equal(("default default correct", "off"), (Sprites(ticks), CheckButton()));
         Engine.Press(ticks[0].gameObject);
         BookHost.Press(Gm.showAllButton);
-        Assert.Equal(("default selected default", "on"), (Sprites(), CheckButton()));
+        Assert.Equal(("default selected default", "on"), (Sprites(ticks), CheckButton()));
 
         Engine.Press(ticks[1].gameObject);
-        Assert.Equal(("default default default", "off"), (Sprites(), CheckButton()));
+        Assert.Equal(("default default default", "off"), (Sprites(ticks), CheckButton()));
         Assert.Empty(Engine.Exceptions);
     }
 
