@@ -11,21 +11,11 @@ public static class PopUpPages
     static GameMaster Gm => BookHost.GameMaster;
 
     /// <summary>Starts the book on page 5 and opens, with the toolbar's Next, page 6 built by page.</summary>
-    public static void Open(Action page)
-    {
-        BookHost.Start(5);
-        var scenes = BookHost.Scenes(5);
-        scenes[6] = (scenes[6].Item1, page);
-        Engine.SetBuildScenes(scenes);
-        BookHost.Press(Gm.nextButton);
-    }
+    public static void Open(Action page) => TickWriteSoundPages.Open<IInteractiveModuleLogic>(page);
 
-    /// <summary>The example's circle page with what setup adds to its page manager and links.</summary>
-    public static Action Circle(Action<PageManager, ShowMoreGrammarReferenceVideoLinks> setup) => () =>
-    {
-        var page = PageScenes.Circle(false, PageScenes.Exercise);
-        setup(page, page.ListOfModulesInTask[0].GetComponent<ShowMoreGrammarReferenceVideoLinks>());
-    };
+    /// <summary>A task page (a circle exercise with no items) whose links setup fills.</summary>
+    public static Action Task(Action<ShowMoreGrammarReferenceVideoLinks> setup) =>
+        () => setup(PageScenes.Task("Circle", false, out _, typeof(CircleLogic)).GetComponent<ShowMoreGrammarReferenceVideoLinks>());
 
     public static readonly string[] Verbs =
     {

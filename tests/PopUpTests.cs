@@ -95,7 +95,7 @@ public class PopUpTests
     [Fact]
     public void ShowMoreLaysOutThePagesImagesAndIsOffOnAPageWithout()
     {
-        PopUpPages.Open(PopUpPages.Circle((page, links) => links.showMore = new Texture[] { Ui.Texture(2400, 1200), Ui.Texture(800, 300) }));
+        PopUpPages.Open(PopUpPages.Task(links => links.showMore = new Texture[] { Ui.Texture(2400, 1200), Ui.Texture(800, 300) }));
         var showMore = Gm.PopUpCanvases[0].GetComponent<ShowMoreManager>();
         Assert.True(On(Gm.showMoreButton));
 
@@ -118,7 +118,7 @@ public class PopUpTests
     [Fact]
     public void TheGrammarReferenceShowsTheEnglishPagesAndTheSwitchTheGreekOnes()
     {
-        PopUpPages.Open(PopUpPages.Circle((page, links) =>
+        PopUpPages.Open(PopUpPages.Task(links =>
         {
             links.grammarReferenceEnglish.AddRange(new[] { Ui.Texture(800, 400), Ui.Texture(800, 300) });
             links.grammarReferenceGreek.Add(Ui.Texture(800, 500));
@@ -148,7 +148,7 @@ public class PopUpTests
     [InlineData(1000, 756, -251)]
     public void CaptionsManagerSizesAndPlacesTheCaptionImage(int height, float areaHeight, float containerY)
     {
-        PopUpPages.Open(PopUpPages.Circle((page, links) => links.captionsImage = Ui.Texture(600, height)));
+        PopUpPages.Open(PopUpPages.Task(links => links.captionsImage = Ui.Texture(600, height)));
         var captions = PopUpPages.Captions();
 
         captions.InstantiateCanvas();
@@ -171,7 +171,9 @@ public class PopUpTests
     [Fact]
     public void TheWordListShowsTheLessonsRowsWithTheirTogglesAudioAndPicture()
     {
-        PopUpPages.Open(PopUpPages.Circle((page, links) => { page.UnitIndex = 1; page.LessonIndex = 2; }));
+        PopUpPages.Open(PopUpPages.Task(links => { }));
+        // The page's unit and lesson, read when the word list opens.
+        (Gm.pageManager.UnitIndex, Gm.pageManager.LessonIndex) = (1, 2);
         var list = Gm.PopUpCanvases[2].GetComponent<WordListManager>();
         list.WordListTextAssets2[8] = new TextAsset("cat$γάτα$a small@animal\ndog$σκύλος$a pet\n");
         var dog = Ui.Clip("dog");
