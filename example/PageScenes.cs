@@ -86,7 +86,7 @@ public static class PageScenes
     // The module's links: its scroll area (module child 0, holding the ScrollRect) whose content
     // carries the scrollable drawing surface, the static drawing strip, and the page's scroll bar
     // (Game_canvas child 1, its child 2 the Scrollbar).
-    static ShowMoreGrammarReferenceVideoLinks Links(GameObject module, Transform canvas, out Transform content)
+    public static ShowMoreGrammarReferenceVideoLinks Links(GameObject module, Transform canvas, out Transform content)
     {
         var links = module.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
         links.showMore = new Texture[0];

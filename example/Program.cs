@@ -56,12 +56,15 @@ public static class BookHost
 
     /// <summary>A fresh player: resets the world and the static state, loads build index 0 and runs
     /// frames until its loader has opened the page at startIndex (the home page by default).</summary>
-    public static void Start(int startIndex = 2)
+    public static void Start(int startIndex = 2) => Start(Scenes(startIndex));
+
+    /// <summary>The same start with a build list of the caller's (e.g. a page's builder replaced).</summary>
+    public static void Start((string, Action)[] scenes)
     {
         Engine.Reset();
         BookNavigation.LoadedModulePath = null;
         BookNavigation.isReviewMode = false;
-        Engine.SetBuildScenes(Scenes(startIndex));
+        Engine.SetBuildScenes(scenes);
         Engine.LoadFirstScene();
         for (int i = 0; i < 600 && UnityEngine.Object.FindObjectOfType<UI_InitialLoad>() != null; i++) Engine.Step();
         Engine.Run(0.5f);

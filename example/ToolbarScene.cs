@@ -56,8 +56,11 @@ public static class ToolbarScene
         timer.gameMaster = gm;
         timer.timerCanvas = gm.TimerCanvas;
         Ui.Img("TimerPanel", gm.TimerCanvas.transform);
+        TimerPanel(timer, gm);
 
         Settings(master.GetComponent<SettingsManager>(), gm);
+        SettingsButtons(master.GetComponent<SettingsManager>());
+        ToolPanels(gm.GetComponent<WhiteboardInteraction>());
         NotePad(gm);
 
         var transition = Ui.RootCanvas("SceneTransition", true, typeof(SceneTransition), typeof(FadeToBlackAnimation));
@@ -227,17 +230,17 @@ public static class ToolbarScene
         var panel = settings.SettingsPanel.transform;
 
         settings.tapTapUIController = Ui.Add<MultipleButtonController>("TapTapOrDrag", panel);
-        settings.tapTapUIController.buttons = new[] { Ui.Img("TapTap", panel), Ui.Img("Drag", panel) };
-        for (int i = 0; i < 2; i++)
-        {
-            int id = i;
-            Ui.OnClick(settings.tapTapUIController.buttons[i].gameObject, () => settings.tapTapUIController.ButtonPressed(id));
-        }
+        var tapTap = settings.tapTapUIController.transform;
+        settings.tapTapUIController.buttons = new[] { Ui.Img("TapTap", tapTap), Ui.Img("Drag", tapTap) };
+        foreach (var button in settings.tapTapUIController.buttons) button.gameObject.AddComponent<MultipleButtonRequest>();
+        settings.tapTapUIController.buttons[0].color = new Color(0.56f, 1f, 0.33f, 1f);
 
         var minimized = Ui.Label("ToolbarMinimized", panel, "Keep the whiteboard tools minimized");
         settings.WhiteboardToolbarToggleOnOff = Ui.Add<ToggleOnOff>("Toggle", minimized.transform);
         settings.WhiteboardToolbarToggleOnOff.whiteboardToolBarMinimizedSetting = IWBSettings.WhiteboardMenuMinimized;
-        settings.WhiteboardToolbarToggleOnOff.gameObject.AddComponent<RawImage>();
+        settings.WhiteboardToolbarToggleOnOff.gameObject.AddComponent<RawImage>().texture = settings.WhiteboardToolbarToggleOnOff.ToggleOn = Ui.Texture();
+        settings.WhiteboardToolbarToggleOnOff.ToggleOff = Ui.Texture();
+        settings.WhiteboardToolbarToggleOnOff.isToggled = true;
 
         settings.scrollSpeedController = Ui.Add<SliderController>("ScrollSpeed", panel);
         var slider = Ui.Add<Slider>("Slider", settings.scrollSpeedController.transform);
@@ -246,6 +249,85 @@ public static class ToolbarScene
         slider.value = 20;
         slider.onValueChanged.AddListener(v => settings.scrollSpeedController.ValueChanged(slider));
         Ui.Label("Value", Ui.Node("Display", settings.scrollSpeedController.transform).transform, "20");
+    }
+
+    // The settings panel's Close (which also shuts the credits at once), Restore Defaults, and the credits
+    // (CreditsController slides its black screen out from the panel).
+    static void SettingsButtons(SettingsManager settings)
+    {
+        var panel = settings.SettingsPanel.transform;
+        var credits = Ui.Add<CreditsController>("Credits", panel);
+        credits.BlackScreen = Ui.Img("BlackScreen", credits.transform).rectTransform;
+        credits.CreditsText = (RectTransform)Ui.Label("CreditsText", credits.BlackScreen, "Credits").transform;
+        Ui.OnClick(Ui.Img("CreditsButton", panel).gameObject, credits.CreditButtonPressed);
+        Ui.OnClick(Ui.Img("RestoreDefaults", panel).gameObject, settings.RestoreDefaultValues);
+        var close = Ui.OnClick(Ui.Img("CloseSettings", panel).gameObject, settings.TurnOffSettings);
+        close.onClick.AddListener(() => credits.CloseMyPanel(true));
+    }
+
+    // The timer panel (TimerCanvas child 0, dragged by DraggablePanel): the clock's minutes and seconds
+    // (event triggers: a press, then vertical drags), Start, Reset and Close; the clock docks at a point in
+    // the timer button's socket.
+    static void TimerPanel(Timer timer, GameMaster gm)
+    {
+        timer.gameObject.AddComponent<AudioSource>();
+        timer.TimeIsUpSound = Ui.Clip("TimeIsUp");
+        timer.cursorTexture = Ui.Texture(32, 32);
+        var panel = (RectTransform)gm.TimerCanvas.transform.GetChild(0);
+        panel.gameObject.AddComponent<DraggablePanel>();
+        panel.anchorMin = panel.anchorMax = new Vector2(0.5f, 0.5f);
+        panel.sizeDelta = new Vector2(420, 320);
+        timer.minutesSecondsOBJ = Ui.Node("Clock", panel);
+        timer.timerTextMinutes = Digits(timer, "Minutes", true);
+        timer.timerTextSeconds = Digits(timer, "Seconds", false);
+        timer.StartButton = Ui.Img("StartTimer", panel);
+        timer.StartButtonText = Ui.Label("Text", timer.StartButton.transform, "Start");
+        Ui.OnClick(timer.StartButton.gameObject, timer.StartTimer);
+        timer.ResetButton = Ui.Img("ResetTimer", panel);
+        Ui.OnClick(timer.ResetButton.gameObject, timer.ResetTimer);
+        timer.StartButton.raycastTarget = timer.ResetButton.raycastTarget = false;
+        Ui.OnClick(Ui.Img("CloseTimer", panel).gameObject, timer.ClosePanel);
+
+        var socket = (RectTransform)gm.timerButton.transform.parent;
+        socket.anchorMin = socket.anchorMax = new Vector2(1, 1);
+        socket.sizeDelta = new Vector2(202.5f, 158);
+        timer.ToolBarReferencePoint = Ui.Node("ClockPoint", socket);
+    }
+
+    static TMPro.TMP_Text Digits(Timer timer, string name, bool isMinutes)
+    {
+        var digits = Ui.Label(name, timer.minutesSecondsOBJ.transform, "00");
+        var trigger = digits.gameObject.AddComponent<EventTrigger>();
+        void On(EventTriggerType type, UnityAction call)
+        {
+            var entry = new EventTrigger.Entry { eventID = type };
+            entry.callback.AddListener(_ => call());
+            trigger.triggers.Add(entry);
+        }
+        On(EventTriggerType.PointerEnter, timer.CursorEntered);
+        On(EventTriggerType.PointerExit, timer.CursorExit);
+        On(EventTriggerType.PointerDown, timer.Clicked);
+        On(EventTriggerType.Drag, () => timer.TimeDrag(isMinutes));
+        On(EventTriggerType.PointerUp, timer.MouseReleased);
+        return digits;
+    }
+
+    // The whiteboard tools' option panels (SecondaryPanels[tool - 1], TogglePanel sliding up 78 when
+    // open): each keeps its "IgnoreMe" options and closes its other children (sub-panels); the pen and
+    // marker tool buttons open and close them.
+    static void ToolPanels(WhiteboardInteraction wb)
+    {
+        var panel = wb.whiteBoardControls.transform;
+        wb.SecondaryPanels = new System.Collections.Generic.List<TogglePanel>();
+        foreach (var name in new[] { "PenPanel", "MarkerPanel", "TextPanel", "EraserPanel" })
+        {
+            var options = Ui.Add<TogglePanel>(name, panel);
+            Ui.Node("Options", options.transform).tag = "IgnoreMe";
+            Ui.Node("ColourPicker", options.transform).SetActive(false);
+            wb.SecondaryPanels.Add(options);
+        }
+        Ui.OnClick(Ui.Img("Pen_button", panel).gameObject, () => wb.DrawButtonPressed(1));
+        Ui.OnClick(Ui.Img("Marker_button", panel).gameObject, () => wb.DrawButtonPressed(2));
     }
 
     // The cursor canvas as CursorControllerStatic walks it: child 0 holds the pointer (0) and the

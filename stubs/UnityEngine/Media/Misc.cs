@@ -1,5 +1,5 @@
 // Stand-in for the remaining UnityEngine types src uses (Unity is not available here): LineRenderer and Renderer,
-// Physics2D raycasts against 2D box colliders, LayerMask, EventTrigger, UnityEngine.Video.VideoClip, UnityEngine.Networking.UnityWebRequest.
+// Physics2D raycasts against 2D box colliders, LayerMask, EventTrigger (entries called on pointer events), UnityEngine.Video.VideoClip, UnityEngine.Networking.UnityWebRequest.
 using System;
 using System.Collections.Generic;
 
@@ -143,8 +143,33 @@ namespace UnityEngine
 
 namespace UnityEngine.EventSystems
 {
-    // src only looks it up to destroy it on a cloned button; no trigger entries are used.
-    public class EventTrigger : MonoBehaviour { }
+    // src looks it up to destroy it on a cloned button; scenes list entries on it (an event and the calls it makes),
+    // which the host fills as the inspector would. Only the pointer events the scenes use.
+    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, Drag }
+
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IDragHandler
+    {
+        public class TriggerEvent : Events.UnityEvent<BaseEventData> { }
+
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        void Execute(EventTriggerType id, BaseEventData eventData)
+        {
+            foreach (var entry in triggers.ToArray()) if (entry.eventID == id) entry.callback.Invoke(eventData);
+        }
+
+        public virtual void OnPointerEnter(PointerEventData eventData) => Execute(EventTriggerType.PointerEnter, eventData);
+        public virtual void OnPointerExit(PointerEventData eventData) => Execute(EventTriggerType.PointerExit, eventData);
+        public virtual void OnPointerDown(PointerEventData eventData) => Execute(EventTriggerType.PointerDown, eventData);
+        public virtual void OnPointerUp(PointerEventData eventData) => Execute(EventTriggerType.PointerUp, eventData);
+        public virtual void OnDrag(PointerEventData eventData) => Execute(EventTriggerType.Drag, eventData);
+    }
 }
 
 namespace UnityEngine.Video
