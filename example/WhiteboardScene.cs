@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using FreeDraw;
 using TMPro;
 using UnityEngine;
@@ -14,7 +13,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class WhiteboardScene
 {
-    public static void Build(GameMaster gm, Transform toolbar)
+    public static void Build(GameMaster gm)
     {
         var wb = gm.GetComponent<WhiteboardInteraction>();
         var drawable = wb.myDrawable;
@@ -27,23 +26,22 @@ public static class WhiteboardScene
         drawable.MarkerColor = new Color(1, 1, 0, 0.5f);
 
         // Tool buttons: whiteBoardButtons is indexed by WhiteboardCursors (the tool numbers).
-        var tools = new (string name, int cursor, UnityAction click)[]
-        {
-            ("Mouse_button", 0, wb.MouseIconPressed), ("Pen", 1, () => wb.DrawButtonPressed(1)),
-            ("Marker", 2, () => wb.DrawButtonPressed(2)), ("Text", 3, () => wb.DrawButtonPressed(3)),
-            ("Eraser", 4, () => wb.DrawButtonPressed(4)), ("Magnifier_button", 5, wb.MagnifierIconPressed),
-        };
-        for (int i = 0; i < tools.Length; i++) wb.whiteBoardButtons[tools[i].cursor] = Tool(panel, i, tools[i].name, tools[i].click);
+        wb.whiteBoardButtons[0] = Tool(panel, 0, "Mouse_button", wb.MouseIconPressed);
+        wb.whiteBoardButtons[1] = Tool(panel, 1, "Pen_button", null);
+        wb.whiteBoardButtons[2] = Tool(panel, 2, "Marker_button", null);
+        wb.whiteBoardButtons[3] = Tool(panel, 3, "Text_button", () => wb.DrawButtonPressed(3));
+        wb.whiteBoardButtons[4] = Tool(panel, 4, "Eraser_button", () => wb.DrawButtonPressed(4));
+        wb.whiteBoardButtons[5] = Tool(panel, 5, "Magnifier_button", wb.MagnifierIconPressed);
         Command(wb, panel, 6, "EraseAll", () => wb.DrawButtonPressed(9));
-        var notePad = Ui.Img("NotePad", panel);
+        var notePad = Ui.Img("NotePad_button", panel);
         notePad.transform.SetSiblingIndex(7);
         wb.NotePadButton = notePad.gameObject.AddComponent<ButtonSelected>();
         wb.NotePadButton.myImage = notePad;
         wb.NotePadButton.spriteOn = Ui.Sprite("NotePadOn");
         wb.NotePadButton.spriteOff = notePad.sprite = Ui.Sprite("NotePadOff");
         Ui.OnClick(notePad.gameObject, wb.NotePadButtonPressed);
-        wb.whiteBoardButtons[6] = Tool(panel, 8, "Hide", () => wb.DrawButtonPressed(6));
-        wb.whiteBoardButtons[7] = Tool(panel, 9, "Peek", () => wb.DrawButtonPressed(7));
+        wb.whiteBoardButtons[6] = Tool(panel, 8, "Hide_button", () => wb.DrawButtonPressed(6));
+        wb.whiteBoardButtons[7] = Tool(panel, 9, "Peek_button", () => wb.DrawButtonPressed(7));
         Command(wb, panel, 10, "Save", wb.SaveButtonPressed);
         Command(wb, panel, 11, "Load", wb.LoadButtonPressed);
         Command(wb, panel, 12, "Printer", wb.PrinterButtonPressed);
@@ -52,18 +50,17 @@ public static class WhiteboardScene
         Ui.OnClick(drawable.undoButton.gameObject, drawable.UndoPainting);
         Ui.OnClick(drawable.redoButton.gameObject, drawable.RedoPainting);
         Command(wb, panel, 15, "ZoomReset", wb.ResetZoomBoxButtonPressed);
-        wb.whiteBoardButtons[8] = Tool(panel, 16, "WWWLink", () => wb.DrawButtonPressed(8));
+        wb.whiteBoardButtons[8] = Tool(panel, 16, "WWWLink_button", () => wb.DrawButtonPressed(8));
         Ui.OnClick(wb.zoomInButton.gameObject, wb.ZoomINButtonPressed);
         Ui.OnClick(wb.zoomOutButton.gameObject, wb.ZoomOutButtonPressed);
 
-        wb.SecondaryPanels = new List<TogglePanel>();
-        PenOptions(drawable, Secondary(wb, toolbar, "PenOptions"));
-        Secondary(wb, toolbar, "MarkerOptions");
-        TextOptions(wb, Secondary(wb, toolbar, "TextOptions"));
-        Secondary(wb, toolbar, "EraserOptions");
-        Secondary(wb, toolbar, "MagnifierOptions");
-        Secondary(wb, toolbar, "ImageOptions");
-        WebLinkOptions(wb, Secondary(wb, toolbar, "WebLinkOptions"));
+        // The option panels: pen, marker, text and eraser (ToolbarScene.ToolPanels), then the
+        // magnifier's, an unused one and the web link's (panel 6).
+        PenOptions(drawable, wb.SecondaryPanels[0].transform.GetChild(0));
+        TextOptions(wb, wb.SecondaryPanels[2].transform.GetChild(0));
+        Secondary(wb, panel, "MagnifierPanel");
+        Secondary(wb, panel, "ImagePanel");
+        WebLinkOptions(wb, Secondary(wb, panel, "WebLinkPanel"));
 
         drawable.TextPanelPrefab = Engine.Prefab(TextPanel);
         drawable.HidePanelPrefab = Engine.Prefab(() => CoverPanel("HidePanel", true));
@@ -81,15 +78,16 @@ public static class WhiteboardScene
         SaveLoad(wb);
     }
 
-    // A tool button: WhiteBoardButton keeps it highlighted until another tool is chosen.
+    // A tool button: WhiteBoardButton keeps it highlighted until another tool is chosen. The pen and
+    // marker buttons are there already, wired to their tools (click null).
     static WhiteBoardButton Tool(Transform panel, int index, string name, UnityAction click)
     {
-        var image = Ui.Img(name, panel);
+        var image = click == null ? panel.Find(name).GetComponent<Image>() : Ui.Img(name, panel);
         image.transform.SetSiblingIndex(index);
         var button = image.gameObject.AddComponent<WhiteBoardButton>();
         button.iconNormal = image.sprite = Ui.Sprite(name);
         button.iconHighlighted = Ui.Sprite(name + "Highlighted");
-        Ui.OnClick(image.gameObject, click);
+        if (click != null) Ui.OnClick(image.gameObject, click);
         return button;
     }
 
@@ -102,13 +100,12 @@ public static class WhiteboardScene
         Ui.OnClick(image.gameObject, click);
     }
 
-    // An option panel sliding out of the toolbar; its content is tagged IgnoreMe so that closing the
-    // panel leaves it active.
-    static Transform Secondary(WhiteboardInteraction wb, Transform toolbar, string name)
+    // An option panel as ToolbarScene.ToolPanels makes them: its "IgnoreMe" options stay when it closes.
+    static Transform Secondary(WhiteboardInteraction wb, Transform panel, string name)
     {
-        var panel = Ui.Add<TogglePanel>(name, toolbar);
-        wb.SecondaryPanels.Add(panel);
-        var content = Ui.Node("Content", panel.transform);
+        var options = Ui.Add<TogglePanel>(name, panel);
+        wb.SecondaryPanels.Add(options);
+        var content = Ui.Node("Options", options.transform);
         content.tag = "IgnoreMe";
         return content.transform;
     }

@@ -8,24 +8,24 @@ public class WhiteboardDrawingTests : WhiteboardPage
     public void PenMarkerAndEraserStrokesChangeThePixelsAndUndoRedoStepThroughThem()
     {
         var line = (from: new Vector2(400, 600), to: new Vector2(800, 600));
-        Press("Pen");
-        Assert.Equal("PenHighlighted", Icon("Pen").name);
+        Press("Pen_button");
+        Assert.True(Highlighted("Pen_button"));
         Assert.Equal("pen", Cursor);
         Stroke(Scrollable, line.from, line.to);
         Assert.Equal((Color32)Color.black, PixelUnder(new Vector2(600, 600)));
 
-        Press("Toolbar/PenOptions/Content/Red");
+        PressOption(0, "Red");
         Stroke(Scrollable, new Vector2(400, 700), new Vector2(800, 700));
         Assert.Equal((Color32)Color.red, PixelUnder(new Vector2(600, 700)));
 
-        Press("Marker");
-        Assert.Equal("Pen", Icon("Pen").name);
-        Assert.Equal("MarkerHighlighted", Icon("Marker").name);
+        Press("Marker_button");
+        Assert.False(Highlighted("Pen_button"));
+        Assert.True(Highlighted("Marker_button"));
         Assert.Equal("marker", Cursor);
         Stroke(Scrollable, new Vector2(400, 900), new Vector2(800, 950));
         Assert.Equal(new Color32(255, 255, 0, 128), PixelUnder(new Vector2(600, 900)));
 
-        Press("Eraser");
+        Press("Eraser_button");
         Assert.Equal("eraser", Cursor);
         Stroke(Scrollable, line.from, line.to);
         Assert.Equal(0, PixelUnder(new Vector2(600, 600)).a);
@@ -46,7 +46,7 @@ public class WhiteboardDrawingTests : WhiteboardPage
     [Fact]
     public void UndoKeepsTheLastNineStrokes()
     {
-        Press("Pen");
+        Press("Pen_button");
         var dot = new Vector2[11];
         for (int i = 0; i < dot.Length; i++)
         {

@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>Jobs 28 to 30: text boxes, hide and peek panels and web links placed on the page.</summary>
 public class WhiteboardItemTests : WhiteboardPage
 {
-    static void PressOption(string name) => Press("Toolbar/TextOptions/Content/" + name);
+    static void TextOption(string name) => PressOption(2, name);
 
     [Fact]
     public void TheTextToolMakesABoxThatTakesTextStyleMovesAndResizes()
@@ -16,20 +16,20 @@ public class WhiteboardItemTests : WhiteboardPage
         var input = box.GetChild(1).GetComponent<TMP_InputField>();
         Assert.Equal(new Vector2(300, 200), box.sizeDelta);
         Assert.Equal("Hello", shown.text);
-        Assert.Equal("Text", Icon("Text").name);
+        Assert.False(Highlighted("Text_button"));
 
-        PressOption("Bigger");
-        PressOption("TextBlue");
-        PressOption("FrameYellow");
-        PressOption("Font1");
-        PressOption("Underline");
+        TextOption("Bigger");
+        TextOption("TextBlue");
+        TextOption("FrameYellow");
+        TextOption("Font1");
+        TextOption("Underline");
         Assert.Equal((32f, 32f), (shown.fontSize, input.pointSize));
         Assert.Equal(Color.blue, shown.color);
         Assert.Equal(Color.blue, input.textComponent.color);
         Assert.Equal(Color.yellow, box.GetComponent<Image>().color);
         Assert.Equal(Wb.drawTextController.Fonts[1], shown.font);
         Assert.Equal(FontStyles.Underline, shown.fontStyle);
-        PressOption("Strikethrough");
+        TextOption("Strikethrough");
         Assert.Equal(FontStyles.Strikethrough, input.textComponent.fontStyle);
 
         var at = box.anchoredPosition;
@@ -43,7 +43,7 @@ public class WhiteboardItemTests : WhiteboardPage
     [Fact]
     public void HideAndPeekPanelsArePlacedMovedAndResizedWithTheCoversAroundThePeekWindow()
     {
-        Press("Hide");
+        Press("Hide_button");
         Stroke(Scrollable, new Vector2(200, 800), new Vector2(500, 600));
         var hide = Placed("HidePanel");
         Assert.Equal(new Vector2(300, 200), hide.sizeDelta);
@@ -53,7 +53,7 @@ public class WhiteboardItemTests : WhiteboardPage
         Pull(hide.GetChild(3), new Vector2(50, -50));
         Assert.Equal(new Vector2(350, 250), hide.sizeDelta);
 
-        Press("Peek");
+        Press("Peek_button");
         Stroke(Scrollable, new Vector2(1000, 800), new Vector2(1400, 500));
         var peek = Placed("PeekPanel");
         var covers = peek.GetComponent<PeekCoverScreen>();

@@ -46,7 +46,18 @@ public abstract class WhiteboardPage : IDisposable
         Engine.Run(0.1f);
     }
 
-    protected static Sprite Icon(string tool) => Drawable.transform.Find(tool).GetComponent<Image>().sprite;
+    protected static bool Highlighted(string tool)
+    {
+        var button = Drawable.transform.Find(tool).GetComponent<WhiteBoardButton>();
+        return button.GetComponent<Image>().sprite == button.iconHighlighted;
+    }
+
+    /// <summary>A press on an option of the tool option panel WhiteboardInteraction.SecondaryPanels[panel].</summary>
+    protected static void PressOption(int panel, string name)
+    {
+        Engine.Press(Wb.SecondaryPanels[panel].transform.Find("Options/" + name).gameObject);
+        Engine.Run(0.1f);
+    }
 
     /// <summary>Pointer down at from, the mouse moving to to over a few frames, pointer up.</summary>
     protected static void Stroke(GameObject surface, Vector2 from, Vector2 to, int steps = 4)
@@ -102,7 +113,7 @@ public abstract class WhiteboardPage : IDisposable
     /// <summary>The text tool: a box dragged out from (300, 700) to (600, 500), then the text typed.</summary>
     protected static RectTransform PlaceText(string text)
     {
-        Press("Text");
+        Press("Text_button");
         Stroke(Scrollable, new Vector2(300, 700), new Vector2(600, 500));
         var box = Placed("TextPanel");
         Type(box.GetChild(1).GetComponent<TMP_InputField>(), text);
@@ -112,11 +123,11 @@ public abstract class WhiteboardPage : IDisposable
     /// <summary>The link tool pressed on the page, the address typed (and tried with Go) and OK pressed.</summary>
     protected static RectTransform PlaceLink(Vector2 at, string address, bool go = false)
     {
-        Press("WWWLink");
+        Press("WWWLink_button");
         Stroke(Scrollable, at, at, 1);
         Type(WebAddress, address);
-        if (go) Press("Toolbar/WebLinkOptions/Content/Go");
-        Press("Toolbar/WebLinkOptions/Content/OK");
+        if (go) PressOption(6, "Go");
+        PressOption(6, "OK");
         return Placed("WWWLink");
     }
 }

@@ -16,16 +16,16 @@ public class WhiteboardSaveTests : WhiteboardPage
     [Fact]
     public void ASavedDrawingComesBackOnItsPageWhenLoadedLater()
     {
-        Press("Pen");
+        Press("Pen_button");
         Stroke(Scrollable, new Vector2(400, 600), new Vector2(800, 600));
         PlaceText("Hello");
-        Press("Hide");
+        Press("Hide_button");
         Stroke(Scrollable, new Vector2(200, 900), new Vector2(500, 700));
         PlaceLink(new Vector2(1200, 600), "www.example.com");
-        Press("NotePad");
-        Press("Pen");
+        Press("NotePad_button");
+        Press("Pen_button");
         Stroke(NotePad, new Vector2(400, 500), new Vector2(800, 500));
-        Press("NotePad");
+        Press("NotePad_button");
 
         Press("Save");
         Type(Dialogs.inputField, "lesson");

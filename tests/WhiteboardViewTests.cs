@@ -52,8 +52,8 @@ public class WhiteboardViewTests : WhiteboardPage
 
     static void OpenNotePadWithPen()
     {
-        Press("NotePad");
-        Press("Pen");
+        Press("NotePad_button");
+        Press("Pen_button");
     }
 
     static void DeletePage()
