@@ -13,6 +13,7 @@ using UnityEngine.UI;
 public abstract class WhiteboardPage : IDisposable
 {
     protected readonly string folder = Path.Combine(Path.GetTempPath(), "whiteboard-tests-" + Guid.NewGuid().ToString("N"));
+    readonly string previousFolder = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH");
 
     protected WhiteboardPage()
     {
@@ -28,7 +29,7 @@ public abstract class WhiteboardPage : IDisposable
 
     public void Dispose()
     {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", previousFolder);
         if (Directory.Exists(folder)) Directory.Delete(folder, true);
     }
 
