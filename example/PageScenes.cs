@@ -63,24 +63,32 @@ public static class PageScenes
     /// <summary>A task page with a circle-the-word exercise; review pages turn review mode on.</summary>
     public static void Circle(bool review, params CircleItem[] items)
     {
-        var manager = new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>();
-        if (review) manager.gameObject.AddComponent<ActivateReviewMode>();
-        var canvas = Ui.RootCanvas("Game_canvas").transform;
-        // Game_canvas/Page/ZoomBox: the zoom target (DraggableZoom) and its catch-all graphic.
-        var zoomBox = Ui.Node("ZoomBox", Ui.Node("Page", canvas).transform, typeof(NonDrawingGraphic), typeof(DraggableZoom));
-        zoomBox.GetComponent<NonDrawingGraphic>().raycastTarget = false;
-        var module = Ui.Node("Circle", zoomBox.transform, typeof(CircleLogic), typeof(ShowMoreGrammarReferenceVideoLinks));
-        manager.ListOfModulesInTask.Add(module);
-
-        var links = Links(module, canvas, out var content);
+        var module = TaskPage("Circle", review, out var content, typeof(CircleLogic));
         var logic = module.GetComponent<CircleLogic>();
-        logic.moduleLinks = links;
+        logic.moduleLinks = module.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
         logic.audioSource = module.GetComponent<AudioSource>();
         logic.Correct = Ui.Clip("Correct");
         logic.Wrong = Ui.Clip("Wrong");
         logic.content_Container = Ui.Node("Exercise", content);
         logic.content_Container.transform.SetAsFirstSibling();
         foreach (var item in items) logic.circleComponents.Add(CircleRow(logic, item));
+    }
+
+    /// <summary>The roots of a task page: "PageManager" (review pages turn review mode on) listing the
+    /// module, then "Game_canvas" with Page/ZoomBox (the zoom target, DraggableZoom, and its catch-all
+    /// graphic) holding the module: its logic and its links; content is the module's scroll content.</summary>
+    public static GameObject TaskPage(string name, bool review, out Transform content, params System.Type[] logic)
+    {
+        var manager = new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>();
+        if (review) manager.gameObject.AddComponent<ActivateReviewMode>();
+        var canvas = Ui.RootCanvas("Game_canvas").transform;
+        var zoomBox = Ui.Node("ZoomBox", Ui.Node("Page", canvas).transform, typeof(NonDrawingGraphic), typeof(DraggableZoom));
+        zoomBox.GetComponent<NonDrawingGraphic>().raycastTarget = false;
+        var module = Ui.Node(name, zoomBox.transform, logic);
+        module.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
+        manager.ListOfModulesInTask.Add(module);
+        Links(module, canvas, out content);
+        return module;
     }
 
     // The module's links: its scroll area (module child 0, holding the ScrollRect) whose content

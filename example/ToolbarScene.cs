@@ -246,6 +246,7 @@ public static class ToolbarScene
         slider.value = 20;
         slider.onValueChanged.AddListener(v => settings.scrollSpeedController.ValueChanged(slider));
         Ui.Label("Value", Ui.Node("Display", settings.scrollSpeedController.transform).transform, "20");
+        Ui.OnClick(Ui.Img("RestoreDefaults", panel).gameObject, settings.RestoreDefaultValues);
     }
 
     // The cursor canvas as CursorControllerStatic walks it: child 0 holds the pointer (0) and the

@@ -220,8 +220,6 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 // has nothing to compare against.
                 if (DontAllowSameValuesInBothSlots && slotScript.dragAndDropComponent.slots[1] != null)
                 {
-                    // Here the slot element is compared through its DragAndDropSlot component,
-                    // while the swap branch below compares the element itself.
                     inSlot1 = (slotScript.dragAndDropComponent.slots[0].GetComponent<DragAndDropSlot>() == slotScript);
                     if (inSlot1)
                     {
@@ -319,7 +317,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 bool inSlot1 = true;
                 if (DontAllowSameValuesInBothSlots && slotScript.dragAndDropComponent.slots[1] != null)
                 {
-                    inSlot1 = (slotScript.dragAndDropComponent.slots[0] == slotScript);
+                    inSlot1 = (slotScript.dragAndDropComponent.slots[0].GetComponent<DragAndDropSlot>() == slotScript);
                     if (inSlot1)
                     {
                         if (slotScript.dragAndDropComponent.slots[1].GetComponent<DragAndDropSlot>().selectedID == lastClickedSlot.selectedID)

@@ -603,7 +603,7 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
     /// </summary>
     public Modules ReturnModuleType()
     {
-        return Modules.DragAndDrop;
+        return Modules.DragAndDropTable;
     }
 
     /// <summary>

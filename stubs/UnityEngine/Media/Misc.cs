@@ -143,8 +143,28 @@ namespace UnityEngine
 
 namespace UnityEngine.EventSystems
 {
-    // src only looks it up to destroy it on a cloned button; no trigger entries are used.
-    public class EventTrigger : MonoBehaviour { }
+    public enum EventTriggerType { PointerDown = 2 }
+
+    // src looks it up to destroy it on a cloned button; scenes wire methods to its entries (here the
+    // pointer-down ones), which it calls when the event reaches its object.
+    public class EventTrigger : MonoBehaviour, IPointerDownHandler
+    {
+        [Serializable] public class TriggerEvent : Events.UnityEvent<BaseEventData> { }
+
+        [Serializable]
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public TriggerEvent callback = new TriggerEvent();
+        }
+
+        public List<Entry> triggers = new List<Entry>();
+
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            foreach (var entry in triggers) if (entry.eventID == EventTriggerType.PointerDown) entry.callback.Invoke(eventData);
+        }
+    }
 }
 
 namespace UnityEngine.Video

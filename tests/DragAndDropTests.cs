@@ -1,0 +1,267 @@
+using System.Collections.Generic;
+using System.Linq;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Jobs 3, 4 and 5: the drag-and-drop gap fill, pairs and table on a page GameMaster loaded, in the
+/// tap-tap and the drag mode of the "TapTap" setting, with the toolbar's Check and Show All.
+/// </summary>
+public class DragAndDropTests : System.IDisposable
+{
+    static GameMaster Gm => BookHost.GameMaster;
+    bool tap = true;
+
+    public void Dispose() => PlayerPrefs.SetInt("TapTap", 0);
+
+    // The learner takes an answer (or a placed one) to a place: two presses in tap-tap mode; in drag
+    // mode a press, the pointer moved over the place, released.
+    void Take(GameObject from, GameObject to)
+    {
+        Engine.PointerEnter(from);
+        if (tap) Engine.Press(from); else Engine.PointerDown(from);
+        Engine.PointerEnter(to);
+        if (tap) Engine.Press(to); else Engine.PointerUp(from);
+        Engine.Run(0.1f);
+    }
+
+    static GameObject Outside => Object.FindObjectOfType<DragAndDropClickOutside>().gameObject;
+
+    static string Texts(IEnumerable<GameObject> places) => string.Join(" | ", places.Select(p =>
+    {
+        var t = p.GetComponentInChildren<TMP_Text>();
+        return t.text == "" ? "_" : t.text + (t.color == Color.red ? " red" : t.color.g > 0.5f ? " green" : "");
+    }));
+
+    static string Answers(List<GameObject> buttons) =>
+        string.Join(" ", buttons.Select(b => b.GetComponent<Image>().sprite.name == "AnswerDisabled" ? $"({b.name})" : b.name));
+
+    static string Sprites(IEnumerable<SoloCheckButton> solos) => string.Join(" ", solos.Select(s => s.myImage.sprite.name));
+
+    static bool Locked(IEnumerable<GameObject> places) => places.All(p => !p.GetComponent<Image>().raycastTarget);
+
+    static string Played => Gm.audioSource.lastPlayed.name;
+
+    static bool On(GameObject button) => button.GetComponent<IInteractiveButton>().isActive();
+
+    static List<GameObject> Gaps(DragAndDropLogic logic) => logic.dragAndDropComponents.SelectMany(c => c.slots.Where(s => s != null)).ToList();
+
+    [Theory, InlineData(true), InlineData(false)]
+    public void GapFill(bool tapTap)
+    {
+        tap = tapTap;
+        var page = new DragAndDropPages.GapFill { Words = new[] { "am", "is", "are", "was" }, Second = (1, 3),
+            Sentences = new[] { new[] { 0 }, new[] { 1 }, new[] { 2 }, new[] { 3 } } };
+        var logic = DragAndDropPages.Open<DragAndDropLogic>(page.Build, tapTap);
+        Assert.Equal(tapTap, logic.isTapTap);
+        var gaps = Gaps(logic);
+        var answers = logic.Buttons;
+        var solos = logic.dragAndDropComponents.Select(c => c.soloCheckButtons[0]).ToList();
+
+        Take(answers[2], gaps[0]);
+        Take(answers[3], gaps[1]);
+        Take(answers[0], gaps[3]);
+        Take(gaps[0], gaps[2]);
+        Take(gaps[3], Outside);
+        Take(answers[1], gaps[0]);
+        Assert.Equal("is | was | are | _", Texts(gaps));
+        Assert.Equal("am (is) (are) (was)", Answers(answers));
+        Assert.True(On(Gm.checkButton));
+
+        Engine.Press(solos[2].gameObject);
+        Assert.Equal("are green", Texts(gaps.Skip(2).Take(1)));
+        Assert.Equal("Correct", Played);
+
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal("is red | was green | are green | _", Texts(gaps));
+        Assert.Equal("Wrong Correct Correct CheckGray", Sprites(solos));
+        Assert.Equal("Wrong", Played);
+        var showCorrect = logic.dragAndDropComponents[0].soloCheckCorrectButtons[0];
+        Engine.Press(showCorrect);
+        Assert.Equal("am green", Texts(gaps.Take(1)));
+        Engine.Press(showCorrect);
+        Assert.Equal("is red", Texts(gaps.Take(1)));
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("am green | is / was green | are green | was green", Texts(gaps));
+        Assert.True(Locked(gaps));
+        Assert.Equal("(am) (is) (are) (was)", Answers(answers));
+        Assert.False(On(Gm.checkButton));
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("is red | was green | are green | _", Texts(gaps));
+        Assert.Equal("am (is) (are) (was)", Answers(answers));
+        Assert.True(On(Gm.checkButton));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Theory, InlineData(true), InlineData(false)]
+    public void Pairs(bool tapTap)
+    {
+        tap = tapTap;
+        var logic = DragAndDropPages.Open<DragAndDropLogicAlternative1>(() =>
+            DragAndDropPages.Pairs(new[] { "cat", "dog", "cow" }, new[] { "kitten", "puppy", "calf" }, 0, 1, 2), tapTap);
+        Assert.Equal(tapTap, logic.isTapTap);
+        var pairs = logic.dragAndDropComponentAlternative1s;
+        var slots = pairs.SelectMany(p => p.slots).ToList();
+        var answers = logic.Buttons;
+
+        Take(answers[2], pairs[0].slots[0]);
+        Take(answers[1], pairs[1].slots[0]);
+        Take(pairs[0].slots[0], pairs[2].slots[0]);
+        Take(pairs[1].slots[0], Outside);
+        Take(answers[1], pairs[0].slots[1]);
+        Assert.Equal("dog | puppy | _ | _ | cow | calf", Texts(slots));
+        Assert.Equal("cat kitten (dog puppy) (cow calf)", Answers(answers));
+
+        Engine.Press(pairs[2].soloCheckButton.gameObject);
+        Assert.Equal("cow green | calf green", Texts(pairs[2].slots));
+        Assert.Equal("Correct", Played);
+
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal("dog red | puppy red | _ | _ | cow green | calf green", Texts(slots));
+        Assert.Equal("Wrong CheckGray Correct", Sprites(pairs.Select(p => p.soloCheckButton)));
+        Assert.Equal("Wrong", Played);
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("cat green | kitten green | dog green | puppy green | cow green | calf green", Texts(slots));
+        Assert.True(Locked(slots));
+        Assert.Equal("(cat kitten) (dog puppy) (cow calf)", Answers(answers));
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("dog red | puppy red | _ | _ | cow green | calf green", Texts(slots));
+        Assert.Equal("cat kitten (dog puppy) (cow calf)", Answers(answers));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Theory, InlineData(true), InlineData(false)]
+    public void Table(bool tapTap)
+    {
+        tap = tapTap;
+        var logic = DragAndDropPages.Open<DragAndDropLogicForTable>(() =>
+            DragAndDropPages.Table(2, new[] { "apple", "water", "book", "milk" }, 0, 1, 2, 3), tapTap);
+        Assert.Equal(tapTap, logic.isTapTap);
+        var cells = logic.dragAndDropCells.Select(c => c.slot).ToList();
+        var answers = logic.Buttons;
+
+        Take(answers[2], cells[0]);
+        Take(answers[0], cells[1]);
+        Take(answers[3], cells[2]);
+        Take(cells[2], cells[3]);
+        Take(cells[1], Outside);
+        Take(answers[1], cells[2]);
+        Assert.Equal("book | _ | water | milk", Texts(cells));
+        Assert.Equal("apple (water) (book) (milk)", Answers(answers));
+
+        Engine.Press(logic.dragAndDropCells[3].soloCheckButton.gameObject);
+        Assert.Equal("milk green", Texts(cells.Skip(3)));
+        Assert.Equal("Correct", Played);
+
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal("book green | _ | water red | milk green", Texts(cells));
+        Assert.Equal("Correct CheckGray Wrong Correct", Sprites(logic.dragAndDropCells.Select(c => c.soloCheckButton)));
+        Assert.Equal("Wrong", Played);
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("apple green | water green | book green | milk green", Texts(cells));
+        Assert.True(Locked(cells));
+        Assert.Equal("(apple) (water) (book) (milk)", Answers(answers));
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("book green | _ | water red | milk green", Texts(cells));
+        Assert.Equal("apple (water) (book) (milk)", Answers(answers));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The table reports its own module type, so restoring the default settings finds its logic and
+    // puts it back to tap-tap.
+    [Fact]
+    public void RestoringDefaultSettingsPutsATablePageBackToTapTap()
+    {
+        var logic = DragAndDropPages.Open<DragAndDropLogicForTable>(() => DragAndDropPages.Table(2, new[] { "apple", "water" }, 0, 1), false);
+        Assert.False(logic.isTapTap);
+
+        BookHost.Press(GameObject.Find("RestoreDefaults"));
+
+        Assert.True(logic.isTapTap);
+        Assert.Equal(0, PlayerPrefs.GetInt("TapTap"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // With DontAllowSameValuesInBothSlots an answer already in one gap of a sentence is refused in
+    // the other, whether it comes from the answers or is moved from another sentence: the gap that
+    // holds it shakes.
+    [Fact]
+    public void TheSameAnswerInBothGapsOfASentenceShakesTheOtherGap()
+    {
+        var page = new DragAndDropPages.GapFill { Words = new[] { "is", "are" }, OnlyOne = false, NoSameInBoth = true,
+            Sentences = new[] { new[] { 0, 1 }, new[] { 1, 0 } } };
+        var logic = DragAndDropPages.Open<DragAndDropLogic>(page.Build, true);
+        var gaps = Gaps(logic);
+        var holder = gaps[1].transform.GetChild(0);
+
+        Take(logic.Buttons[0], gaps[1]);
+        Take(logic.Buttons[0], gaps[0]);
+        Assert.Equal("_ | is | _ | _", Texts(gaps));
+        Assert.True(holder.localPosition.y > 0);
+
+        Engine.Run(1f);
+        Take(logic.Buttons[0], gaps[2]);
+        Take(gaps[2], gaps[0]);
+        Assert.Equal("_ | is | is | _", Texts(gaps));
+        Assert.True(holder.localPosition.y > 0);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // An answer that may be used in several gaps greys only when used in as many gaps as the page
+    // has (numberOfSlots), stays grey through Show All, and is free again once one use is cleared.
+    [Fact]
+    public void AnAnswerUsedInEveryGapGreysUntilOneUseIsCleared()
+    {
+        var page = new DragAndDropPages.GapFill { Words = new[] { "is", "are" }, OnlyOne = false,
+            Sentences = new[] { new[] { 0 }, new[] { 0 }, new[] { 1 } } };
+        var logic = DragAndDropPages.Open<DragAndDropLogic>(page.Build, true);
+        var gaps = Gaps(logic);
+
+        Take(logic.Buttons[0], gaps[0]);
+        Take(logic.Buttons[0], gaps[1]);
+        Assert.Equal("is are", Answers(logic.Buttons));
+        Take(logic.Buttons[0], gaps[2]);
+        Assert.Equal("(is) are", Answers(logic.Buttons));
+
+        BookHost.Press(Gm.showAllButton);
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("(is) are", Answers(logic.Buttons));
+
+        Take(gaps[2], Outside);
+        Assert.Equal("is | is | _", Texts(gaps));
+        Assert.Equal("is are", Answers(logic.Buttons));
+        Assert.Equal(new[] { 2, 0 }, logic.buttonUsageCounter);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A gap's letter (LetterDisplay, kept by DisplayLetterManager) shows the letter of the answer in
+    // the gap, the right answer's letter while it is shown in green, and nothing for an empty gap.
+    [Fact]
+    public void AGapsLetterFollowsItsAnswer()
+    {
+        var page = new DragAndDropPages.GapFill { Words = new[] { "am", "is", "are" }, Letters = true,
+            Sentences = new[] { new[] { 0 }, new[] { 1 } } };
+        var logic = DragAndDropPages.Open<DragAndDropLogic>(page.Build, true);
+        var letters = logic.GetComponent<DisplayLetterManager>().display;
+        string Letters() => string.Join(" ", letters.Select(l => l.text == "" ? "_" : l.text));
+
+        Take(logic.Buttons[2], Gaps(logic)[0]);
+        Assert.Equal("C _", Letters());
+
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal("C _", Letters());
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("A B", Letters());
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("C _", Letters());
+        Assert.Empty(Engine.Exceptions);
+    }
+}
