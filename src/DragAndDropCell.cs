@@ -201,7 +201,7 @@ public class DragAndDropCell : MonoBehaviour, IPointerEnterHandler, IPointerExit
     {
         dragAndDropLogicForTable.DragSlotClicked(this);
 
-        if (!dragAndDropLogicForTable.isTapTap)
+        if (!dragAndDropLogicForTable.isTapTap && selectedID != -1)
         {
             DragCellCoroutine = DraggingCell_coroutine();
             StartCoroutine(DragCellCoroutine);

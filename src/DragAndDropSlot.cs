@@ -56,8 +56,7 @@ public class DragAndDropSlot : MonoBehaviour, IPointerExitHandler, IEventSystemH
 
     /// <summary>
     /// Exactly one of the two component references is expected to be set, and the other path is
-    /// used whenever dragAndDropComponent is null. In drag mode the main path starts a drag only
-    /// from a filled slot, but the alternative path starts a drag from any slot.
+    /// used whenever dragAndDropComponent is null. In drag mode a drag starts only from a filled slot.
     /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {
@@ -79,7 +78,7 @@ public class DragAndDropSlot : MonoBehaviour, IPointerExitHandler, IEventSystemH
         {
             dragAndDropComponentAlternative1.SlotClicked(this);
 
-            if (!dragAndDropComponentAlternative1.dragAndDropLogic.isTapTap)
+            if (!dragAndDropComponentAlternative1.dragAndDropLogic.isTapTap && selectedID != -1)
             {
                 DragSlotCoroutine = DraggingSlot_coroutine();
                 StartCoroutine(DragSlotCoroutine);

@@ -48,6 +48,31 @@ public class DragAndDropTests : System.IDisposable
 
     static List<GameObject> Gaps(DragAndDropLogic logic) => logic.dragAndDropComponents.SelectMany(c => c.slots.Where(s => s != null)).ToList();
 
+    // The toolbar's Check marks each place right or wrong (the places' solo checks too) and plays the
+    // wrong sound; Show All shows the right answers, locks the places and greys every answer, and
+    // releasing it brings back the learner's answers, checked as they were.
+    static void CheckAndShowAll(List<GameObject> places, List<GameObject> answers, IEnumerable<SoloCheckButton> solos,
+        string marked, string sprites, string shown)
+    {
+        var placed = Answers(answers);
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal(marked, Texts(places));
+        Assert.Equal(sprites, Sprites(solos));
+        Assert.Equal("Wrong", Played);
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal(shown, Texts(places));
+        Assert.True(Locked(places));
+        Assert.DoesNotContain(answers, a => a.GetComponent<DragAndDropButton>().isEnabled);
+        Assert.False(On(Gm.checkButton));
+
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal(marked, Texts(places));
+        Assert.Equal(placed, Answers(answers));
+        Assert.True(On(Gm.checkButton));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Theory, InlineData(true), InlineData(false)]
     public void GapFill(bool tapTap)
     {
@@ -74,26 +99,13 @@ public class DragAndDropTests : System.IDisposable
         Assert.Equal("are green", Texts(gaps.Skip(2).Take(1)));
         Assert.Equal("Correct", Played);
 
-        BookHost.Press(Gm.checkButton);
-        Assert.Equal("is red | was green | are green | _", Texts(gaps));
-        Assert.Equal("Wrong Correct Correct CheckGray", Sprites(solos));
-        Assert.Equal("Wrong", Played);
+        CheckAndShowAll(gaps, answers, solos, "is red | was green | are green | _", "Wrong Correct Correct CheckGray",
+            "am green | is / was green | are green | was green");
         var showCorrect = logic.dragAndDropComponents[0].soloCheckCorrectButtons[0];
         Engine.Press(showCorrect);
         Assert.Equal("am green", Texts(gaps.Take(1)));
         Engine.Press(showCorrect);
         Assert.Equal("is red", Texts(gaps.Take(1)));
-
-        BookHost.Press(Gm.showAllButton);
-        Assert.Equal("am green | is / was green | are green | was green", Texts(gaps));
-        Assert.True(Locked(gaps));
-        Assert.Equal("(am) (is) (are) (was)", Answers(answers));
-        Assert.False(On(Gm.checkButton));
-
-        BookHost.Press(Gm.showAllButton);
-        Assert.Equal("is red | was green | are green | _", Texts(gaps));
-        Assert.Equal("am (is) (are) (was)", Answers(answers));
-        Assert.True(On(Gm.checkButton));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -120,20 +132,8 @@ public class DragAndDropTests : System.IDisposable
         Assert.Equal("cow green | calf green", Texts(pairs[2].slots));
         Assert.Equal("Correct", Played);
 
-        BookHost.Press(Gm.checkButton);
-        Assert.Equal("dog red | puppy red | _ | _ | cow green | calf green", Texts(slots));
-        Assert.Equal("Wrong CheckGray Correct", Sprites(pairs.Select(p => p.soloCheckButton)));
-        Assert.Equal("Wrong", Played);
-
-        BookHost.Press(Gm.showAllButton);
-        Assert.Equal("cat green | kitten green | dog green | puppy green | cow green | calf green", Texts(slots));
-        Assert.True(Locked(slots));
-        Assert.Equal("(cat kitten) (dog puppy) (cow calf)", Answers(answers));
-
-        BookHost.Press(Gm.showAllButton);
-        Assert.Equal("dog red | puppy red | _ | _ | cow green | calf green", Texts(slots));
-        Assert.Equal("cat kitten (dog puppy) (cow calf)", Answers(answers));
-        Assert.Empty(Engine.Exceptions);
+        CheckAndShowAll(slots, answers, pairs.Select(p => p.soloCheckButton), "dog red | puppy red | _ | _ | cow green | calf green",
+            "Wrong CheckGray Correct", "cat green | kitten green | dog green | puppy green | cow green | calf green");
     }
 
     [Theory, InlineData(true), InlineData(false)]
@@ -159,20 +159,8 @@ public class DragAndDropTests : System.IDisposable
         Assert.Equal("milk green", Texts(cells.Skip(3)));
         Assert.Equal("Correct", Played);
 
-        BookHost.Press(Gm.checkButton);
-        Assert.Equal("book green | _ | water red | milk green", Texts(cells));
-        Assert.Equal("Correct CheckGray Wrong Correct", Sprites(logic.dragAndDropCells.Select(c => c.soloCheckButton)));
-        Assert.Equal("Wrong", Played);
-
-        BookHost.Press(Gm.showAllButton);
-        Assert.Equal("apple green | water green | book green | milk green", Texts(cells));
-        Assert.True(Locked(cells));
-        Assert.Equal("(apple) (water) (book) (milk)", Answers(answers));
-
-        BookHost.Press(Gm.showAllButton);
-        Assert.Equal("book green | _ | water red | milk green", Texts(cells));
-        Assert.Equal("apple (water) (book) (milk)", Answers(answers));
-        Assert.Empty(Engine.Exceptions);
+        CheckAndShowAll(cells, answers, logic.dragAndDropCells.Select(c => c.soloCheckButton), "book green | _ | water red | milk green",
+            "Correct CheckGray Wrong Correct", "apple green | water green | book green | milk green");
     }
 
     // The table reports its own module type, so restoring the default settings finds its logic and
@@ -187,6 +175,29 @@ public class DragAndDropTests : System.IDisposable
 
         Assert.True(logic.isTapTap);
         Assert.Equal(0, PlayerPrefs.GetInt("TapTap"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // In drag mode only a filled cell or pair is picked up: a press on an empty cell, or a drag from
+    // an empty pair let go outside, leaves the page as it was and its content still scrolls.
+    [Fact]
+    public void InDragModeAnEmptyCellOrPairIsNotPickedUp()
+    {
+        tap = false;
+        bool Scrolls(ShowMoreGrammarReferenceVideoLinks links) =>
+            links.ScrollAreaRect.GetChild(0).GetComponent<ScrollRect>().GetType() == typeof(ScrollRect);
+        var table = DragAndDropPages.Open<DragAndDropLogicForTable>(() => DragAndDropPages.Table(2, new[] { "apple", "water" }, 0, 1), false);
+        var cell = table.dragAndDropCells[0].slot;
+        Take(cell, cell);
+        Assert.Equal("_ | _", Texts(table.dragAndDropCells.Select(c => c.slot)));
+        Assert.True(Scrolls(table.moduleLinks));
+        Assert.Empty(Engine.Exceptions);
+
+        var pairs = DragAndDropPages.Open<DragAndDropLogicAlternative1>(() =>
+            DragAndDropPages.Pairs(new[] { "cat", "dog" }, new[] { "kitten", "puppy" }, 0, 1), false);
+        Take(pairs.dragAndDropComponentAlternative1s[0].slots[0], Outside);
+        Assert.Equal("cat kitten dog puppy", Answers(pairs.Buttons));
+        Assert.True(Scrolls(pairs.moduleLinks));
         Assert.Empty(Engine.Exceptions);
     }
 
