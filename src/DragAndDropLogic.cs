@@ -167,6 +167,10 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 Buttons[lastClickedSlot.selectedID].GetComponent<DragAndDropButton>().isEnabled = true;
                 ChangeToBlue(Buttons[lastClickedSlot.selectedID]);
             }
+            else if (buttonUsageCounter[lastClickedSlot.selectedID]-- == numberOfSlots) // its use is given back; used up, it was gray
+            {
+                ChangeToBlue(Buttons[lastClickedSlot.selectedID]);
+            }
             lastClickedSlot.transform.GetChild(0).GetComponent<TMP_Text>().text = "";
             lastClickedSlot.selectedID = -1;
             ShowSoloCheckButton(false, lastClickedSlot.gameObject);
@@ -824,6 +828,10 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
             ChangeToBlue(Buttons[draggedSlot.selected_ID]);
             draggedSlot.selectedID = -1;
             NumberOfSlotsActive--;
+            if (NumberOfSlotsActive == 0)
+            {
+                gameMaster.checkButton.GetComponent<MyUIToggle>().TurnOffButton();
+            }
             // The solo check index comes from whether the name contains "1", a different rule from
             // ShowSoloCheckButton's name test.
             if (draggedSlot.name.Contains("1"))

@@ -892,7 +892,7 @@ public class DragAndDropLogicAlternative1 : MonoBehaviour, IInteractiveModuleLog
 
 	/// <summary>
 	/// A drop onto a slot is treated as a click on that slot. A drop anywhere else empties the
-	/// dragged slot and frees its option.
+	/// dragged slot's block and frees its option.
 	/// </summary>
 	public void DraggedSlotReleased(DragAndDropSlot draggedSlot)
 	{//When a slot is dragged and released over itself it would be filled without its label,
@@ -923,11 +923,15 @@ public class DragAndDropLogicAlternative1 : MonoBehaviour, IInteractiveModuleLog
 				buttonUsageCounter[draggedSlot.selected_ID] -= 1;
 			}
 
-			// Only the dragged slot's ID is cleared here, not its paired slot.
 			ChangeToBlue(Buttons[draggedSlot.selected_ID]);
-			draggedSlot.selectedID = -1;
+			draggedSlot.dragAndDropComponentAlternative1.slots[0].GetComponent<DragAndDropSlot>().selectedID = -1;
+			draggedSlot.dragAndDropComponentAlternative1.slots[1].GetComponent<DragAndDropSlot>().selectedID = -1;
 
 			NumberOfSlotsActive -= 1;
+			if (NumberOfSlotsActive == 0)
+			{
+				gameMaster.checkButton.GetComponent<MyUIToggle>().TurnOffButton();
+			}
 
 			draggedSlot.dragAndDropComponentAlternative1.soloCheckButton.GetComponent<SoloCheckButton>().ChangeToCheckGray();
 			lastClickedSlot = null;

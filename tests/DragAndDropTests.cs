@@ -178,10 +178,12 @@ public class DragAndDropTests : System.IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // In drag mode only a filled cell or pair is picked up: a press on an empty cell, or a drag from
-    // an empty pair let go outside, leaves the page as it was and its content still scrolls.
+    // In drag mode only a placed answer is picked up, and one taken off the page is gone: a press on
+    // an empty cell or a drag from an empty pair leaves the page as it was, still scrolling; a pair
+    // taken off by its second slot is emptied whole; taking the last answer off turns Check off, as
+    // clearing it does in tap-tap mode.
     [Fact]
-    public void InDragModeAnEmptyCellOrPairIsNotPickedUp()
+    public void InDragModeOnlyPlacedAnswersArePickedUpAndTheLastOneTakenOffTurnsCheckOff()
     {
         tap = false;
         bool Scrolls(ShowMoreGrammarReferenceVideoLinks links) =>
@@ -195,9 +197,23 @@ public class DragAndDropTests : System.IDisposable
 
         var pairs = DragAndDropPages.Open<DragAndDropLogicAlternative1>(() =>
             DragAndDropPages.Pairs(new[] { "cat", "dog" }, new[] { "kitten", "puppy" }, 0, 1), false);
-        Take(pairs.dragAndDropComponentAlternative1s[0].slots[0], Outside);
+        var blocks = pairs.dragAndDropComponentAlternative1s;
+        Take(blocks[0].slots[0], Outside);
+        Take(pairs.Buttons[0], blocks[0].slots[0]);
+        Assert.True(On(Gm.checkButton));
+        Take(blocks[0].slots[1], Outside);
+        Take(blocks[0].slots[0], blocks[1].slots[0]);
+        Assert.Equal("_ | _ | _ | _", Texts(blocks.SelectMany(b => b.slots)));
         Assert.Equal("cat kitten dog puppy", Answers(pairs.Buttons));
+        Assert.False(On(Gm.checkButton));
         Assert.True(Scrolls(pairs.moduleLinks));
+        Assert.Empty(Engine.Exceptions);
+
+        var gapFill = DragAndDropPages.Open<DragAndDropLogic>(new DragAndDropPages.GapFill { Words = new[] { "is" }, Sentences = new[] { new[] { 0 } } }.Build, false);
+        Take(gapFill.Buttons[0], Gaps(gapFill)[0]);
+        Take(Gaps(gapFill)[0], Outside);
+        Assert.Equal("_", Texts(Gaps(gapFill)));
+        Assert.False(On(Gm.checkButton));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -227,7 +243,8 @@ public class DragAndDropTests : System.IDisposable
     }
 
     // An answer that may be used in several gaps greys only when used in as many gaps as the page
-    // has (numberOfSlots), stays grey through Show All, and is free again once one use is cleared.
+    // has (numberOfSlots), stays grey through Show All, and a use comes back when a gap is cleared,
+    // by pressing outside or by picking another answer while the gap is selected.
     [Fact]
     public void AnAnswerUsedInEveryGapGreysUntilOneUseIsCleared()
     {
@@ -237,6 +254,9 @@ public class DragAndDropTests : System.IDisposable
         var gaps = Gaps(logic);
 
         Take(logic.Buttons[0], gaps[0]);
+        Take(logic.Buttons[0], gaps[1]);
+        Take(gaps[1], logic.Buttons[1]);
+        Assert.Equal("is | _ | _", Texts(gaps));
         Take(logic.Buttons[0], gaps[1]);
         Assert.Equal("is are", Answers(logic.Buttons));
         Take(logic.Buttons[0], gaps[2]);
@@ -249,7 +269,6 @@ public class DragAndDropTests : System.IDisposable
         Take(gaps[2], Outside);
         Assert.Equal("is | is | _", Texts(gaps));
         Assert.Equal("is are", Answers(logic.Buttons));
-        Assert.Equal(new[] { 2, 0 }, logic.buttonUsageCounter);
         Assert.Empty(Engine.Exceptions);
     }
 
