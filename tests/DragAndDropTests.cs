@@ -90,6 +90,7 @@ public class DragAndDropTests : System.IDisposable
         Take(answers[0], gaps[3]);
         Take(gaps[0], gaps[2]);
         Take(gaps[3], Outside);
+        Assert.Equal("_ | was | are | _", Texts(gaps));
         Take(answers[1], gaps[0]);
         Assert.Equal("is | was | are | _", Texts(gaps));
         Assert.Equal("am (is) (are) (was)", Answers(answers));
@@ -124,6 +125,7 @@ public class DragAndDropTests : System.IDisposable
         Take(answers[1], pairs[1].slots[0]);
         Take(pairs[0].slots[0], pairs[2].slots[0]);
         Take(pairs[1].slots[0], Outside);
+        Assert.Equal("_ | _ | _ | _ | cow | calf", Texts(slots));
         Take(answers[1], pairs[0].slots[1]);
         Assert.Equal("dog | puppy | _ | _ | cow | calf", Texts(slots));
         Assert.Equal("cat kitten (dog puppy) (cow calf)", Answers(answers));
@@ -151,6 +153,7 @@ public class DragAndDropTests : System.IDisposable
         Take(answers[3], cells[2]);
         Take(cells[2], cells[3]);
         Take(cells[1], Outside);
+        Assert.Equal("book | _ | _ | milk", Texts(cells));
         Take(answers[1], cells[2]);
         Assert.Equal("book | _ | water | milk", Texts(cells));
         Assert.Equal("apple (water) (book) (milk)", Answers(answers));
