@@ -50,14 +50,18 @@ public static class ToolbarScene
             gm.isCanvasOpen.Add(false);
             gm.isCanvasLoaded.Add(false);
         }
+        PopUps(gm);
 
         gm.TimerCanvas = Ui.RootCanvas("TimerCanvas", false, typeof(CanvasGroup), typeof(Timer));
         var timer = gm.TimerCanvas.GetComponent<Timer>();
         timer.gameMaster = gm;
         timer.timerCanvas = gm.TimerCanvas;
         Ui.Img("TimerPanel", gm.TimerCanvas.transform);
+        TimerPanel(timer, gm);
 
         Settings(master.GetComponent<SettingsManager>(), gm);
+        SettingsButtons(master.GetComponent<SettingsManager>());
+        ToolPanels(gm.GetComponent<WhiteboardInteraction>());
         NotePad(gm);
 
         var transition = Ui.RootCanvas("SceneTransition", true, typeof(SceneTransition), typeof(FadeToBlackAnimation));
@@ -69,6 +73,108 @@ public static class ToolbarScene
         gm.sceneTransition.fadeToBlackAnimation.plane = plane.rectTransform;
 
         CursorCanvas();
+    }
+
+    // What the four pop-up canvases hold: Show More and Grammar Reference stack a page's images in a
+    // window (the latter with its language switch); the word search has its unit/lesson list and
+    // words; the word list a pool of 90 rows. The word lists are the book's, six slots a unit (two
+    // units here, left empty: tests put in their own).
+    static void PopUps(GameMaster gm)
+    {
+        ImageWindow(gm, gm.PopUpCanvases[0].gameObject.AddComponent<ShowMoreManager>());
+        var grammar = gm.PopUpCanvases[3].gameObject.AddComponent<GrammarReferenceManager>();
+        ImageWindow(gm, grammar);
+        var language = Ui.Add<RawImage>("SwitchLanguage", grammar.transform).gameObject.AddComponent<SwitchGrammarReferenceButton>();
+        language.grammarReferenceManager = grammar;
+        language.GetComponent<RawImage>().texture = language.English = Ui.Texture();
+        language.Greek = Ui.Texture();
+        language.enlarge = 1.1f;
+
+        var search = gm.PopUpCanvases[1].gameObject.AddComponent<WordSearchManager>();
+        search.WordListTextAssets.AddRange(new TextAsset[12]);
+        search.WordsText = Ui.Label("Words", search.transform, "");
+        var list = Ui.Node("UnitLessonList", search.transform).transform;
+        for (int i = 0; i < 12; i++)
+        {
+            var entry = Ui.Node($"Unit {i / 6 + 1} Lesson {i % 6 + 1}", list, typeof(Image), typeof(UnitLessonSearchListPressed)).GetComponent<UnitLessonSearchListPressed>();
+            entry.manager = search;
+            entry.unit = i / 6;
+            entry.lesson = i % 6;
+            Ui.Label("Text", entry.transform, entry.name);
+        }
+
+        var wordList = gm.PopUpCanvases[2].gameObject.AddComponent<WordListManager>();
+        WordList(gm, wordList);
+        // The word list button also asks the list to finish its rows and reset (WordListManager.InstantiateCanvas).
+        gm.InteractionButtons[8].GetComponent<Button>().onClick.AddListener(wordList.InstantiateCanvas);
+    }
+
+    // A window whose container stacks up to five images, with its scroll bar.
+    static void ImageWindow(GameMaster gm, ShowMoreManager window)
+    {
+        window.gameMaster = gm;
+        window.myScrollbar = Ui.Add<Scrollbar>("Scrollbar", window.transform);
+        window.ShowMore_Container = Ui.Top(Ui.Node("Container", Ui.Node("Window", window.transform).transform), 0);
+        for (int i = 0; i < 5; i++)
+        {
+            var image = Ui.Add<RawImage>($"Image {i + 1}", window.ShowMore_Container);
+            image.rectTransform.anchorMin = image.rectTransform.anchorMax = image.rectTransform.pivot = new Vector2(0.5f, 1);
+            window.rawImage.Add(image);
+        }
+    }
+
+    // The word list: 90 rows (each: audio, English, its button, Greek, its button, picture), the
+    // show/hide-all toggles for English and Greek, and the picture panel behind its blinds.
+    static void WordList(GameMaster gm, WordListManager list)
+    {
+        list.gameMaster = gm;
+        list.audioSource = list.gameObject.AddComponent<AudioSource>();
+        list.WordListTextAssets2 = new System.Collections.Generic.List<TextAsset>(new TextAsset[12]);
+        list.UnitNames.AddRange(new[] { "Unit 1", "Unit 2" });
+        for (int i = 1; i <= 6; i++) list.LessonNames.Add("Lesson " + i);
+        list.content_Container = Ui.Node("Content", Ui.Node("Window", list.transform).transform);
+        for (int i = 1; i <= 90; i++)
+        {
+            int id = i;
+            var row = Ui.Add<WordListComponent>("Row " + i, list.content_Container.transform);
+            list.WordListEntries.Add(row);
+            Ui.OnClick(Ui.Img("Audio", row.transform).gameObject, () => list.PlaySound(id));
+            row.EnglishText = Ui.Label("English", row.transform, "");
+            RowButton(row, "EnglishButton", true);
+            row.GreekText = Ui.Label("Greek", row.transform, "");
+            RowButton(row, "GreekButton", false);
+            var picture = Ui.Img("Picture", row.transform).transform;
+            Ui.OnClick(picture.gameObject, () => list.ShowPicture(id, picture));
+            row.gameObject.SetActive(false);
+        }
+        list.englishToggle = ShowHideAll(list, "EnglishToggle", 0);
+        list.greekToggle = ShowHideAll(list, "GreekToggle", 1);
+        list.Blinds = (RectTransform)(list.blinds2 = Ui.Node("Blinds", list.transform)).transform;
+        list.PhotoImage = Ui.Img("Photo", list.Blinds);
+        list.TextAsImage = Ui.Label("TextAsImage", list.Blinds, "");
+        list.PhotoGlow = Ui.Img("PhotoGlow", list.transform).gameObject;
+    }
+
+    static void RowButton(WordListComponent row, string name, bool isEnglish)
+    {
+        var button = Ui.Node(name, row.transform, typeof(Image), typeof(SimpleToggleButton)).GetComponent<SimpleToggleButton>();
+        button.wordListComponent = row;
+        button.isEnglish = isEnglish;
+    }
+
+    // A show/hide-all switch: its Show and Hide halves set it and ask the list to follow.
+    static ToggleShowHide ShowHideAll(WordListManager list, string name, int id)
+    {
+        var toggle = Ui.Node(name, list.transform, typeof(Image), typeof(ToggleShowHide)).GetComponent<ToggleShowHide>();
+        toggle.ID = id;
+        toggle.imageComponent = toggle.GetComponent<Image>();
+        toggle.toggleShow = Ui.Sprite("ToggleShow");
+        toggle.toggleHide = Ui.Sprite("ToggleHide");
+        toggle.audioSource = list.audioSource;
+        toggle.toggleSound = Ui.Clip("Toggle", 0.2f);
+        Ui.OnClick(Ui.Img("Show", toggle.transform).gameObject, () => { toggle.ShowPressed(true); list.ShowAndHideAll(toggle); });
+        Ui.OnClick(Ui.Img("Hide", toggle.transform).gameObject, () => { toggle.HidePressed(true); list.ShowAndHideAll(toggle); });
+        return toggle;
     }
 
     static GameObject Blocker(string name, Transform parent, bool active)
@@ -227,17 +333,17 @@ public static class ToolbarScene
         var panel = settings.SettingsPanel.transform;
 
         settings.tapTapUIController = Ui.Add<MultipleButtonController>("TapTapOrDrag", panel);
-        settings.tapTapUIController.buttons = new[] { Ui.Img("TapTap", panel), Ui.Img("Drag", panel) };
-        for (int i = 0; i < 2; i++)
-        {
-            int id = i;
-            Ui.OnClick(settings.tapTapUIController.buttons[i].gameObject, () => settings.tapTapUIController.ButtonPressed(id));
-        }
+        var tapTap = settings.tapTapUIController.transform;
+        settings.tapTapUIController.buttons = new[] { Ui.Img("TapTap", tapTap), Ui.Img("Drag", tapTap) };
+        foreach (var button in settings.tapTapUIController.buttons) button.gameObject.AddComponent<MultipleButtonRequest>();
+        settings.tapTapUIController.buttons[0].color = new Color(0.56f, 1f, 0.33f, 1f);
 
         var minimized = Ui.Label("ToolbarMinimized", panel, "Keep the whiteboard tools minimized");
         settings.WhiteboardToolbarToggleOnOff = Ui.Add<ToggleOnOff>("Toggle", minimized.transform);
         settings.WhiteboardToolbarToggleOnOff.whiteboardToolBarMinimizedSetting = IWBSettings.WhiteboardMenuMinimized;
-        settings.WhiteboardToolbarToggleOnOff.gameObject.AddComponent<RawImage>();
+        settings.WhiteboardToolbarToggleOnOff.gameObject.AddComponent<RawImage>().texture = settings.WhiteboardToolbarToggleOnOff.ToggleOn = Ui.Texture();
+        settings.WhiteboardToolbarToggleOnOff.ToggleOff = Ui.Texture();
+        settings.WhiteboardToolbarToggleOnOff.isToggled = true;
 
         settings.scrollSpeedController = Ui.Add<SliderController>("ScrollSpeed", panel);
         var slider = Ui.Add<Slider>("Slider", settings.scrollSpeedController.transform);
@@ -246,7 +352,85 @@ public static class ToolbarScene
         slider.value = 20;
         slider.onValueChanged.AddListener(v => settings.scrollSpeedController.ValueChanged(slider));
         Ui.Label("Value", Ui.Node("Display", settings.scrollSpeedController.transform).transform, "20");
+    }
+
+    // The settings panel's Close (which also shuts the credits at once), Restore Defaults, and the credits
+    // (CreditsController slides its black screen out from the panel).
+    static void SettingsButtons(SettingsManager settings)
+    {
+        var panel = settings.SettingsPanel.transform;
+        var credits = Ui.Add<CreditsController>("Credits", panel);
+        credits.BlackScreen = Ui.Img("BlackScreen", credits.transform).rectTransform;
+        credits.CreditsText = (RectTransform)Ui.Label("CreditsText", credits.BlackScreen, "Credits").transform;
+        Ui.OnClick(Ui.Img("CreditsButton", panel).gameObject, credits.CreditButtonPressed);
         Ui.OnClick(Ui.Img("RestoreDefaults", panel).gameObject, settings.RestoreDefaultValues);
+        var close = Ui.OnClick(Ui.Img("CloseSettings", panel).gameObject, settings.TurnOffSettings);
+        close.onClick.AddListener(() => credits.CloseMyPanel(true));
+    }
+
+    // The timer panel (TimerCanvas child 0, dragged by DraggablePanel): the clock's minutes and seconds
+    // (event triggers: a press, then vertical drags), Start, Reset and Close; the clock docks at a point in
+    // the timer button's socket.
+    static void TimerPanel(Timer timer, GameMaster gm)
+    {
+        timer.gameObject.AddComponent<AudioSource>();
+        timer.TimeIsUpSound = Ui.Clip("TimeIsUp");
+        timer.cursorTexture = Ui.Texture(32, 32);
+        var panel = (RectTransform)gm.TimerCanvas.transform.GetChild(0);
+        panel.gameObject.AddComponent<DraggablePanel>();
+        panel.anchorMin = panel.anchorMax = new Vector2(0.5f, 0.5f);
+        panel.sizeDelta = new Vector2(420, 320);
+        timer.minutesSecondsOBJ = Ui.Node("Clock", panel);
+        timer.timerTextMinutes = Digits(timer, "Minutes", true);
+        timer.timerTextSeconds = Digits(timer, "Seconds", false);
+        timer.StartButton = Ui.Img("StartTimer", panel);
+        timer.StartButtonText = Ui.Label("Text", timer.StartButton.transform, "Start");
+        Ui.OnClick(timer.StartButton.gameObject, timer.StartTimer);
+        timer.ResetButton = Ui.Img("ResetTimer", panel);
+        Ui.OnClick(timer.ResetButton.gameObject, timer.ResetTimer);
+        timer.StartButton.raycastTarget = timer.ResetButton.raycastTarget = false;
+        Ui.OnClick(Ui.Img("CloseTimer", panel).gameObject, timer.ClosePanel);
+
+        var socket = (RectTransform)gm.timerButton.transform.parent;
+        socket.anchorMin = socket.anchorMax = new Vector2(1, 1);
+        socket.sizeDelta = new Vector2(202.5f, 158);
+        timer.ToolBarReferencePoint = Ui.Node("ClockPoint", socket);
+    }
+
+    static TMPro.TMP_Text Digits(Timer timer, string name, bool isMinutes)
+    {
+        var digits = Ui.Label(name, timer.minutesSecondsOBJ.transform, "00");
+        var trigger = digits.gameObject.AddComponent<EventTrigger>();
+        void On(EventTriggerType type, UnityAction call)
+        {
+            var entry = new EventTrigger.Entry { eventID = type };
+            entry.callback.AddListener(_ => call());
+            trigger.triggers.Add(entry);
+        }
+        On(EventTriggerType.PointerEnter, timer.CursorEntered);
+        On(EventTriggerType.PointerExit, timer.CursorExit);
+        On(EventTriggerType.PointerDown, timer.Clicked);
+        On(EventTriggerType.Drag, () => timer.TimeDrag(isMinutes));
+        On(EventTriggerType.PointerUp, timer.MouseReleased);
+        return digits;
+    }
+
+    // The whiteboard tools' option panels (SecondaryPanels[tool - 1], TogglePanel sliding up 78 when
+    // open): each keeps its "IgnoreMe" options and closes its other children (sub-panels); the pen and
+    // marker tool buttons open and close them.
+    static void ToolPanels(WhiteboardInteraction wb)
+    {
+        var panel = wb.whiteBoardControls.transform;
+        wb.SecondaryPanels = new System.Collections.Generic.List<TogglePanel>();
+        foreach (var name in new[] { "PenPanel", "MarkerPanel", "TextPanel", "EraserPanel" })
+        {
+            var options = Ui.Add<TogglePanel>(name, panel);
+            Ui.Node("Options", options.transform).tag = "IgnoreMe";
+            Ui.Node("ColourPicker", options.transform).SetActive(false);
+            wb.SecondaryPanels.Add(options);
+        }
+        Ui.OnClick(Ui.Img("Pen_button", panel).gameObject, () => wb.DrawButtonPressed(1));
+        Ui.OnClick(Ui.Img("Marker_button", panel).gameObject, () => wb.DrawButtonPressed(2));
     }
 
     // The cursor canvas as CursorControllerStatic walks it: child 0 holds the pointer (0) and the

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The drag-and-drop task pages as their scenes hold them, built on the example's task page
-/// (PageScenes.TaskPage): the answers as buttons (pressed through an EventTrigger's pointer down),
+/// (PageScenes.Task): the answers as buttons (pressed through an EventTrigger's pointer down),
 /// the gaps, pairs or cells with their solo check and show-correct buttons, and a background that
 /// takes presses outside. Open puts a page at build index 6 and goes there with the toolbar's Next.
 /// </summary>
@@ -17,15 +17,10 @@ public static class DragAndDropPages
 
     /// <summary>Starts the book on page 5, puts the builder at index 6 of the build list and presses
     /// Next, so GameMaster loads the page; tapTap is the saved "TapTap" setting SettingsManager reads.</summary>
-    public static T Open<T>(System.Action page, bool tapTap) where T : Component
+    public static T Open<T>(System.Action page, bool tapTap)
     {
         PlayerPrefs.SetInt("TapTap", tapTap ? 0 : 1);
-        BookHost.Start(5);
-        var scenes = BookHost.Scenes(5);
-        scenes[6].Item2 = page;
-        Engine.SetBuildScenes(scenes);
-        BookHost.Press(BookHost.GameMaster.nextButton);
-        return (T)(object)BookHost.GameMaster.moduleLogic[0];
+        return TickWriteSoundPages.Open<T>(page);
     }
 
     /// <summary>A gap fill: sentences (DragAndDropComponent) of one or two gaps, each gap's right
@@ -39,7 +34,7 @@ public static class DragAndDropPages
 
         public void Build()
         {
-            var module = PageScenes.TaskPage("DragAndDrop", false, out var content, typeof(DragAndDropLogic));
+            var module = PageScenes.Task("DragAndDrop", false, out var content, typeof(DragAndDropLogic));
             var logic = module.GetComponent<DragAndDropLogic>();
             logic.content_Container = content.gameObject;
             logic.Correct = Ui.Clip("Correct");
@@ -92,7 +87,7 @@ public static class DragAndDropPages
     /// its first slot and WordsB[i] in its second; Blocks are the blocks' right answers.</summary>
     public static void Pairs(string[] wordsA, string[] wordsB, params int[] blocks)
     {
-        var module = PageScenes.TaskPage("DragAndDropPairs", false, out var content, typeof(DragAndDropLogicAlternative1));
+        var module = PageScenes.Task("DragAndDropPairs", false, out var content, typeof(DragAndDropLogicAlternative1));
         var logic = module.GetComponent<DragAndDropLogicAlternative1>();
         logic.moduleLinks = module.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
         logic.content_Container = content.gameObject;
@@ -130,7 +125,7 @@ public static class DragAndDropPages
     /// counts as right in any cell of its own column (word index % columns).</summary>
     public static void Table(int columns, string[] words, params int[] cells)
     {
-        var module = PageScenes.TaskPage("DragAndDropTable", false, out var content, typeof(DragAndDropLogicForTable));
+        var module = PageScenes.Task("DragAndDropTable", false, out var content, typeof(DragAndDropLogicForTable));
         var logic = module.GetComponent<DragAndDropLogicForTable>();
         logic.moduleLinks = module.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
         logic.content_Container = content.gameObject;

@@ -174,6 +174,7 @@ public class DragAndDropTests : System.IDisposable
         var logic = DragAndDropPages.Open<DragAndDropLogicForTable>(() => DragAndDropPages.Table(2, new[] { "apple", "water" }, 0, 1), false);
         Assert.False(logic.isTapTap);
 
+        BookHost.Press(GameObject.Find("Settings"));
         BookHost.Press(GameObject.Find("RestoreDefaults"));
 
         Assert.True(logic.isTapTap);
