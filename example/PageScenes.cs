@@ -63,16 +63,7 @@ public static class PageScenes
     /// <summary>A task page with a circle-the-word exercise; review pages turn review mode on.</summary>
     public static void Circle(bool review, params CircleItem[] items)
     {
-        var manager = new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>();
-        if (review) manager.gameObject.AddComponent<ActivateReviewMode>();
-        var canvas = Ui.RootCanvas("Game_canvas").transform;
-        // Game_canvas/Page/ZoomBox: the zoom target (DraggableZoom) and its catch-all graphic.
-        var zoomBox = Ui.Node("ZoomBox", Ui.Node("Page", canvas).transform, typeof(NonDrawingGraphic), typeof(DraggableZoom));
-        zoomBox.GetComponent<NonDrawingGraphic>().raycastTarget = false;
-        var module = Ui.Node("Circle", zoomBox.transform, typeof(CircleLogic), typeof(ShowMoreGrammarReferenceVideoLinks));
-        manager.ListOfModulesInTask.Add(module);
-
-        var links = Links(module, canvas, out var content);
+        var module = TaskModule("Circle", review, out var links, out var content, typeof(CircleLogic));
         var logic = module.GetComponent<CircleLogic>();
         logic.moduleLinks = links;
         logic.audioSource = module.GetComponent<AudioSource>();
@@ -81,6 +72,24 @@ public static class PageScenes
         logic.content_Container = Ui.Node("Exercise", content);
         logic.content_Container.transform.SetAsFirstSibling();
         foreach (var item in items) logic.circleComponents.Add(CircleRow(logic, item));
+    }
+
+    /// <summary>The roots of a task page: "PageManager" whose first module is the returned object
+    /// (with the given logic and its links), then "Game_canvas" holding it; content is the module's
+    /// scrolled content.</summary>
+    public static GameObject TaskModule(string name, bool review, out ShowMoreGrammarReferenceVideoLinks links, out Transform content, params System.Type[] logic)
+    {
+        var manager = new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>();
+        if (review) manager.gameObject.AddComponent<ActivateReviewMode>();
+        var canvas = Ui.RootCanvas("Game_canvas").transform;
+        // Game_canvas/Page/ZoomBox: the zoom target (DraggableZoom) and its catch-all graphic.
+        var zoomBox = Ui.Node("ZoomBox", Ui.Node("Page", canvas).transform, typeof(NonDrawingGraphic), typeof(DraggableZoom));
+        zoomBox.GetComponent<NonDrawingGraphic>().raycastTarget = false;
+        var module = Ui.Node(name, zoomBox.transform, logic);
+        module.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
+        manager.ListOfModulesInTask.Add(module);
+        links = Links(module, canvas, out content);
+        return module;
     }
 
     // The module's links: its scroll area (module child 0, holding the ScrollRect) whose content
@@ -129,14 +138,21 @@ public static class PageScenes
             Ui.Label("Text", word.transform, item.Words[i]);
             row.Slots.Add(word);
         }
-        row.soloCheckButton = Ui.Node("SoloCheck", row.transform, typeof(Image), typeof(SoloCheckButton)).GetComponent<SoloCheckButton>();
-        row.soloCheckButton.myImage = row.soloCheckButton.GetComponent<Image>();
-        row.soloCheckButton.Disabled = Ui.Sprite("CheckGray");
-        row.soloCheckButton.Available = Ui.Sprite("CheckBlue");
-        row.soloCheckButton.Correct = Ui.Sprite("Correct");
-        row.soloCheckButton.Wrong = Ui.Sprite("Wrong");
+        row.soloCheckButton = SoloCheck(row.transform);
         Ui.OnClick(row.soloCheckButton.gameObject, () => row.CheckButtonPressed(row.soloCheckButton));
         return row;
+    }
+
+    /// <summary>An item's own check button with its four looks; the caller wires its click.</summary>
+    public static SoloCheckButton SoloCheck(Transform parent)
+    {
+        var button = Ui.Node("SoloCheck", parent, typeof(Image), typeof(SoloCheckButton)).GetComponent<SoloCheckButton>();
+        button.myImage = button.GetComponent<Image>();
+        button.Disabled = Ui.Sprite("CheckGray");
+        button.Available = Ui.Sprite("CheckBlue");
+        button.Correct = Ui.Sprite("Correct");
+        button.Wrong = Ui.Sprite("Wrong");
+        return button;
     }
 
     // The two roots of a page that is not a task: "PageManager" and "Game_canvas" with the module.

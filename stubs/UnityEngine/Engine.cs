@@ -421,25 +421,30 @@ namespace UnityEngine
             return l;
         }
 
+        // Like Unity's GraphicRaycaster: an object whose Graphics all have raycastTarget off is not hit,
+        // so a press on it reaches nothing.
+        static GameObject Hit(GameObject target) =>
+            target && target.comps.Exists(c => c is UI.Graphic) && !target.comps.Exists(c => c is UI.Graphic g && g.raycastTarget) ? null : target;
+
         // PointerDown/PointerUp also press/release the mouse button that Input reports.
         public static void PointerDown(GameObject target, Vector2? position = null, int button = 0)
         {
             var e = NewEvent(position, button);
             PressMouse(button);
-            ExecuteHierarchy<IPointerDownHandler>(target, h => h.OnPointerDown(e));
+            ExecuteHierarchy<IPointerDownHandler>(Hit(target), h => h.OnPointerDown(e));
         }
 
         public static void PointerUp(GameObject target, Vector2? position = null, int button = 0)
         {
             var e = NewEvent(position, button);
             ReleaseMouse(button);
-            ExecuteHierarchy<IPointerUpHandler>(target, h => h.OnPointerUp(e));
+            ExecuteHierarchy<IPointerUpHandler>(Hit(target), h => h.OnPointerUp(e));
         }
 
         public static void Click(GameObject target, Vector2? position = null, int button = 0)
         {
             var e = NewEvent(position, button);
-            ExecuteHierarchy<IPointerClickHandler>(target, h => h.OnPointerClick(e));
+            ExecuteHierarchy<IPointerClickHandler>(Hit(target), h => h.OnPointerClick(e));
         }
 
         public static void Press(GameObject target, Vector2? position = null, int button = 0)
