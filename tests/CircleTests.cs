@@ -7,59 +7,56 @@ using static PageScenes;
 /// <summary>Job 9: circle the word, on the example's circle page loaded through GameMaster.</summary>
 public class CircleTests
 {
-    static GameMaster Gm => BookHost.GameMaster;
+    static CircleComponent Row(int i) => ((CircleLogic)Gm.moduleLogic[0]).circleComponents[i];
 
-    static CircleLogic Logic => (CircleLogic)Gm.moduleLogic[0];
+    static void Circle(int row, int word) => Engine.Press(Row(row).Slots[word].gameObject);
 
-    static string Marks(int row) => string.Join(" ", Logic.circleComponents[row].Slots.ConvertAll(word =>
+    // The words' colours, then the sentence's own check button.
+    static string Marks(int row) => string.Join(" ", Row(row).Slots.ConvertAll(word =>
     {
         var c = word.GetComponent<Image>().color;
         return c == Color.clear ? "plain" : c == Color.red ? "red" : c.g > 0.7f ? "green" : "blue";
-    }));
-
-    static void Circle(int row, int word) => Engine.Press(Logic.circleComponents[row].Slots[word].gameObject);
+    })) + " " + Look(Row(row).soloCheckButton);
 
     [Fact]
     public void LearnerCirclesChecksAndShowsAll()
     {
         Open(() => PageScenes.Circle(false, Exercise));
-        var rows = Logic.circleComponents;
+        var sounds = ((CircleLogic)Gm.moduleLogic[0]).audioSource.playedOneShots;
         Assert.Equal("off", CheckButton());
 
         Circle(0, 1);
         Circle(1, 0);
         Circle(1, 1);
-        Assert.Equal("plain blue", Marks(1));
+        Assert.Equal("plain blue CheckBlue", Marks(1));
         Assert.Equal("on", CheckButton());
 
-        Engine.Press(rows[0].soloCheckButton.gameObject);
-        Assert.Equal("plain green", Marks(0));
-        Assert.Equal("Correct", Look(rows[0].soloCheckButton));
-        Assert.Equal("Correct", Logic.audioSource.playedOneShots[^1].name);
+        Engine.Press(Row(0).soloCheckButton.gameObject);
+        Assert.Equal("plain green Correct", Marks(0));
+        Assert.Equal("Correct", sounds[^1].name);
         Assert.Equal("on", CheckButton());
 
         BookHost.Press(Gm.checkButton);
-        Assert.Equal("plain red", Marks(1));
-        Assert.Equal("Wrong", Look(rows[1].soloCheckButton));
-        Assert.Equal("Wrong", Logic.audioSource.playedOneShots[^1].name);
+        Assert.Equal("plain red Wrong", Marks(1));
+        Assert.Equal("Wrong", sounds[^1].name);
         Assert.Equal("on, toggled", CheckButton());
         Circle(1, 0);
-        Assert.Equal("plain red", Marks(1));
+        Assert.Equal("plain red Wrong", Marks(1));
 
         BookHost.Press(Gm.showAllButton);
-        Assert.Equal("green plain", Marks(1));
-        Assert.Equal("CheckGray", Look(rows[1].soloCheckButton));
+        Assert.Equal("green plain CheckGray", Marks(1));
+        Circle(1, 1);
+        Assert.Equal("green plain CheckGray", Marks(1));
         Assert.Equal("off, toggled", CheckButton());
 
         BookHost.Press(Gm.showAllButton);
-        Assert.Equal("plain green", Marks(0));
-        Assert.Equal("plain red", Marks(1));
+        Assert.Equal("plain green Correct", Marks(0));
+        Assert.Equal("plain red Wrong", Marks(1));
         Assert.Equal("on, toggled", CheckButton());
 
         BookHost.Press(Gm.checkButton);
-        Assert.Equal("plain blue", Marks(1));
         Circle(1, 0);
-        Assert.Equal("blue plain", Marks(1));
+        Assert.Equal("blue plain CheckBlue", Marks(1));
         Assert.Equal("on", CheckButton());
         Assert.Empty(Engine.Exceptions);
     }
@@ -71,16 +68,14 @@ public class CircleTests
         Open(() => PageScenes.Circle(false, item));
         Circle(0, 0);
         Circle(0, 1);
-        Assert.Equal("blue blue plain", Marks(0));
-        Engine.Press(Logic.circleComponents[0].soloCheckButton.gameObject);
-        Assert.Equal("green red plain", Marks(0));
-        Assert.Equal("Wrong", Look(Logic.circleComponents[0].soloCheckButton));
+        Engine.Press(Row(0).soloCheckButton.gameObject);
+        Assert.Equal("green red plain Wrong", Marks(0));
 
         Open(() => PageScenes.Circle(false, item));
-        Logic.thereCanBeOnlyOne = true;
+        ((CircleLogic)Gm.moduleLogic[0]).thereCanBeOnlyOne = true;
         Circle(0, 0);
         Circle(0, 1);
-        Assert.Equal("plain blue plain", Marks(0));
+        Assert.Equal("plain blue plain CheckBlue", Marks(0));
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -5,8 +5,6 @@ using static ExercisePages;
 /// <summary>Job 10: cross off, on a page loaded through GameMaster, revealed by write presses.</summary>
 public class CrossOffTests
 {
-    static GameMaster Gm => BookHost.GameMaster;
-
     static string Shown() => string.Join(" ", ((CrossOffLogic)Gm.moduleLogic[0]).CrossOffComponents.ConvertAll(item =>
         $"{(item.CrossOffLine.color == item.Granite && item.CorrectText.color == item.Granite ? "shown" : "hidden")}:{Look(item.writeButton)}"));
 

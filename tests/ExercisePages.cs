@@ -17,13 +17,15 @@ public static class ExercisePages
         var scenes = BookHost.Scenes(5);
         scenes[6].Item2 = page;
         Engine.SetBuildScenes(scenes);
-        BookHost.Press(BookHost.GameMaster.nextButton);
+        BookHost.Press(Gm.nextButton);
     }
+
+    public static GameMaster Gm => BookHost.GameMaster;
 
     /// <summary>The toolbar Check button as the learner sees it: "on" or "off", and ", toggled".</summary>
     public static string CheckButton()
     {
-        var check = BookHost.GameMaster.checkButton.GetComponent<MyUIToggle>();
+        var check = Gm.checkButton.GetComponent<MyUIToggle>();
         return (check.isActive ? "on" : "off") + (check.isToggled ? ", toggled" : "");
     }
 
@@ -33,17 +35,18 @@ public static class ExercisePages
     static T Module<T>(string name, out ShowMoreGrammarReferenceVideoLinks links, out Transform content) where T : Component =>
         PageScenes.TaskModule(name, false, out links, out content, typeof(T), typeof(AudioSource)).GetComponent<T>();
 
-    static Image Img(string name, Transform parent, string sprite)
+    // A T on an Image showing the named sprite.
+    static T Part<T>(string name, Transform parent, string sprite) where T : Component
     {
         var image = Ui.Img(name, parent);
         image.sprite = Ui.Sprite(sprite);
-        return image;
+        return image.gameObject.AddComponent<T>();
     }
 
     // The blue/orange toggle (show correct, write): its pointer down flips it, its click calls onClick.
     static OrangeBlueToggleButton Toggle(string name, Transform parent, Action<OrangeBlueToggleButton> onClick, bool active)
     {
-        var toggle = Img(name, parent, "Blue").gameObject.AddComponent<OrangeBlueToggleButton>();
+        var toggle = Part<OrangeBlueToggleButton>(name, parent, "Blue");
         toggle.bluePen = toggle.GetComponent<Image>().sprite;
         toggle.orangePen = Ui.Sprite("Orange");
         Ui.OnClick(toggle.gameObject, () => onClick(toggle));
@@ -68,8 +71,8 @@ public static class ExercisePages
         logic.DrawLinePrefab = Engine.Prefab(() =>
         {
             var line = Ui.Img("Line", null);
-            line.rectTransform.anchorMin = line.rectTransform.anchorMax = Vector2.one / 2;
-            line.rectTransform.pivot = new Vector2(0, 0.5f);
+            // Grows from its start (pivot); a second segment parented to it keeps its place.
+            line.rectTransform.anchorMin = line.rectTransform.anchorMax = line.rectTransform.pivot = new Vector2(0, 0.5f);
             line.color = Color.black;
             return line.gameObject;
         });
@@ -87,7 +90,7 @@ public static class ExercisePages
     // A dot with its highlight (child 0, which takes no pointer).
     static MatchDot Dot(MatchLogic logic, bool receiver, int id)
     {
-        var dot = Ui.Node((receiver ? "Receiver" : "Sender") + id, logic.entries_Container.transform, typeof(Image), typeof(MatchDot)).GetComponent<MatchDot>();
+        var dot = Part<MatchDot>((receiver ? "Receiver" : "Sender") + id, logic.entries_Container.transform, "Dot");
         var rt = (RectTransform)dot.transform;
         rt.anchorMin = rt.anchorMax = Vector2.one / 2;
         rt.sizeDelta = Vector2.one * 20;
@@ -110,7 +113,7 @@ public static class ExercisePages
         logic.Wrong = Ui.Clip("Wrong");
         logic.content_Container = Ui.Node("Exercise", content);
         logic.entries_Container = Ui.Node("Questions", logic.content_Container.transform);
-        var collapse = Img("Collapse", logic.content_Container.transform, "Arrow").gameObject.AddComponent<HideShowAndMoveComponents>();
+        var collapse = Part<HideShowAndMoveComponents>("Collapse", logic.content_Container.transform, "Arrow");
         collapse.componentsToHide.Add(logic.entries_Container);
         Ui.OnClick(collapse.gameObject, collapse.CompressExpand);
         logic.hideShowAndMoveComponents = collapse;
@@ -120,7 +123,7 @@ public static class ExercisePages
             row.multipleChoiceLogic = logic;
             for (int i = 0; i < questions[q].Length; i++)
             {
-                var option = Img("Option" + i, row.transform, "Option").gameObject.AddComponent<FourStateMultipleChoicesButton>();
+                var option = Part<FourStateMultipleChoicesButton>("Option" + i, row.transform, "Option");
                 option.ID = i;
                 option.defaultIcon = option.GetComponent<Image>().sprite;
                 option.selected = Ui.Sprite("Selected");
@@ -171,7 +174,7 @@ public static class ExercisePages
 
     static GameObject Answer(string name, TrueOrFalseComponent row)
     {
-        var button = Img(name, row.transform, "Answer").gameObject.AddComponent<FourStateTrueOrFalseButton>();
+        var button = Part<FourStateTrueOrFalseButton>(name, row.transform, "Answer");
         button.defaultIcon = button.GetComponent<Image>().sprite;
         button.selected = Ui.Sprite("Selected");
         button.correct = Ui.Sprite("Correct");

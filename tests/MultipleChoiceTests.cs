@@ -5,54 +5,53 @@ using static ExercisePages;
 /// <summary>Job 7: multiple choice, on a page loaded through GameMaster, answered by option presses.</summary>
 public class MultipleChoiceTests
 {
-    static GameMaster Gm => BookHost.GameMaster;
+    static MultipleChoiceComponent Question(int q) => ((MultipleChoiceLogic)Gm.moduleLogic[0]).MultipleChoiceComponents[q];
 
-    static MultipleChoiceLogic Logic => (MultipleChoiceLogic)Gm.moduleLogic[0];
+    static void Pick(int q, int option) => Engine.Press(Question(q).buttons[option].gameObject);
 
-    static void Pick(int question, int option) => Engine.Press(Logic.MultipleChoiceComponents[question].buttons[option].gameObject);
+    static void SoloCheck(int q) => Engine.Press(Question(q).soloCheckButton.gameObject);
 
-    static string Options(int question) => string.Join(" ", Logic.MultipleChoiceComponents[question].buttons.ConvertAll(b => Look(b)));
+    // The options, then the question's own check button.
+    static string Marks(int q) => string.Join(" ", Question(q).buttons.ConvertAll(b => Look(b))) + " " + Look(Question(q).soloCheckButton);
 
     [Fact]
     public void LearnerAnswersChecksAndShowsAll()
     {
         Open(() => MultipleChoice(false, new[] { false, true, false }, new[] { false, false, true }));
-        var questions = Logic.MultipleChoiceComponents;
         Assert.Equal("off", CheckButton());
 
         Pick(0, 1);
         Pick(1, 0);
         Assert.Equal("on", CheckButton());
 
-        Engine.Press(questions[0].soloCheckButton.gameObject);
-        Assert.Equal("Option Correct Option", Options(0));
-        Assert.Equal("Correct", Look(questions[0].soloCheckButton));
+        SoloCheck(0);
+        Assert.Equal("Option Correct Option Correct", Marks(0));
         Assert.Equal("Correct", Gm.audioSource.lastPlayed.name);
         Assert.Equal("on", CheckButton());
 
         BookHost.Press(Gm.checkButton);
-        Assert.Equal("Wrong Option Option", Options(1));
-        Assert.Equal("Wrong", Look(questions[1].soloCheckButton));
-        Assert.True(questions[1].ShowCorrectButton.activeSelf);
+        Assert.Equal("Wrong Option Option Wrong", Marks(1));
+        Assert.True(Question(1).ShowCorrectButton.activeSelf);
         Assert.Equal("Wrong", Gm.audioSource.lastPlayed.name);
         Assert.Equal("on, toggled", CheckButton());
         Pick(1, 2);
-        Assert.Equal("Wrong Option Option", Options(1));
+        Assert.Equal("Wrong Option Option Wrong", Marks(1));
 
+        // The learner folds the questions away; Show All unfolds them.
         Engine.Press(GameObject.Find("Collapse"));
-        Assert.False(Logic.entries_Container.activeSelf);
+        Assert.False(Question(1).gameObject.activeInHierarchy);
         BookHost.Press(Gm.showAllButton);
-        Assert.True(Logic.entries_Container.activeSelf);
-        Assert.Equal("Option Option Correct", Options(1));
-        Assert.False(questions[1].ShowCorrectButton.activeSelf);
+        Assert.True(Question(1).gameObject.activeInHierarchy);
+        Assert.Equal("Option Option Correct CheckGray", Marks(1));
+        Assert.False(Question(1).ShowCorrectButton.activeSelf);
         Pick(1, 1);
-        Assert.Equal("Option Option Correct", Options(1));
+        Assert.Equal("Option Option Correct CheckGray", Marks(1));
         Assert.Equal("off, toggled", CheckButton());
 
         BookHost.Press(Gm.showAllButton);
-        Assert.Equal("Option Correct Option", Options(0));
-        Assert.Equal("Wrong Option Option", Options(1));
-        Assert.True(questions[1].ShowCorrectButton.activeSelf);
+        Assert.Equal("Option Correct Option Correct", Marks(0));
+        Assert.Equal("Wrong Option Option Wrong", Marks(1));
+        Assert.True(Question(1).ShowCorrectButton.activeSelf);
         Assert.Equal("on, toggled", CheckButton());
         Assert.Empty(Engine.Exceptions);
     }
@@ -63,20 +62,16 @@ public class MultipleChoiceTests
         Open(() => MultipleChoice(false, new[] { false, true, false }));
         Pick(0, 0);
         Pick(0, 1);
-        Assert.Equal("Option Selected Option", Options(0));
+        Assert.Equal("Option Selected Option CheckBlue", Marks(0));
 
         Open(() => MultipleChoice(true, new[] { true, true, false }));
-        var question = Logic.MultipleChoiceComponents[0];
         Pick(0, 0);
-        Engine.Press(question.soloCheckButton.gameObject);
-        Assert.Equal("Wrong", Look(question.soloCheckButton));
-
-        Engine.Press(question.soloCheckButton.gameObject);
+        SoloCheck(0);
+        Assert.Equal("Correct Option Option Wrong", Marks(0));
+        SoloCheck(0);
         Pick(0, 1);
-        Assert.Equal("Selected Selected Option", Options(0));
-        Engine.Press(question.soloCheckButton.gameObject);
-        Assert.Equal("Correct Correct Option", Options(0));
-        Assert.Equal("Correct", Look(question.soloCheckButton));
+        SoloCheck(0);
+        Assert.Equal("Correct Correct Option Correct", Marks(0));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -84,19 +79,18 @@ public class MultipleChoiceTests
     public void ShowCorrectAfterAWrongAnswerShowsTheRightOptionAndBack()
     {
         Open(() => MultipleChoice(false, new[] { false, false, true }));
-        var question = Logic.MultipleChoiceComponents[0];
         Pick(0, 0);
-        Engine.Press(question.soloCheckButton.gameObject);
+        SoloCheck(0);
 
-        Engine.Press(question.ShowCorrectButton);
-        Assert.Equal("Option Option Correct", Options(0));
-        Assert.Equal("Orange", Look(question.ShowCorrectButton.transform));
-        Engine.Press(question.ShowCorrectButton);
-        Assert.Equal("Wrong Option Option", Options(0));
+        Engine.Press(Question(0).ShowCorrectButton);
+        Assert.Equal("Option Option Correct Wrong", Marks(0));
+        Assert.Equal("Orange", Look(Question(0).ShowCorrectButton.transform));
+        Engine.Press(Question(0).ShowCorrectButton);
+        Assert.Equal("Wrong Option Option Wrong", Marks(0));
 
-        Engine.Press(question.soloCheckButton.gameObject);
-        Assert.False(question.ShowCorrectButton.activeSelf);
-        Assert.Equal("Selected Option Option", Options(0));
+        SoloCheck(0);
+        Assert.False(Question(0).ShowCorrectButton.activeSelf);
+        Assert.Equal("Selected Option Option CheckBlue", Marks(0));
         Assert.Empty(Engine.Exceptions);
     }
 }
