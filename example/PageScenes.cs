@@ -31,6 +31,8 @@ public static class PageScenes
         Ui.Label("Title", menu, "English Coursebook");
         MenuButton(menu, "Contents", 3);
         MenuButton(menu, "Unit 1", 4);
+        var wordSearch = Ui.Node("Word Search", menu, typeof(Image), typeof(MainMenuAsksGameMasterToOpenWordSearch));
+        Ui.OnClick(wordSearch, wordSearch.GetComponent<MainMenuAsksGameMasterToOpenWordSearch>().OpenWordSearch);
     }
 
     /// <summary>A contents page: entries that open their page when pressed. The toolbar lays out its
@@ -63,9 +65,9 @@ public static class PageScenes
     /// <summary>A task page with a circle-the-word exercise; review pages turn review mode on.</summary>
     public static void Circle(bool review, params CircleItem[] items)
     {
-        var module = TaskModule("Circle", review, out var links, out var content, typeof(CircleLogic));
+        var module = Task("Circle", review, out var content, typeof(CircleLogic));
         var logic = module.GetComponent<CircleLogic>();
-        logic.moduleLinks = links;
+        logic.moduleLinks = module.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
         logic.audioSource = module.GetComponent<AudioSource>();
         logic.Correct = Ui.Clip("Correct");
         logic.Wrong = Ui.Clip("Wrong");
@@ -74,10 +76,10 @@ public static class PageScenes
         foreach (var item in items) logic.circleComponents.Add(CircleRow(logic, item));
     }
 
-    /// <summary>The roots of a task page: "PageManager" whose first module is the returned object
-    /// (with the given logic and its links), then "Game_canvas" holding it; content is the module's
-    /// scrolled content.</summary>
-    public static GameObject TaskModule(string name, bool review, out ShowMoreGrammarReferenceVideoLinks links, out Transform content, params System.Type[] logic)
+    /// <summary>A task page's roots: "PageManager" (review pages turn review mode on), then
+    /// "Game_canvas" whose Page/ZoomBox holds the module with the page's logic and its links;
+    /// content is the module's scroll content.</summary>
+    public static GameObject Task(string name, bool review, out Transform content, params System.Type[] logic)
     {
         var manager = new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>();
         if (review) manager.gameObject.AddComponent<ActivateReviewMode>();
@@ -88,14 +90,14 @@ public static class PageScenes
         var module = Ui.Node(name, zoomBox.transform, logic);
         module.AddComponent<ShowMoreGrammarReferenceVideoLinks>();
         manager.ListOfModulesInTask.Add(module);
-        links = Links(module, canvas, out content);
+        Links(module, canvas, out content);
         return module;
     }
 
     // The module's links: its scroll area (module child 0, holding the ScrollRect) whose content
     // carries the scrollable drawing surface, the static drawing strip, and the page's scroll bar
     // (Game_canvas child 1, its child 2 the Scrollbar).
-    static ShowMoreGrammarReferenceVideoLinks Links(GameObject module, Transform canvas, out Transform content)
+    public static ShowMoreGrammarReferenceVideoLinks Links(GameObject module, Transform canvas, out Transform content)
     {
         var links = module.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
         links.showMore = new Texture[0];
@@ -156,7 +158,7 @@ public static class PageScenes
     }
 
     // The two roots of a page that is not a task: "PageManager" and "Game_canvas" with the module.
-    static Transform Page(string name, params System.Type[] logic)
+    public static Transform Page(string name, params System.Type[] logic)
     {
         var manager = new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>();
         var module = Ui.Node(name, Ui.RootCanvas("Game_canvas").transform, logic);

@@ -32,8 +32,12 @@ public static class ExercisePages
     /// <summary>The name of the sprite an item's Image shows.</summary>
     public static string Look(Component item) => item.GetComponent<Image>().sprite.name;
 
-    static T Module<T>(string name, out ShowMoreGrammarReferenceVideoLinks links, out Transform content) where T : Component =>
-        PageScenes.TaskModule(name, false, out links, out content, typeof(T), typeof(AudioSource)).GetComponent<T>();
+    static T Module<T>(string name, out ShowMoreGrammarReferenceVideoLinks links, out Transform content) where T : Component
+    {
+        var module = PageScenes.Task(name, false, out content, typeof(T), typeof(AudioSource));
+        links = module.GetComponent<ShowMoreGrammarReferenceVideoLinks>();
+        return module.GetComponent<T>();
+    }
 
     // A T on an Image showing the named sprite.
     static T Part<T>(string name, Transform parent, string sprite) where T : Component
