@@ -140,14 +140,21 @@ public static class PageScenes
             Ui.Label("Text", word.transform, item.Words[i]);
             row.Slots.Add(word);
         }
-        row.soloCheckButton = Ui.Node("SoloCheck", row.transform, typeof(Image), typeof(SoloCheckButton)).GetComponent<SoloCheckButton>();
-        row.soloCheckButton.myImage = row.soloCheckButton.GetComponent<Image>();
-        row.soloCheckButton.Disabled = Ui.Sprite("CheckGray");
-        row.soloCheckButton.Available = Ui.Sprite("CheckBlue");
-        row.soloCheckButton.Correct = Ui.Sprite("Correct");
-        row.soloCheckButton.Wrong = Ui.Sprite("Wrong");
+        row.soloCheckButton = SoloCheck(row.transform);
         Ui.OnClick(row.soloCheckButton.gameObject, () => row.CheckButtonPressed(row.soloCheckButton));
         return row;
+    }
+
+    /// <summary>An item's own check button with its four looks; the caller wires its click.</summary>
+    public static SoloCheckButton SoloCheck(Transform parent)
+    {
+        var button = Ui.Node("SoloCheck", parent, typeof(Image), typeof(SoloCheckButton)).GetComponent<SoloCheckButton>();
+        button.myImage = button.GetComponent<Image>();
+        button.Disabled = Ui.Sprite("CheckGray");
+        button.Available = Ui.Sprite("CheckBlue");
+        button.Correct = Ui.Sprite("Correct");
+        button.Wrong = Ui.Sprite("Wrong");
+        return button;
     }
 
     // The two roots of a page that is not a task: "PageManager" and "Game_canvas" with the module.
