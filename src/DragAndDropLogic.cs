@@ -167,6 +167,10 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 Buttons[lastClickedSlot.selectedID].GetComponent<DragAndDropButton>().isEnabled = true;
                 ChangeToBlue(Buttons[lastClickedSlot.selectedID]);
             }
+            else if (buttonUsageCounter[lastClickedSlot.selectedID]-- == numberOfSlots) // its use is given back; used up, it was gray
+            {
+                ChangeToBlue(Buttons[lastClickedSlot.selectedID]);
+            }
             lastClickedSlot.transform.GetChild(0).GetComponent<TMP_Text>().text = "";
             lastClickedSlot.selectedID = -1;
             ShowSoloCheckButton(false, lastClickedSlot.gameObject);
@@ -220,8 +224,6 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 // has nothing to compare against.
                 if (DontAllowSameValuesInBothSlots && slotScript.dragAndDropComponent.slots[1] != null)
                 {
-                    // Here the slot element is compared through its DragAndDropSlot component,
-                    // while the swap branch below compares the element itself.
                     inSlot1 = (slotScript.dragAndDropComponent.slots[0].GetComponent<DragAndDropSlot>() == slotScript);
                     if (inSlot1)
                     {
@@ -319,7 +321,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 bool inSlot1 = true;
                 if (DontAllowSameValuesInBothSlots && slotScript.dragAndDropComponent.slots[1] != null)
                 {
-                    inSlot1 = (slotScript.dragAndDropComponent.slots[0] == slotScript);
+                    inSlot1 = (slotScript.dragAndDropComponent.slots[0].GetComponent<DragAndDropSlot>() == slotScript);
                     if (inSlot1)
                     {
                         if (slotScript.dragAndDropComponent.slots[1].GetComponent<DragAndDropSlot>().selectedID == lastClickedSlot.selectedID)
@@ -826,6 +828,10 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
             ChangeToBlue(Buttons[draggedSlot.selected_ID]);
             draggedSlot.selectedID = -1;
             NumberOfSlotsActive--;
+            if (NumberOfSlotsActive == 0)
+            {
+                gameMaster.checkButton.GetComponent<MyUIToggle>().TurnOffButton();
+            }
             // The solo check index comes from whether the name contains "1", a different rule from
             // ShowSoloCheckButton's name test.
             if (draggedSlot.name.Contains("1"))
