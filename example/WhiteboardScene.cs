@@ -25,12 +25,16 @@ public static class WhiteboardScene
         drawable.PenColor = Color.black;
         drawable.MarkerColor = new Color(1, 1, 0, 0.5f);
 
-        // Tool buttons: whiteBoardButtons is indexed by WhiteboardCursors (the tool numbers).
+        // Tool buttons. The one-shot tools (WhiteBoardButton: highlighted and closed to presses until
+        // the tool is used or another is chosen) act on the press itself, through an event trigger;
+        // whiteBoardButtons holds them by WhiteboardCursors. The pen, marker and eraser can be pressed
+        // again (MoreThanOneClickWhiteboardButton) to close their option panels; the pen and marker
+        // buttons are ToolbarScene.ToolPanels' (click null).
         wb.whiteBoardButtons[0] = Tool(panel, 0, "Mouse_button", wb.MouseIconPressed);
-        wb.whiteBoardButtons[1] = Tool(panel, 1, "Pen_button", null);
-        wb.whiteBoardButtons[2] = Tool(panel, 2, "Marker_button", null);
+        Command(wb, panel, 1, "Pen_button", null);
+        Command(wb, panel, 2, "Marker_button", null);
         wb.whiteBoardButtons[3] = Tool(panel, 3, "Text_button", () => wb.DrawButtonPressed(3));
-        wb.whiteBoardButtons[4] = Tool(panel, 4, "Eraser_button", () => wb.DrawButtonPressed(4));
+        Command(wb, panel, 4, "Eraser_button", () => wb.DrawButtonPressed(4));
         wb.whiteBoardButtons[5] = Tool(panel, 5, "Magnifier_button", wb.MagnifierIconPressed);
         Command(wb, panel, 6, "EraseAll", () => wb.DrawButtonPressed(9));
         var notePad = Ui.Img("NotePad_button", panel);
@@ -78,26 +82,26 @@ public static class WhiteboardScene
         SaveLoad(wb);
     }
 
-    // A tool button: WhiteBoardButton keeps it highlighted until another tool is chosen. The pen and
-    // marker buttons are there already, wired to their tools (click null).
-    static WhiteBoardButton Tool(Transform panel, int index, string name, UnityAction click)
+    static WhiteBoardButton Tool(Transform panel, int index, string name, UnityAction press)
     {
-        var image = click == null ? panel.Find(name).GetComponent<Image>() : Ui.Img(name, panel);
+        var image = Ui.Img(name, panel);
         image.transform.SetSiblingIndex(index);
         var button = image.gameObject.AddComponent<WhiteBoardButton>();
         button.iconNormal = image.sprite = Ui.Sprite(name);
         button.iconHighlighted = Ui.Sprite(name + "Highlighted");
-        if (click != null) Ui.OnClick(image.gameObject, click);
+        var entry = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
+        entry.callback.AddListener(_ => press());
+        image.gameObject.AddComponent<EventTrigger>().triggers.Add(entry);
         return button;
     }
 
-    // A one-shot button that drops the current tool first.
+    // A button that can be pressed again and again; it drops the current tool first.
     static void Command(WhiteboardInteraction wb, Transform panel, int index, string name, UnityAction click)
     {
-        var image = Ui.Img(name, panel);
+        var image = click == null ? panel.Find(name).GetComponent<Image>() : Ui.Img(name, panel);
         image.transform.SetSiblingIndex(index);
         image.gameObject.AddComponent<MoreThanOneClickWhiteboardButton>().whiteboardInteraction = wb;
-        Ui.OnClick(image.gameObject, click);
+        if (click != null) Ui.OnClick(image.gameObject, click);
     }
 
     // An option panel as ToolbarScene.ToolPanels makes them: its "IgnoreMe" options stay when it closes.

@@ -8,8 +8,10 @@ public class WhiteboardDrawingTests : WhiteboardPage
     public void PenMarkerAndEraserStrokesChangeThePixelsAndUndoRedoStepThroughThem()
     {
         var line = (from: new Vector2(400, 600), to: new Vector2(800, 600));
+        Press("Text_button");
+        Assert.True(Highlighted("Text_button"));
         Press("Pen_button");
-        Assert.True(Highlighted("Pen_button"));
+        Assert.False(Highlighted("Text_button"));
         Assert.Equal("pen", Cursor);
         Stroke(Scrollable, line.from, line.to);
         Assert.Equal((Color32)Color.black, PixelUnder(new Vector2(600, 600)));
@@ -19,8 +21,6 @@ public class WhiteboardDrawingTests : WhiteboardPage
         Assert.Equal((Color32)Color.red, PixelUnder(new Vector2(600, 700)));
 
         Press("Marker_button");
-        Assert.False(Highlighted("Pen_button"));
-        Assert.True(Highlighted("Marker_button"));
         Assert.Equal("marker", Cursor);
         Stroke(Scrollable, new Vector2(400, 900), new Vector2(800, 950));
         Assert.Equal(new Color32(255, 255, 0, 128), PixelUnder(new Vector2(600, 900)));

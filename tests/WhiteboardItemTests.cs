@@ -12,11 +12,11 @@ public class WhiteboardItemTests : WhiteboardPage
     public void TheTextToolMakesABoxThatTakesTextStyleMovesAndResizes()
     {
         var box = PlaceText("Hello");
+        Assert.False(Highlighted("Text_button"));
         var shown = box.GetChild(0).GetComponent<TMP_Text>();
         var input = box.GetChild(1).GetComponent<TMP_InputField>();
         Assert.Equal(new Vector2(300, 200), box.sizeDelta);
         Assert.Equal("Hello", shown.text);
-        Assert.False(Highlighted("Text_button"));
 
         TextOption("Bigger");
         TextOption("TextBlue");
