@@ -55,8 +55,6 @@ public class SettingsTests : IDisposable
         Assert.Empty(Engine.Exceptions);
     }
 
-    // The table kind is reached here through SettingsManager's component checks; its Restore Defaults
-    // branch waits for DragAndDropLogicForTable.ReturnModuleType to report DragAndDropTable.
     [Theory]
     [InlineData(typeof(DragAndDropLogicAlternative1))]
     [InlineData(typeof(DragAndDropLogicForTable))]
