@@ -10,14 +10,7 @@ public static class ExercisePages
 {
     /// <summary>Starts the book on the page before build index 6, puts page into the build list at 6
     /// and goes there with the toolbar's Next, so GameMaster loads it.</summary>
-    public static void Open(Action page)
-    {
-        BookHost.Start(5);
-        var scenes = BookHost.Scenes(5);
-        scenes[6].Item2 = page;
-        Engine.SetBuildScenes(scenes);
-        BookHost.Press(Gm.nextButton);
-    }
+    public static void Open(Action page) => TickWriteSoundPages.Open<IInteractiveModuleLogic>(page);
 
     public static GameMaster Gm => BookHost.GameMaster;
 
