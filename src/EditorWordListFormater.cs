@@ -140,7 +140,7 @@ public class EditorWordListFormater : MonoBehaviour
                 //after this we know for certain what is the last line of our greek word.
                 //we can easily add tags after
                 int lastDollar = AllLines[i].LastIndexOf('$') + 1;
-                AllLines[i] = AllLines[i].Insert(lastDollar, "<b>" + withOutTags + "<b>");
+                AllLines[i] = AllLines[i].Insert(lastDollar, "<b>" + withOutTags + "</b>");
 
             }
 

@@ -25,7 +25,7 @@ public class WhiteCapsuleController : MonoBehaviour, IPointerEnterHandler, IPoin
         {
             // Cancels any running width tween so expand and contract never fight over the width.
             LeanTween.cancel(gameObject);
-            LeanTween.value(myRect.sizeDelta.x, expandedWidth, 0.7f).setOnUpdate(ChangeWidth).setEaseOutSine();
+            LeanTween.value(gameObject, myRect.sizeDelta.x, expandedWidth, 0.7f).setOnUpdate(ChangeWidth).setEaseOutSine();
         }
     }
 
@@ -34,7 +34,7 @@ public class WhiteCapsuleController : MonoBehaviour, IPointerEnterHandler, IPoin
         if (expandedWidth != -1)
         {
             LeanTween.cancel(gameObject);
-            LeanTween.value(myRect.sizeDelta.x, normalSize, 0.6f).setOnUpdate(ChangeWidth).setEaseOutSine();
+            LeanTween.value(gameObject, myRect.sizeDelta.x, normalSize, 0.6f).setOnUpdate(ChangeWidth).setEaseOutSine();
         }
     }
 

@@ -18,7 +18,7 @@ namespace TMPro
         public int lineCount;
     }
 
-    public abstract class TMP_Text : MaskableGraphic
+    public abstract class TMP_Text : MaskableGraphic, ILayoutElement
     {
         // Layout metrics of the stand-in's monospace font, in multiples of fontSize.
         internal const float CharAdvance = 0.5f;
@@ -52,6 +52,20 @@ namespace TMPro
         {
             get { ForceMeshUpdate(); return m_textInfo; }
         }
+
+        // Its preferred size, which a ContentSizeFitter reads: the widest line unwrapped, and one
+        // fontSize per line laid out in the current rect.
+        public float preferredWidth
+        {
+            get
+            {
+                float width = 0;
+                foreach (string line in RichTextTag.Replace(m_text, "").Split('\n')) width = Mathf.Max(width, line.Length * m_fontSize * CharAdvance);
+                return width;
+            }
+        }
+
+        public float preferredHeight => textInfo.lineCount * m_fontSize;
 
         public void ForceMeshUpdate()
         {

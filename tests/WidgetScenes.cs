@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Scenes for the self-contained components (window, scroll controls, helpers, animations,
+/// displays): a root canvas whose objects are made while it is inactive and woken together once
+/// built, as a loaded scene's are, so that every field is wired before Awake.
+/// </summary>
+public static class WidgetScenes
+{
+    public static Transform Scene(string name, Action<Transform> build)
+    {
+        var canvas = Ui.RootCanvas(name).gameObject;
+        canvas.SetActive(false);
+        build(canvas.transform);
+        canvas.SetActive(true);
+        return canvas.transform;
+    }
+
+    /// <summary>A component on a new object under parent, woken with its scene.</summary>
+    public static T Part<T>(string name, Transform parent) where T : Component => Ui.Node(name, parent).AddComponent<T>();
+
+    /// <summary>A fixed size, centred on the parent.</summary>
+    public static RectTransform Box(Component c, float width, float height)
+    {
+        var rt = (RectTransform)c.transform;
+        rt.anchorMin = rt.anchorMax = new Vector2(0.5f, 0.5f);
+        rt.sizeDelta = new Vector2(width, height);
+        return rt;
+    }
+
+    /// <summary>A page strip 2500 wide in its container, moved sideways by a slider whose arrows
+    /// (Left, Right; the right one glows until the strip first moves) and wheel step it. The canvas
+    /// reports its size changes to the strip (DetectWindowChange) and to a mini container 800x600
+    /// (CanvasChangedForAdjustMiniContainer); ScreenResolutionGuardian watches the display.</summary>
+    public static SliderMovesRectTransformHorizontal Strip()
+    {
+        SliderMovesRectTransformHorizontal strip = null;
+        Scene("StripCanvas", canvas =>
+        {
+            var container = Box(Ui.Node("Container", canvas).transform, 2500, 600);
+            strip = Part<SliderMovesRectTransformHorizontal>("Strip", container);
+            Box(strip, 2500, 600);
+            strip.GameCanvas = (RectTransform)canvas;
+            strip.ContainerRect = container;
+            var slider = strip.mySlider = Part<Slider>("Slider", canvas);
+            Box(slider, 300, 30);
+            slider.onValueChanged.AddListener(v => strip.SliderChange());
+            slider.gameObject.AddComponent<ScrollWheelActivateSliderHorizontal>().mySlider = slider;
+            foreach (var name in new[] { "Left", "Right" })
+            {
+                var arrow = Part<ScrollBarButton>(name, slider.transform);
+                arrow.mySlider = slider;
+                arrow.AddToValue = name == "Left";
+                arrow.gameObject.AddComponent<Image>();
+                foreach (var part in new[] { "Icon", "Glow1", "Glow2" }) Ui.Img(part, arrow.transform);
+            }
+            slider.transform.Find("Right").gameObject.AddComponent<ScrollBarButtonGlow>().mySlider = slider;
+
+            canvas.gameObject.AddComponent<DetectWindowChange>().sliderScript = strip;
+            var mini = Part<AdjustMiniContainer>("MiniContainer", canvas);
+            Box(mini, 800, 600);
+            mini.GameCanvas = (RectTransform)canvas;
+            canvas.gameObject.AddComponent<CanvasChangedForAdjustMiniContainer>().adjustMiniContainer = mini;
+            canvas.gameObject.AddComponent<ScreenResolutionGuardian>();
+        });
+        return strip;
+    }
+}
