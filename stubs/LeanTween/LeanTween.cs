@@ -1,5 +1,5 @@
 // Stand-in for LeanTween (the tweening library is not available here): the calls src/ makes, as tweens
-// that really change their targets over stand-in time, advanced once per frame by Engine.FrameHooks.
+// that really change their targets over stand-in time, advanced once per frame by Engine.UpdateHooks.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -141,7 +141,7 @@ public static class LeanTween
 
     static LeanTween()
     {
-        Engine.FrameHooks += Tick;
+        Engine.UpdateHooks += Tick;
         Engine.ResetHooks += () => tweens.Clear();
     }
 

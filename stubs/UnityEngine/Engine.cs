@@ -14,6 +14,8 @@ namespace UnityEngine
         // Other stand-in parts clear their static state on ResetHooks and advance on FrameHooks (after Update and coroutines, before LateUpdate).
         internal static event Action ResetHooks;
         internal static event Action FrameHooks;
+        // LeanTween advances on UpdateHooks: in Unity its own Update steps the tweens, before coroutines resume.
+        internal static event Action UpdateHooks;
 
         public static readonly List<string> OpenedUrls = new List<string>();
         // Exceptions thrown by project code that the engine called (logged and swallowed, as Unity does).
@@ -60,7 +62,7 @@ namespace UnityEngine
             ResetHooks?.Invoke();
         }
 
-        // One frame in Unity's order: Start, FixedUpdate, Update, coroutines, FrameHooks, LateUpdate, end-of-frame coroutines, destroys, scene loading.
+        // One frame in Unity's order: Start, FixedUpdate, Update, UpdateHooks, coroutines, FrameHooks, LateUpdate, end-of-frame coroutines, destroys, scene loading.
         public static void Step(float dt = 1f / 60)
         {
             Time.frameCount++;
@@ -70,6 +72,7 @@ namespace UnityEngine
                 if (!b.destroyed && !b.started && b.isActiveAndEnabled) { b.started = true; Send(b, "Start"); }
             Broadcast(list, "FixedUpdate");
             Broadcast(list, "Update");
+            if (UpdateHooks != null) foreach (Action h in UpdateHooks.GetInvocationList()) Guard(h);
             foreach (var c in coroutines.ToArray()) if (c.Ready(false)) c.Run();
             if (FrameHooks != null) foreach (Action h in FrameHooks.GetInvocationList()) Guard(h);
             Broadcast(list, "LateUpdate");
