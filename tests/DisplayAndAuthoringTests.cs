@@ -17,27 +17,22 @@ public class DisplayAndAuthoringTests
     public void DisplaysShowTheirTextsAndTheReadAlongKeepsTheLineInTheBand()
     {
         Engine.Reset();
-        FPSDisplay fps = null;
-        TMP_Text version = null, height = null;
-        TestKaraoke karaoke = null;
-        RectTransform content = null, paragraph = null;
-        Scene("Displays", c =>
-        {
-            fps = c.gameObject.AddComponent<FPSDisplay>();
-            fps.display_Text = Ui.Label("FPS", c, "");
-            version = Ui.Label("Version", c, "");
-            version.gameObject.AddComponent<VersionDisplay>();
-            c.gameObject.AddComponent<ScreenHeight>().height = height = Ui.Label("Height", c, "");
+        var c = Scene("Displays");
+        var fps = c.gameObject.AddComponent<FPSDisplay>();
+        fps.display_Text = Ui.Label("FPS", c, "");
+        var version = Ui.Label("Version", c, "");
+        version.gameObject.AddComponent<VersionDisplay>();
+        var height = c.gameObject.AddComponent<ScreenHeight>().height = Ui.Label("Height", c, "");
 
-            // The read-along: a window 500 high (the logic's first child) over content 2000 high.
-            var reading = Part<ListenAndReadLogic>("ListenAndRead", c);
-            Box(reading, 1800, 500);
-            reading.contentContainer = content = Ui.Top(Ui.Node("Content", Ui.Node("Window", reading.transform).transform), 2000);
-            paragraph = Ui.Top(Ui.Node("Paragraph", content), 200);
-            karaoke = reading.gameObject.AddComponent<TestKaraoke>();
-            karaoke.listenAndReadLogic = reading;
-            karaoke.line = Ui.Top(Ui.Node("Line", paragraph), 40).gameObject;
-        });
+        // The read-along: a window 500 high (the logic's first child) over content 2000 high.
+        var reading = Part<ListenAndReadLogic>("ListenAndRead", c);
+        Box(reading, 1800, 500);
+        var content = Ui.Top(Ui.Node("Content", Ui.Node("Window", reading.transform).transform), 2000);
+        var paragraph = Ui.Top(Ui.Node("Paragraph", content), 200);
+        reading.contentContainer = content;
+        var karaoke = reading.gameObject.AddComponent<TestKaraoke>();
+        (karaoke.listenAndReadLogic, karaoke.line) = (reading, Ui.Top(Ui.Node("Line", paragraph), 40).gameObject);
+        Wake(c);
 
         Assert.Equal("OS: " + SystemInfo.operatingSystem + "| Version " + Application.version, version.text);
         Engine.SetScreenSize(1280, 720);

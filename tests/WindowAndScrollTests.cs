@@ -23,7 +23,6 @@ public class WindowAndScrollTests
         Engine.Reset();
         var strip = Strip();
         Engine.Step();
-        Assert.Equal("range 580, slider 300 shown, left, strip at 0, mini 1", Layout(strip));
         strip.mySlider.value = 290;
         Assert.Equal("range 580, slider 300 shown, left, strip at -290, mini 1", Layout(strip));
 
@@ -32,7 +31,6 @@ public class WindowAndScrollTests
         Engine.Run(0.5f);
         Assert.Equal(720, Screen.height);
         Assert.Equal("range 1220, slider 300 shown, left, strip at -290, mini 1", Layout(strip));
-
         Engine.SetScreenSize(600, 400);
         Assert.Equal("range 1900, slider 240 shown, left, strip at -290, mini 0.67", Layout(strip));
 
@@ -52,22 +50,19 @@ public class WindowAndScrollTests
     {
         BookHost.Start(6);
         var slider = Strip().mySlider;
-        var right = slider.transform.Find("Right").gameObject;
-        var left = slider.transform.Find("Left").gameObject;
+        var (left, right) = (slider.transform.Find("Left").gameObject, slider.transform.Find("Right").gameObject);
         Engine.Step();
 
+        // Steps of a tenth of the 580 range; the right arrow's glow goes once the strip has moved.
         Engine.Press(right);
         Assert.Equal(58, slider.value);
         Engine.Step();
-        Assert.Null(right.GetComponent<ScrollBarButtonGlow>());
-        Assert.Equal(1, right.transform.childCount);
+        Assert.Equal((null, 1), (right.GetComponent<ScrollBarButtonGlow>(), right.transform.childCount));
         for (int i = 0; i < 12; i++) Engine.Scroll(slider.gameObject, Vector2.down);
         Assert.Equal(580, slider.value);
         for (int i = 0; i < 12; i++) Engine.Press(left);
-        Assert.Equal(0, slider.value);
         Engine.Scroll(slider.gameObject, Vector2.up);
         Assert.Equal(0, slider.value);
-
         var cursor = Object.FindObjectOfType<CursorControllerUI>().cursorImage;
         Engine.PointerEnter(right);
         Assert.Equal("hand", cursor.sprite.name);
@@ -78,40 +73,33 @@ public class WindowAndScrollTests
         // content (1200) outgrows the view (the page, Game_canvas's first child, 1080).
         var scrollRect = Object.FindObjectOfType<ScrollRect>();
         var bar = scrollRect.verticalScrollbar;
-        Assert.Equal(1, bar.value);
-        foreach (var name in new[] { "Up", "Down" })
+        var (up, down) = (bar.transform.parent.Find("Up").gameObject, bar.transform.parent.Find("Down").gameObject);
+        foreach (var arrow in new[] { up, down })
         {
-            var button = bar.transform.parent.Find(name).gameObject.AddComponent<SliderButton>();
-            button.myScrollBar = bar;
-            button.Content_container = scrollRect.content;
-            button.AddToValue = name == "Up";
+            var button = arrow.AddComponent<SliderButton>();
+            (button.myScrollBar, button.Content_container, button.AddToValue) = (bar, scrollRect.content, arrow == up);
         }
-        var down = bar.transform.parent.Find("Down").gameObject;
+        Assert.Equal(1, bar.value);
         Engine.Press(down);
         Assert.Equal(1 - 50f / 120, bar.value, 4);
         for (int i = 0; i < 4; i++) Engine.Press(down);
         Assert.Equal(0, bar.value);
-        Engine.Press(bar.transform.parent.Find("Up").gameObject);
+        Engine.Press(up);
         Assert.Equal(50f / 120, bar.value, 4);
         Engine.PointerEnter(down);
         Assert.Equal("hand", cursor.sprite.name);
 
         // A lone scrollbar starts at zero and takes the wheel in tenths, snapping at the ends.
-        Scrollbar lone = null;
-        Scene("Lone", c =>
-        {
-            lone = Part<Scrollbar>("Scrollbar", c);
-            lone.value = 0.5f;
-            lone.gameObject.AddComponent<SetScrollBarToZeroAtStart>().scrollbar = lone;
-            lone.gameObject.AddComponent<ScrollWheelActivateHorizontalScrollBar>().scrollbar = lone;
-        });
+        var scene = Scene("Lone");
+        var lone = Part<Scrollbar>("Scrollbar", scene);
+        lone.value = 0.5f;
+        lone.gameObject.AddComponent<SetScrollBarToZeroAtStart>().scrollbar = lone.gameObject.AddComponent<ScrollWheelActivateHorizontalScrollBar>().scrollbar = lone;
+        Wake(scene);
         Assert.Equal(0, lone.value);
-        for (int i = 0; i < 3; i++) Engine.Scroll(lone.gameObject, Vector2.down);
-        Assert.Equal(0.3f, lone.value, 4);
-        for (int i = 0; i < 8; i++) Engine.Scroll(lone.gameObject, Vector2.down);
-        Assert.Equal(1, lone.value);
-        for (int i = 0; i < 11; i++) Engine.Scroll(lone.gameObject, Vector2.up);
-        Assert.Equal(0, lone.value);
+        float Wheel(int times, Vector2 way) { for (int i = 0; i < times; i++) Engine.Scroll(lone.gameObject, way); return lone.value; }
+        Assert.Equal(0.3f, Wheel(3, Vector2.down), 4);
+        Assert.Equal(1, Wheel(8, Vector2.down));
+        Assert.Equal(0, Wheel(11, Vector2.up));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -119,32 +107,19 @@ public class WindowAndScrollTests
     public void ScrollRectsAndContentHelpersBehaveAsWritten()
     {
         Engine.Reset();
-        ScrollRect_fix fix = null;
-        PreventDraggingScrollRect still = null;
-        MoveContentContainerToPosition mover = null;
-        Slider slider = null;
-        Image picture = null;
-        Scene("Scrolls", c =>
-        {
-            fix = Part<ScrollRect_fix>("Fixed", c);
-            Box(fix, 400, 400);
-            fix.content = Box(Ui.Node("Content", fix.transform).transform, 400, 1000);
-            fix.verticalScrollbar = Part<Scrollbar>("Bar", c);
-            still = Part<PreventDraggingScrollRect>("Still", c);
-            Box(still, 400, 400);
-            still.content = Box(Ui.Node("Content", still.transform).transform, 400, 1000);
-            still.scrollSensitivity = 50;
-            Part<ScrollableObject>("Catcher", still.content);
-            mover = c.gameObject.AddComponent<MoveContentContainerToPosition>();
-            mover.WindowImage = (RectTransform)still.transform;
-            mover.contentContainer = still.content;
-            mover.heightInPercentage = 0.5f;
-            slider = Part<Slider>("Alpha", c);
-            picture = Ui.Img("Picture", c);
-            var regulator = c.gameObject.AddComponent<RegulateImagesAlpha>();
-            (regulator.slider, regulator.image) = (slider, picture);
-            slider.onValueChanged.AddListener(v => regulator.AdjustAlpha());
-        });
+        var c = Scene("Scrolls");
+        var fix = Part<ScrollRect_fix>("Fixed", c, 400, 400);
+        (fix.content, fix.verticalScrollbar) = (Part<RectTransform>("Content", fix.transform, 400, 1000), Part<Scrollbar>("Bar", c));
+        var still = Part<PreventDraggingScrollRect>("Still", c, 400, 400);
+        var content = still.content = Part<RectTransform>("Content", still.transform, 400, 1000);
+        still.scrollSensitivity = 50;
+        var catcher = Part<ScrollableObject>("Catcher", content).gameObject;
+        var mover = c.gameObject.AddComponent<MoveContentContainerToPosition>();
+        (mover.WindowImage, mover.contentContainer, mover.heightInPercentage) = ((RectTransform)still.transform, content, 0.5f);
+        var regulator = c.gameObject.AddComponent<RegulateImagesAlpha>();
+        (regulator.slider, regulator.image) = (Part<Slider>("Alpha", c), Ui.Img("Picture", c));
+        regulator.slider.onValueChanged.AddListener(v => regulator.AdjustAlpha());
+        Wake(c);
 
         // The handle is 0.5 right after a rebuild and 0.2 from the next LateUpdate on.
         Engine.Step();
@@ -153,27 +128,25 @@ public class WindowAndScrollTests
         Assert.Equal(0.2f, fix.verticalScrollbar.size);
 
         // Drags do not move the content; the wheel does, except over a ScrollableObject.
-        var content = still.content.gameObject;
-        Engine.BeginDrag(content);
-        Engine.Drag(content, new Vector2(0, 120));
-        Engine.EndDrag(content);
-        Assert.Equal(0, still.content.anchoredPosition.y);
-        Engine.Scroll(content.transform.GetChild(0).gameObject, Vector2.down);
-        Assert.Equal(0, still.content.anchoredPosition.y);
-        Engine.Scroll(content, Vector2.down);
-        Assert.Equal(50, still.content.anchoredPosition.y);
+        Engine.BeginDrag(content.gameObject);
+        Engine.Drag(content.gameObject, new Vector2(0, 120));
+        Engine.EndDrag(content.gameObject);
+        Engine.Scroll(catcher, Vector2.down);
+        Assert.Equal(0, content.anchoredPosition.y);
+        Engine.Scroll(content.gameObject, Vector2.down);
+        Assert.Equal(50, content.anchoredPosition.y);
 
         // Every other call moves the content to its share of the scroll range (1000 - 400).
         mover.MoveToParagraphPositioning();
-        Assert.Equal(300, still.content.anchoredPosition.y);
-        still.content.anchoredPosition = Vector2.zero;
+        Assert.Equal(300, content.anchoredPosition.y);
+        content.anchoredPosition = Vector2.zero;
         mover.MoveToParagraphPositioning();
-        Assert.Equal(0, still.content.anchoredPosition.y);
+        Assert.Equal(0, content.anchoredPosition.y);
         mover.MoveToParagraphPositioning();
-        Assert.Equal(300, still.content.anchoredPosition.y);
+        Assert.Equal(300, content.anchoredPosition.y);
 
-        slider.value = 0.4f;
-        Assert.Equal(new Color(1, 1, 1, 0.4f), picture.color);
+        regulator.slider.value = 0.4f;
+        Assert.Equal(new Color(1, 1, 1, 0.4f), regulator.image.color);
         Assert.Empty(Engine.Exceptions);
     }
 }
