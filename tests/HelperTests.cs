@@ -144,7 +144,7 @@ public class HelperTests
         Wake(c);
 
         // Woken: the title is already fitted to its two lines and the offset is gone.
-        Assert.Equal(40, title.rectTransform.rect.height);
+        Assert.Equal(48, title.rectTransform.rect.height);
         Assert.Equal(Vector2.zero, zeroed.anchoredPosition);
 
         change.ChangeTheText();
@@ -169,9 +169,9 @@ public class HelperTests
         shrink.Resize();
         Assert.Equal("(64.28, 32.14) (128.56, 25.71) 22.5", $"{panel.sizeDelta} {text.rectTransform.sizeDelta} {text.fontSize}");
 
-        // Texts assigned before the layout are measured at their size (1, 2 and 1 lines of 20).
+        // Texts assigned before the layout are measured at their size (1, 2 and 1 lines of 24).
         topics.RankAndFile();
-        Assert.Equal(new[] { 0f, -40, -100 }, Enumerable.Range(0, 3).Select(i => ((RectTransform)topics.transform.GetChild(i)).anchoredPosition.y));
+        Assert.Equal(new[] { 0f, -44, -112 }, Enumerable.Range(0, 3).Select(i => ((RectTransform)topics.transform.GetChild(i)).anchoredPosition.y));
 
         grid.Align(ComponentAlignment.TwoTwo, 40);
         Assert.Equal("(0.00, 0.00) (0.00, -52.00) (142.00, 0.00) (142.00, -52.00)",

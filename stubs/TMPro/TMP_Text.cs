@@ -18,12 +18,12 @@ namespace TMPro
         public int lineCount;
     }
 
-    public abstract class TMP_Text : MaskableGraphic, ILayoutElement
+    public abstract class TMP_Text : MaskableGraphic
     {
         // Layout metrics of the stand-in's monospace font, in multiples of fontSize.
         internal const float CharAdvance = 0.5f;
 
-        static readonly Regex RichTextTag = new Regex(@"</?[A-Za-z#][^<>]*>");
+        internal static readonly Regex RichTextTag = new Regex(@"</?[A-Za-z#][^<>]*>");
 
         [SerializeField] string m_text = "";
         [SerializeField] float m_fontSize = 36;
@@ -52,20 +52,6 @@ namespace TMPro
         {
             get { ForceMeshUpdate(); return m_textInfo; }
         }
-
-        // Its preferred size, which a ContentSizeFitter reads: the widest line unwrapped, and one
-        // fontSize per line laid out in the current rect.
-        public float preferredWidth
-        {
-            get
-            {
-                float width = 0;
-                foreach (string line in RichTextTag.Replace(m_text, "").Split('\n')) width = Mathf.Max(width, line.Length * m_fontSize * CharAdvance);
-                return width;
-            }
-        }
-
-        public float preferredHeight => textInfo.lineCount * m_fontSize;
 
         public void ForceMeshUpdate()
         {
@@ -104,5 +90,22 @@ namespace TMPro
         }
     }
 
-    public class TextMeshProUGUI : TMP_Text { }
+    // Its preferred size is what a ContentSizeFitter (UnityEngine.UI) fits the rect to: the longest
+    // unwrapped line, and the wrapped line count times fontSize * LineSpacing.
+    public class TextMeshProUGUI : TMP_Text, ILayoutElement
+    {
+        internal const float LineSpacing = 1.2f;
+
+        public float preferredWidth
+        {
+            get
+            {
+                int longest = 0;
+                foreach (string line in RichTextTag.Replace(text, "").Replace("\r", "").Split('\n')) longest = Mathf.Max(longest, line.Length);
+                return longest * fontSize * CharAdvance;
+            }
+        }
+
+        public float preferredHeight => textInfo.lineCount * fontSize * LineSpacing;
+    }
 }
