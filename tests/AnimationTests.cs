@@ -71,7 +71,7 @@ public class AnimationTests
         Assert.Equal(900, capsuleRect.sizeDelta.x);
         Hover(capsule, false, 0.6f);
         Assert.Equal(700, capsuleRect.sizeDelta.x);
-        // A quick pass: leaving cancels the widening, so the capsule ends at its normal width.
+        // Leaving soon after entering cancels the widening, so the capsule ends at its normal width.
         Hover(capsule, true, 0.05f);
         Hover(capsule, false, 1);
         Assert.Equal(700, capsuleRect.sizeDelta.x);
@@ -192,7 +192,6 @@ public class AnimationTests
         triangle.ExecuteSceneTransitionAnimationExit();
         Engine.Run(1.1f);
         Assert.True(curtains == null && circles == null && triangle == null);
-
         // Moving the mouse more than 16 pixels in a step sends out the pooled particle, which fades
         // and shrinks over its life, then returns to the pool.
         Engine.MousePosition = new Vector3(40, 0, 0);

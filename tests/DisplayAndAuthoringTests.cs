@@ -23,7 +23,6 @@ public class DisplayAndAuthoringTests
         var version = Ui.Label("Version", c, "");
         version.gameObject.AddComponent<VersionDisplay>();
         var height = c.gameObject.AddComponent<ScreenHeight>().height = Ui.Label("Height", c, "");
-
         // The read-along: a window 500 high (the logic's first child) over content 2000 high.
         var reading = Part<ListenAndReadLogic>("ListenAndRead", c);
         Box(reading, 1800, 500);
@@ -39,7 +38,6 @@ public class DisplayAndAuthoringTests
         for (int i = 0; i < 30; i++) Engine.Step(0.02f);
         Assert.Equal("50 FPS", fps.display_Text.text);
         Assert.Equal("720", height.text);
-
         // The band runs from 50 to 450 of the window; a line outside it brings the container to
         // 91 above the line (clamped to the 1500 it can move), a line inside leaves it.
         float LineAt(float paragraphY, float lineY)
@@ -84,7 +82,6 @@ public class DisplayAndAuthoringTests
             captions.ConvertUtubeCaptions();
             Assert.Equal(new[] { "0:01#Hello there", "0:04#How are you?" }, File.ReadAllLines(Path.Combine(folder, "Assets/Videos/Captions/Lesson 1.txt")));
         });
-
         // Shared with job 19: the grid is rebuilt from the text, one cell a letter, named by row and column.
         var creator = new GameObject("Crossword").AddComponent<CrosswordsCreator>();
         creator.CrosswordTransform = Ui.Node("Grid", null).transform;

@@ -63,7 +63,6 @@ public class HelperTests
         var smaller = Part<MakeImageSmallerOnClick>("Smaller", c);
         smaller.messageText = Ui.Label("Message", c, "Saved");
         Wake(c);
-
         // One pop-up at a time: a second opener closes the first; the pop-up shows the sprite at
         // its size, on the opener or at its offset, in a frame 11 wider and 20 taller.
         Engine.Press(first.gameObject);
@@ -76,10 +75,9 @@ public class HelperTests
         Assert.Equal((false, false, "(0.00, 0.00) (0.00, 0.00) (0.00, 0.00)"), (popUp.gameObject.activeSelf, second.ImageVisible, Sizes(popUp.transform)));
 
         Engine.Press(tabs.Tabs[2].gameObject);
-        Assert.Equal(new[] { false, false, true }, tabs.Pages.ConvertAll(p => p.activeSelf));
-        Assert.Equal(new[] { tabs.unSelectedTabTexture, tabs.unSelectedTabTexture, tabs.selectedTabTexture }, tabs.Tabs.ConvertAll(t => t.texture));
-        Assert.Equal(new[] { Color.white, Color.white, Color.black }, tabs.Tabs.ConvertAll(t => t.GetComponentInChildren<TMP_Text>().color));
-        Assert.False(tabs.Tabs[2].raycastTarget);
+        Assert.Equal(new[] { "hidden unselected white takes", "hidden unselected white takes", "shown selected black ignores" }, Enumerable.Range(0, 3).Select(i =>
+            $"{(tabs.Pages[i].activeSelf ? "shown" : "hidden")} {(tabs.Tabs[i].texture == tabs.selectedTabTexture ? "selected" : "unselected")} " +
+            $"{(tabs.Tabs[i].GetComponentInChildren<TMP_Text>().color == Color.white ? "white" : "black")} {(tabs.Tabs[i].raycastTarget ? "takes" : "ignores")}"));
         Engine.PointerEnter(tabs.Tabs[1].gameObject);
         Assert.Equal("(1.04, 1.04, 1.04)", tabs.Tabs[1].transform.localScale.ToString());
 
@@ -94,7 +92,6 @@ public class HelperTests
         Engine.Press(reveal.gameObject);
         Engine.Press(reveal.gameObject);
         Assert.True(reveal.answer1.activeSelf);
-
         // The message, hidden on enable, shows on the press and fades out over three seconds.
         Assert.Equal(0, smaller.messageText.alpha);
         Engine.PointerDown(smaller.gameObject);
@@ -142,7 +139,6 @@ public class HelperTests
         var title = Fitted("Title", c, "Unit 1: Hello and welcome to the book", 200);
         title.gameObject.AddComponent<RefreshTitle>();
         Wake(c);
-
         // Woken: the title is already fitted to its two lines and the offset is gone.
         Assert.Equal(48, title.rectTransform.rect.height);
         Assert.Equal(Vector2.zero, zeroed.anchoredPosition);
@@ -168,7 +164,6 @@ public class HelperTests
         shrink.Resize();
         shrink.Resize();
         Assert.Equal("(64.28, 32.14) (128.56, 25.71) 22.5", $"{panel.sizeDelta} {text.rectTransform.sizeDelta} {text.fontSize}");
-
         // Texts assigned before the layout are measured at their size (1, 2 and 1 lines of 24).
         topics.RankAndFile();
         Assert.Equal(new[] { 0f, -44, -112 }, Enumerable.Range(0, 3).Select(i => ((RectTransform)topics.transform.GetChild(i)).anchoredPosition.y));

@@ -25,7 +25,6 @@ public class WindowAndScrollTests
         Engine.Step();
         strip.mySlider.value = 290;
         Assert.Equal("range 580, slider 300 shown, left, strip at -290, mini 1", Layout(strip));
-
         // The guardian gives the window the display's new size within half a second.
         Engine.SetDisplaySize(1280, 720);
         Engine.Run(0.5f);
@@ -33,7 +32,6 @@ public class WindowAndScrollTests
         Assert.Equal("range 1220, slider 300 shown, left, strip at -290, mini 1", Layout(strip));
         Engine.SetScreenSize(600, 400);
         Assert.Equal("range 1900, slider 240 shown, left, strip at -290, mini 0.67", Layout(strip));
-
         // While the right mouse button is held the strip waits, then measures once.
         Engine.PressMouse(1);
         Engine.SetScreenSize(2560, 1440);
@@ -52,7 +50,6 @@ public class WindowAndScrollTests
         var slider = Strip().mySlider;
         var (left, right) = (slider.transform.Find("Left").gameObject, slider.transform.Find("Right").gameObject);
         Engine.Step();
-
         // Steps of a tenth of the 580 range; the right arrow's glow goes once the strip has moved.
         Engine.Press(right);
         Assert.Equal(58, slider.value);
@@ -68,7 +65,6 @@ public class WindowAndScrollTests
         Assert.Equal("hand", cursor.sprite.name);
         Engine.PointerExit(right);
         Assert.Equal("arrow", cursor.sprite.name);
-
         // The page's own scroll bar: its Up and Down buttons step 50 units of the 120 by which the
         // content (1200) outgrows the view (the page, Game_canvas's first child, 1080).
         var scrollRect = Object.FindObjectOfType<ScrollRect>();
@@ -88,7 +84,6 @@ public class WindowAndScrollTests
         Assert.Equal(50f / 120, bar.value, 4);
         Engine.PointerEnter(down);
         Assert.Equal("hand", cursor.sprite.name);
-
         // A lone scrollbar starts at zero and takes the wheel in tenths, snapping at the ends.
         var scene = Scene("Lone");
         var lone = Part<Scrollbar>("Scrollbar", scene);
@@ -120,13 +115,11 @@ public class WindowAndScrollTests
         (regulator.slider, regulator.image) = (Part<Slider>("Alpha", c), Ui.Img("Picture", c));
         regulator.slider.onValueChanged.AddListener(v => regulator.AdjustAlpha());
         Wake(c);
-
         // The handle is 0.5 right after a rebuild and 0.2 from the next LateUpdate on.
         Engine.Step();
         Assert.Equal(0.5f, fix.verticalScrollbar.size);
         Engine.Step();
         Assert.Equal(0.2f, fix.verticalScrollbar.size);
-
         // Drags do not move the content; the wheel does, except over a ScrollableObject.
         Engine.BeginDrag(content.gameObject);
         Engine.Drag(content.gameObject, new Vector2(0, 120));
@@ -135,7 +128,6 @@ public class WindowAndScrollTests
         Assert.Equal(0, content.anchoredPosition.y);
         Engine.Scroll(content.gameObject, Vector2.down);
         Assert.Equal(50, content.anchoredPosition.y);
-
         // Every other call moves the content to its share of the scroll range (1000 - 400).
         mover.MoveToParagraphPositioning();
         Assert.Equal(300, content.anchoredPosition.y);
