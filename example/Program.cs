@@ -136,7 +136,7 @@ public static class Program
         for (int i = 1; i < BookHost.Paths.Length; i++)
             if (SceneManager.GetSceneByPath(BookHost.Paths[i]).isLoaded) loaded.Add(i.ToString());
         Console.WriteLine($"{step}:");
-        Console.WriteLine($"  page {BookNavigation.LoadedModulePath} (loaded page scenes: {string.Join(", ", loaded)})");
+        Console.WriteLine($"  page {BookNavigation.LoadedModulePath} (scenes loaded, by build index: {string.Join(", ", loaded)})");
         Console.WriteLine($"  toolbar: home {State(gm.homeButton)}, go up {State(gm.goUpButton)}, back {State(gm.backButton)}, " +
             $"next {State(gm.nextButton)}, exercise controls {(gm.InteractionSockets[0].activeSelf ? "shown" : "hidden")}, " +
             $"whiteboard toggle {(gm.ToggleWhiteBoardbutton.parent.gameObject.activeSelf ? "shown" : "hidden")}, UpwardsInfo \"{gm.UpwardsInfo.text}\"");
