@@ -167,9 +167,12 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 Buttons[lastClickedSlot.selectedID].GetComponent<DragAndDropButton>().isEnabled = true;
                 ChangeToBlue(Buttons[lastClickedSlot.selectedID]);
             }
-            else if (buttonUsageCounter[lastClickedSlot.selectedID]-- == numberOfSlots) // its use is given back; used up, it was gray
+            else
             {
-                ChangeToBlue(Buttons[lastClickedSlot.selectedID]);
+                // Its use is given back; an answer that was used up (gray) is available again.
+                buttonUsageCounter[lastClickedSlot.selectedID]--;
+                if (buttonUsageCounter[lastClickedSlot.selectedID] + 1 == numberOfSlots)
+                    ChangeToBlue(Buttons[lastClickedSlot.selectedID]);
             }
             lastClickedSlot.transform.GetChild(0).GetComponent<TMP_Text>().text = "";
             lastClickedSlot.selectedID = -1;
