@@ -211,16 +211,6 @@ public static class LeanTween
         => Add(rectTrans.gameObject, time, new[] { to.x, to.y },
             () => new[] { rectTrans.anchoredPosition.x, rectTrans.anchoredPosition.y },
             v => rectTrans.anchoredPosition = new Vector2(v[0], v[1]));
-    public static LTDescr moveX(GameObject gameObject, float to, float time)
-    {
-        var t = gameObject.transform;
-        return Axis(gameObject, 0, to, time, () => t.position, p => t.position = p);
-    }
-    public static LTDescr moveY(GameObject gameObject, float to, float time)
-    {
-        var t = gameObject.transform;
-        return Axis(gameObject, 1, to, time, () => t.position, p => t.position = p);
-    }
     public static LTDescr moveX(RectTransform rectTrans, float to, float time)
         => Axis(rectTrans.gameObject, 0, to, time, () => rectTrans.anchoredPosition, p => rectTrans.anchoredPosition = p);
     public static LTDescr moveY(RectTransform rectTrans, float to, float time)

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 
 namespace TMPro
 {
-    // The host types by setting `text` (fires onValueChanged as Unity does) and ends editing with
-    // Engine.PressKey(KeyCode.Return) while the field is focused (onSubmit, then onEndEdit).
+    // The host types by setting `text` (fires onValueChanged as Unity does); Return pressed while the
+    // field is focused ends editing (onSubmit, then onEndEdit).
     public class TMP_InputField : Selectable
     {
         [SerializeField] TMP_Text m_TextComponent;
@@ -51,8 +51,6 @@ namespace TMPro
             get => m_GlobalFontAsset;
             set { m_GlobalFontAsset = value; if (m_TextComponent != null) m_TextComponent.font = value; }
         }
-
-        public bool isFocused => m_Focused;
 
         public void ActivateInputField()
         {

@@ -14,7 +14,6 @@ namespace UnityEngine
         internal override string GetName() => go != null ? go.name : base.GetName();
         internal override void SetName(string v) { if (go != null) go.name = v; else base.SetName(v); }
         public string tag { get => go.tag; set => go.tag = value; }
-        public bool CompareTag(string tag) => go.CompareTag(tag);
 
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);

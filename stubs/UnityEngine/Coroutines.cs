@@ -13,12 +13,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     // Unity runs these as nested enumerators: MoveNext is asked once per frame until keepWaiting is false.
@@ -35,13 +29,6 @@ namespace UnityEngine
         readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
     }
 
     // Scene loads stop at progress 0.9 while allowSceneActivation is false (see Engine's scene queue).
@@ -98,7 +85,6 @@ namespace UnityEngine
                 wait = y;
                 waitFrame = Time.frameCount;
                 if (y is WaitForSeconds w) resumeAt = Time.t + w.seconds;
-                else if (y is WaitForSecondsRealtime wr) resumeAt = Time.ut + wr.seconds;
                 return;
             }
         }
@@ -113,7 +99,6 @@ namespace UnityEngine
             switch (wait)
             {
                 case WaitForSeconds _: return Time.t + eps >= resumeAt;
-                case WaitForSecondsRealtime _: return Time.ut + eps >= resumeAt;
                 case AsyncOperation a: return a.isDone;
                 case Coroutine c: return c.done;
                 default: return true;

@@ -49,7 +49,7 @@ namespace UnityEngine
             active = building = null;
             suspend = prefabDepth = 0;
             hovered = null;
-            Time.t = Time.ut = 0; Time.dt = 0; Time.frameCount = 0;
+            Time.t = 0; Time.dt = 0; Time.frameCount = 0;
             MousePosition = Vector3.zero;
             Array.Clear(mouseHeld); Array.Clear(mouseDown); Array.Clear(mouseUp);
             keysHeld.Clear(); keysDown.Clear(); axes.Clear();
@@ -66,7 +66,7 @@ namespace UnityEngine
         public static void Step(float dt = 1f / 60)
         {
             Time.frameCount++;
-            Time.dt = dt; Time.t += dt; Time.ut += dt;
+            Time.dt = dt; Time.t += dt;
             var list = behaviours.ToArray();
             foreach (var b in list)
                 if (!b.destroyed && !b.started && b.isActiveAndEnabled) { b.started = true; Send(b, "Start"); }
@@ -377,12 +377,9 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-        // Down/Up flags and axes last until the end of the next Step.
+        // Down/Up flags last until the end of the next Step.
         public static void PressMouse(int button = 0) { if (!mouseHeld[button]) mouseDown[button] = true; mouseHeld[button] = true; }
         public static void ReleaseMouse(int button = 0) { if (mouseHeld[button]) mouseUp[button] = true; mouseHeld[button] = false; }
-        public static void PressKey(KeyCode key) { if (keysHeld.Add(key)) keysDown.Add(key); }
-        public static void ReleaseKey(KeyCode key) => keysHeld.Remove(key);
-        public static void SetAxis(string name, float value) => axes[name] = value;
 
         // ---------- pointer events ----------
 
@@ -500,12 +497,6 @@ namespace UnityEngine
             var e = NewEvent(position, button);
             var d = HandlerOf<IDragHandler>(target);
             if (d != null) Execute<IEndDragHandler>(d, h => h.OnEndDrag(e));
-        }
-
-        public static void Drop(GameObject target, Vector2? position = null, int button = 0)
-        {
-            var e = NewEvent(position, button);
-            ExecuteHierarchy<IDropHandler>(target, h => h.OnDrop(e));
         }
 
         public static void Scroll(GameObject target, Vector2 scrollDelta)

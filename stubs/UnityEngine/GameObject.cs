@@ -29,7 +29,6 @@ namespace UnityEngine
         public Transform transform => tr;
         public GameObject gameObject => this;
         public string tag { get; set; } = "Untagged";
-        public bool CompareTag(string tag) => this.tag == tag;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (tr.par == null || tr.par.go.activeInHierarchy);
         public Scene scene => new Scene(Engine.SceneDataOf(this));

@@ -24,10 +24,8 @@ namespace UnityEngine
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
         public override string ToString() => destroyed ? "null" : name + " (" + GetType().FullName + ")";
 
-        // Instantiate(original) keeps the original's world pose; with a parent the local values are kept unless worldPositionStays.
-        public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, true);
+        // Instantiate with a parent keeps the original's local values.
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Cloner.Clone(original, parent, worldPositionStays);
 
         public static void Destroy(Object obj, float t = 0f) => Engine.ScheduleDestroy(obj, t);
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.SceneManagement (Unity is not available here): the build list is filled by the host (Engine.SetBuildScenes); scenes are built by code.
 using System;
 using System.Collections.Generic;
-using System.IO;
 
 namespace UnityEngine.SceneManagement
 {
@@ -21,10 +20,8 @@ namespace UnityEngine.SceneManagement
         internal Scene(SceneData d) { this.d = d; }
 
         public string path => d?.path ?? "";
-        public string name => Path.GetFileNameWithoutExtension(path);
         public int buildIndex => d != null && d.loaded ? d.buildIndex : -1;
         public bool isLoaded => d != null && d.loaded;
-        public bool IsValid() => isLoaded;
 
         public GameObject[] GetRootGameObjects()
         {

@@ -10,36 +10,32 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double t, ut;
+        internal static double t;
         internal static float dt;
         public static float time => (float)t;
         public static float deltaTime => dt;
-        public static float unscaledTime => (float)ut;
         public static float unscaledDeltaTime => dt;
-        public static float realtimeSinceStartup => (float)ut;
         public static int frameCount { get; internal set; }
     }
 
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space, Delete, Plus, Minus,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        KeypadPlus, KeypadMinus, KeypadEnter, LeftShift, RightShift, LeftControl, RightControl, LeftAlt, RightAlt,
-        UpArrow, DownArrow, LeftArrow, RightArrow
+        None, Return, Plus, Minus,
+        I,
+        KeypadPlus, KeypadMinus, LeftShift, RightShift
     }
 
     public static class Input
     {
         public static Vector3 mousePosition => Engine.MousePosition;
         public static bool GetMouseButton(int button) => Engine.mouseHeld[button];
-        public static bool GetMouseButtonDown(int button) => Engine.mouseDown[button];
         public static bool GetMouseButtonUp(int button) => Engine.mouseUp[button];
         public static bool GetKey(KeyCode key) => Engine.keysHeld.Contains(key);
         public static bool GetKeyDown(KeyCode key) => Engine.keysDown.Contains(key);
         public static float GetAxis(string axisName) => Engine.axes.TryGetValue(axisName, out var v) ? v : 0f;
     }
 
-    public enum CursorMode { Auto, ForceSoftware }
+    public enum CursorMode { Auto }
 
     public static class Cursor
     {
@@ -132,8 +128,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", Inv));
         public static int GetInt(string key, int defaultValue = 0) =>
             Prefs.TryGetValue(key, out var v) && v.Item1 == 'i' ? int.Parse(v.Item2, Inv) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) =>
-            Prefs.TryGetValue(key, out var v) && v.Item1 == 'f' ? float.Parse(v.Item2, Inv) : defaultValue;
         public static void DeleteAll() { Prefs.Clear(); Save(); }
     }
 
@@ -146,10 +140,8 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly string content;
-        public TextAsset() : this("") { }
         public TextAsset(string text) { content = text ?? ""; }
         public string text => content;
-        public byte[] bytes => Encoding.UTF8.GetBytes(content);
     }
 
     public static class Debug

@@ -1,5 +1,5 @@
 // Stand-in for the remaining UnityEngine types src uses (Unity is not available here): LineRenderer and Renderer,
-// Physics2D raycasts against 2D box colliders, LayerMask, EventTrigger (entries called on pointer events), UnityEngine.Video.VideoClip, UnityEngine.Networking.UnityWebRequest.
+// Physics2D raycasts against 2D colliders, LayerMask, EventTrigger (entries called on pointer events), UnityEngine.Video.VideoClip, UnityEngine.Networking.UnityWebRequest.
 using System;
 using System.Collections.Generic;
 
@@ -79,24 +79,8 @@ namespace UnityEngine
 
     public abstract class Collider2D : Behaviour
     {
-        public Vector2 offset;
         // World-space axis-aligned box of the collider (rotation is not taken into account).
         internal abstract Rect WorldBox();
-    }
-
-    // Size and offset are in the object's local units, scaled by the scales of the object and its parents.
-    public class BoxCollider2D : Collider2D
-    {
-        public Vector2 size = Vector2.one;
-
-        internal override Rect WorldBox()
-        {
-            float sx = 1, sy = 1;
-            for (Transform t = transform; t != null; t = t.parent) { sx *= t.localScale.x; sy *= t.localScale.y; }
-            Vector3 p = transform.position;
-            float cx = p.x + offset.x * sx, cy = p.y + offset.y * sy, w = Math.Abs(size.x * sx), h = Math.Abs(size.y * sy);
-            return new Rect(cx - w / 2, cy - h / 2, w, h);
-        }
     }
 
     public struct RaycastHit2D
@@ -180,9 +164,6 @@ namespace UnityEngine.Video
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
-    {
-        // Percent-encodes a string for a URL; a space becomes '+'.
-        public static string EscapeURL(string s) => System.Net.WebUtility.UrlEncode(s);
-    }
+    // Only so that `using UnityEngine.Networking;` in src compiles; src uses no member of it.
+    public class UnityWebRequest { }
 }

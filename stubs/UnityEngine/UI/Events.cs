@@ -46,7 +46,6 @@ namespace UnityEngine.Events
         [System.NonSerialized] List<UnityAction> m_Calls;
 
         public void AddListener(UnityAction call) => (m_Calls ??= new List<UnityAction>()).Add(call);
-        public void RemoveListener(UnityAction call) => m_Calls?.Remove(call);
 
         // A listener added or removed during the call takes effect from the next Invoke.
         public void Invoke()

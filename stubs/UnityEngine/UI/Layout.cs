@@ -17,7 +17,6 @@ namespace UnityEngine.UI
         public enum FitMode { Unconstrained, PreferredSize }
 
         [SerializeField] FitMode m_HorizontalFit, m_VerticalFit;
-        public FitMode horizontalFit { get => m_HorizontalFit; set => m_HorizontalFit = value; }
         public FitMode verticalFit { get => m_VerticalFit; set => m_VerticalFit = value; }
 
         [System.NonSerialized] Coroutine m_Loop;

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public enum CanvasUpdate { Prelayout, Layout, PostLayout, PreRender, LatePreRender }
+    public enum CanvasUpdate { Prelayout, Layout, PostLayout }
 
     [RequireComponent(typeof(RectTransform))]
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
@@ -27,19 +27,11 @@ namespace UnityEngine.UI
         [System.NonSerialized] Vector2 m_ContentStart, m_DragTotal;
 
         public RectTransform content { get => m_Content; set { m_Content = value; SetDirty(); } }
-        public RectTransform viewport { get => m_Viewport; set { m_Viewport = value; SetDirty(); } }
-        public Scrollbar horizontalScrollbar { get => m_HorizontalScrollbar; set { m_HorizontalScrollbar = value; HookScrollbars(); SetDirty(); } }
         public Scrollbar verticalScrollbar { get => m_VerticalScrollbar; set { m_VerticalScrollbar = value; HookScrollbars(); SetDirty(); } }
         public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
-        public bool vertical { get => m_Vertical; set => m_Vertical = value; }
         public MovementType movementType { get => m_MovementType; set => m_MovementType = value; }
         public float scrollSensitivity { get => m_ScrollSensitivity; set => m_ScrollSensitivity = value; }
-        public ScrollbarVisibility horizontalScrollbarVisibility { get => m_HorizontalScrollbarVisibility; set => m_HorizontalScrollbarVisibility = value; }
         public ScrollbarVisibility verticalScrollbarVisibility { get => m_VerticalScrollbarVisibility; set => m_VerticalScrollbarVisibility = value; }
-
-        // 0 = content's left/bottom edge at the view's, 1 = its right/top edge at the view's.
-        public float horizontalNormalizedPosition { get => GetNormalizedPosition(0); set => SetNormalizedPosition(value, 0); }
-        public float verticalNormalizedPosition { get => GetNormalizedPosition(1); set => SetNormalizedPosition(value, 1); }
 
         RectTransform viewRect => m_Viewport ? m_Viewport : (RectTransform)transform;
 

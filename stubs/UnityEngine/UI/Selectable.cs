@@ -9,7 +9,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] bool m_Interactable = true;
 
-        public bool interactable { get => m_Interactable; set => m_Interactable = value; }
         public virtual bool IsInteractable() => m_Interactable;
 
         public virtual void Select()
