@@ -51,7 +51,7 @@ namespace UnityEngine
             hovered = null;
             Time.t = 0; Time.dt = 0; Time.frameCount = 0;
             MousePosition = Vector3.zero;
-            Array.Clear(mouseHeld); Array.Clear(mouseDown); Array.Clear(mouseUp);
+            Array.Clear(mouseHeld); Array.Clear(mouseUp);
             keysHeld.Clear(); keysDown.Clear(); axes.Clear();
             screenW = displayW = 1920; screenH = displayH = 1080;
             Screen.fullScreen = true; Cursor.visible = true; CursorTexture = null; CursorHotspot = default;
@@ -81,7 +81,7 @@ namespace UnityEngine
             pendingDestroys.RemoveAll(p => p.due <= Time.t + 1e-6);
             foreach (var p in due) DestroyNow(p.obj);
             ProcessSceneOps();
-            Array.Clear(mouseDown); Array.Clear(mouseUp); keysDown.Clear(); axes.Clear();
+            Array.Clear(mouseUp); keysDown.Clear(); axes.Clear();
             behaviours.RemoveAll(b => b.destroyed);
             coroutines.RemoveAll(c => c.done);
         }
@@ -373,13 +373,16 @@ namespace UnityEngine
         // ---------- input ----------
 
         public static Vector3 MousePosition { get; set; }
-        internal static readonly bool[] mouseHeld = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
+        internal static readonly bool[] mouseHeld = new bool[3], mouseUp = new bool[3];
         internal static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
-        // Down/Up flags last until the end of the next Step.
-        public static void PressMouse(int button = 0) { if (!mouseHeld[button]) mouseDown[button] = true; mouseHeld[button] = true; }
+        // Down/Up flags and axes last until the end of the next Step.
+        public static void PressMouse(int button = 0) => mouseHeld[button] = true;
         public static void ReleaseMouse(int button = 0) { if (mouseHeld[button]) mouseUp[button] = true; mouseHeld[button] = false; }
+        public static void PressKey(KeyCode key) { if (keysHeld.Add(key)) keysDown.Add(key); }
+        public static void ReleaseKey(KeyCode key) => keysHeld.Remove(key);
+        public static void SetAxis(string name, float value) => axes[name] = value;
 
         // ---------- pointer events ----------
 
