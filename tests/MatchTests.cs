@@ -24,6 +24,23 @@ public class MatchTests
     }
 
     [Fact]
+    public void ALinkWithAnObstacleInTheWayBendsAroundIt()
+    {
+        Open(() => Match(1));
+        var obstacle = new GameObject("Obstacle", typeof(RectTransform), typeof(BoxCollider2D));
+        obstacle.transform.SetParent(Logic.entries_Container.transform, false);
+        obstacle.GetComponent<BoxCollider2D>().size = Vector2.one * 40;
+
+        Link(0, 0);
+
+        Transform second = Logic.Lines[0].transform.GetChild(0);
+        Assert.Equal("(-48.00, -20.00)", ((RectTransform)GameObject.Find("dadot").transform).anchoredPosition.ToString());
+        Assert.True(second.position == GameObject.Find("dadot").transform.position);
+        Assert.NotEqual(0f, Logic.Lines[0].transform.localEulerAngles.z);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void LearnerLinksChecksAndShowsAll()
     {
         Open(() => Match(3));

@@ -83,6 +83,21 @@ namespace UnityEngine
         internal abstract Rect WorldBox();
     }
 
+    // Size is in the object's local units, scaled by the scales of the object and its parents.
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = Vector2.one;
+
+        internal override Rect WorldBox()
+        {
+            float sx = 1, sy = 1;
+            for (Transform t = transform; t != null; t = t.parent) { sx *= t.localScale.x; sy *= t.localScale.y; }
+            Vector3 p = transform.position;
+            float w = System.Math.Abs(size.x * sx), h = System.Math.Abs(size.y * sy);
+            return new Rect(p.x - w / 2, p.y - h / 2, w, h);
+        }
+    }
+
     public struct RaycastHit2D
     {
         public Collider2D collider;
