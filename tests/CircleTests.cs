@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static BookScenes;
 using static ExercisePages;
 using static PageScenes;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static BookScenes;
 using static ExercisePages;
 
 /// <summary>Job 10: cross off, on a page loaded through GameMaster, revealed by write presses.</summary>

@@ -9,19 +9,11 @@ using UnityEngine.UI;
 /// The drag-and-drop task pages as their scenes hold them, built on the example's task page
 /// (PageScenes.Task): the answers as buttons (pressed through an EventTrigger's pointer down),
 /// the gaps, pairs or cells with their solo check and show-correct buttons, and a background that
-/// takes presses outside. Open puts a page at build index 6 and goes there with the toolbar's Next.
+/// takes presses outside. BookScenes.Open puts a page at build index 6 and goes there with Next.
 /// </summary>
 public static class DragAndDropPages
 {
     public static readonly Color Blue = new Color(0f, 0.4f, 0.8f);
-
-    /// <summary>Starts the book on page 5, puts the builder at index 6 of the build list and presses
-    /// Next, so GameMaster loads the page; tapTap is the saved "TapTap" setting SettingsManager reads.</summary>
-    public static T Open<T>(System.Action page, bool tapTap)
-    {
-        PlayerPrefs.SetInt("TapTap", tapTap ? 0 : 1);
-        return TickWriteSoundPages.Open<T>(page);
-    }
 
     /// <summary>A gap fill: sentences (DragAndDropComponent) of one or two gaps, each gap's right
     /// answer an index into Words; Second gives one gap a second accepted answer.</summary>

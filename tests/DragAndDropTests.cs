@@ -79,7 +79,7 @@ public class DragAndDropTests : System.IDisposable
         tap = tapTap;
         var page = new DragAndDropPages.GapFill { Words = new[] { "am", "is", "are", "was" }, Second = (1, 3),
             Sentences = new[] { new[] { 0 }, new[] { 1 }, new[] { 2 }, new[] { 3 } } };
-        var logic = DragAndDropPages.Open<DragAndDropLogic>(page.Build, tapTap);
+        var logic = (DragAndDropLogic)BookScenes.Open(page.Build, tapTap);
         Assert.Equal(tapTap, logic.isTapTap);
         var gaps = Gaps(logic);
         var answers = logic.Buttons;
@@ -114,7 +114,7 @@ public class DragAndDropTests : System.IDisposable
     public void Pairs(bool tapTap)
     {
         tap = tapTap;
-        var logic = DragAndDropPages.Open<DragAndDropLogicAlternative1>(() =>
+        var logic = (DragAndDropLogicAlternative1)BookScenes.Open(() =>
             DragAndDropPages.Pairs(new[] { "cat", "dog", "cow" }, new[] { "kitten", "puppy", "calf" }, 0, 1, 2), tapTap);
         Assert.Equal(tapTap, logic.isTapTap);
         var pairs = logic.dragAndDropComponentAlternative1s;
@@ -142,7 +142,7 @@ public class DragAndDropTests : System.IDisposable
     public void Table(bool tapTap)
     {
         tap = tapTap;
-        var logic = DragAndDropPages.Open<DragAndDropLogicForTable>(() =>
+        var logic = (DragAndDropLogicForTable)BookScenes.Open(() =>
             DragAndDropPages.Table(2, new[] { "apple", "water", "book", "milk" }, 0, 1, 2, 3), tapTap);
         Assert.Equal(tapTap, logic.isTapTap);
         var cells = logic.dragAndDropCells.Select(c => c.slot).ToList();
@@ -171,7 +171,7 @@ public class DragAndDropTests : System.IDisposable
     [Fact]
     public void RestoringDefaultSettingsPutsATablePageBackToTapTap()
     {
-        var logic = DragAndDropPages.Open<DragAndDropLogicForTable>(() => DragAndDropPages.Table(2, new[] { "apple", "water" }, 0, 1), false);
+        var logic = (DragAndDropLogicForTable)BookScenes.Open(() => DragAndDropPages.Table(2, new[] { "apple", "water" }, 0, 1), false);
         Assert.False(logic.isTapTap);
 
         BookHost.Press(GameObject.Find("Settings"));
@@ -192,14 +192,14 @@ public class DragAndDropTests : System.IDisposable
         tap = false;
         bool Scrolls(ShowMoreGrammarReferenceVideoLinks links) =>
             links.ScrollAreaRect.GetChild(0).GetComponent<ScrollRect>().GetType() == typeof(ScrollRect);
-        var table = DragAndDropPages.Open<DragAndDropLogicForTable>(() => DragAndDropPages.Table(2, new[] { "apple", "water" }, 0, 1), false);
+        var table = (DragAndDropLogicForTable)BookScenes.Open(() => DragAndDropPages.Table(2, new[] { "apple", "water" }, 0, 1), false);
         var cell = table.dragAndDropCells[0].slot;
         Take(cell, cell);
         Assert.Equal("_ | _", Texts(table.dragAndDropCells.Select(c => c.slot)));
         Assert.True(Scrolls(table.moduleLinks));
         Assert.Empty(Engine.Exceptions);
 
-        var pairs = DragAndDropPages.Open<DragAndDropLogicAlternative1>(() =>
+        var pairs = (DragAndDropLogicAlternative1)BookScenes.Open(() =>
             DragAndDropPages.Pairs(new[] { "cat", "dog" }, new[] { "kitten", "puppy" }, 0, 1), false);
         var blocks = pairs.dragAndDropComponentAlternative1s;
         Take(blocks[0].slots[0], Outside);
@@ -213,7 +213,7 @@ public class DragAndDropTests : System.IDisposable
         Assert.True(Scrolls(pairs.moduleLinks));
         Assert.Empty(Engine.Exceptions);
 
-        var gapFill = DragAndDropPages.Open<DragAndDropLogic>(new DragAndDropPages.GapFill { Words = new[] { "is" }, Sentences = new[] { new[] { 0 } } }.Build, false);
+        var gapFill = (DragAndDropLogic)BookScenes.Open(new DragAndDropPages.GapFill { Words = new[] { "is" }, Sentences = new[] { new[] { 0 } } }.Build, false);
         Take(gapFill.Buttons[0], Gaps(gapFill)[0]);
         Take(Gaps(gapFill)[0], Outside);
         Assert.Equal("_", Texts(Gaps(gapFill)));
@@ -229,7 +229,7 @@ public class DragAndDropTests : System.IDisposable
     {
         var page = new DragAndDropPages.GapFill { Words = new[] { "is", "are" }, OnlyOne = false, NoSameInBoth = true,
             Sentences = new[] { new[] { 0, 1 }, new[] { 1, 0 } } };
-        var logic = DragAndDropPages.Open<DragAndDropLogic>(page.Build, true);
+        var logic = (DragAndDropLogic)BookScenes.Open(page.Build, true);
         var gaps = Gaps(logic);
         var holder = gaps[1].transform.GetChild(0);
 
@@ -254,7 +254,7 @@ public class DragAndDropTests : System.IDisposable
     {
         var page = new DragAndDropPages.GapFill { Words = new[] { "is", "are" }, OnlyOne = false,
             Sentences = new[] { new[] { 0 }, new[] { 0 }, new[] { 1 } } };
-        var logic = DragAndDropPages.Open<DragAndDropLogic>(page.Build, true);
+        var logic = (DragAndDropLogic)BookScenes.Open(page.Build, true);
         var gaps = Gaps(logic);
 
         Take(logic.Buttons[0], gaps[0]);
@@ -283,7 +283,7 @@ public class DragAndDropTests : System.IDisposable
     {
         var page = new DragAndDropPages.GapFill { Words = new[] { "am", "is", "are" }, Letters = true,
             Sentences = new[] { new[] { 0 }, new[] { 1 } } };
-        var logic = DragAndDropPages.Open<DragAndDropLogic>(page.Build, true);
+        var logic = (DragAndDropLogic)BookScenes.Open(page.Build, true);
         var letters = logic.GetComponent<DisplayLetterManager>().display;
         string Letters() => string.Join(" ", letters.Select(l => l.text == "" ? "_" : l.text));
 

@@ -8,10 +8,6 @@ using UnityEngine.UI;
 /// </summary>
 public static class ExercisePages
 {
-    /// <summary>Starts the book on the page before build index 6, puts page into the build list at 6
-    /// and goes there with the toolbar's Next, so GameMaster loads it.</summary>
-    public static void Open(Action page) => TickWriteSoundPages.Open<IInteractiveModuleLogic>(page);
-
     public static GameMaster Gm => BookHost.GameMaster;
 
     /// <summary>The toolbar Check button as the learner sees it: "on" or "off", and ", toggled".</summary>

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static BookScenes;
 using static ExercisePages;
 
 /// <summary>Job 6: match, on a page loaded through GameMaster, linked by dot presses.</summary>

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static BookScenes;
 using static ExercisePages;
 
 /// <summary>Job 7: multiple choice, on a page loaded through GameMaster, answered by option presses.</summary>

@@ -10,9 +10,6 @@ public static class PopUpPages
 {
     static GameMaster Gm => BookHost.GameMaster;
 
-    /// <summary>Starts the book on page 5 and opens, with the toolbar's Next, page 6 built by page.</summary>
-    public static void Open(Action page) => TickWriteSoundPages.Open<IInteractiveModuleLogic>(page);
-
     /// <summary>A task page (a circle exercise with no items) whose links setup fills.</summary>
     public static Action Task(Action<ShowMoreGrammarReferenceVideoLinks> setup) =>
         () => setup(PageScenes.Task("Circle", false, out _, typeof(CircleLogic)).GetComponent<ShowMoreGrammarReferenceVideoLinks>());

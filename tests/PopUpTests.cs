@@ -37,7 +37,7 @@ public class PopUpTests
     [Fact]
     public void AVerbCellPlaysItsClipAndTheEyesShowAndHideRows()
     {
-        PopUpPages.Open(PopUpPages.IrregularVerbs);
+        BookScenes.Open(PopUpPages.IrregularVerbs);
         var went = Ui.Clip("went");
         Engine.RegisterResource("Irregular Verbs/go/Audio 02", went);
         var audio = GameObject.Find("IrregularVerbs").GetComponent<AudioSource>();
@@ -71,7 +71,7 @@ public class PopUpTests
     [Fact]
     public void TheCrosswordCellsComeFromTheTextAndAPressedCellIsHighlighted()
     {
-        PopUpPages.Open(() => PopUpPages.Crossword("CROSSWORDS\nGRIDLETTER\n"));
+        BookScenes.Open(() => PopUpPages.Crossword("CROSSWORDS\nGRIDLETTER\n"));
         var creator = Object.FindObjectOfType<CrosswordsCreator>();
         var logic = creator.GetComponent<CrosswordLogic>();
 
@@ -95,7 +95,7 @@ public class PopUpTests
     [Fact]
     public void ShowMoreLaysOutThePagesImagesAndIsOffOnAPageWithout()
     {
-        PopUpPages.Open(PopUpPages.Task(links => links.showMore = new Texture[] { Ui.Texture(2400, 1200), Ui.Texture(800, 300) }));
+        BookScenes.Open(PopUpPages.Task(links => links.showMore = new Texture[] { Ui.Texture(2400, 1200), Ui.Texture(800, 300) }));
         var showMore = Gm.PopUpCanvases[0].GetComponent<ShowMoreManager>();
         Assert.True(On(Gm.showMoreButton));
 
@@ -118,7 +118,7 @@ public class PopUpTests
     [Fact]
     public void TheGrammarReferenceShowsTheEnglishPagesAndTheSwitchTheGreekOnes()
     {
-        PopUpPages.Open(PopUpPages.Task(links =>
+        BookScenes.Open(PopUpPages.Task(links =>
         {
             links.grammarReferenceEnglish.AddRange(new[] { Ui.Texture(800, 400), Ui.Texture(800, 300) });
             links.grammarReferenceGreek.Add(Ui.Texture(800, 500));
@@ -148,7 +148,7 @@ public class PopUpTests
     [InlineData(1000, 756, -251)]
     public void CaptionsManagerSizesAndPlacesTheCaptionImage(int height, float areaHeight, float containerY)
     {
-        PopUpPages.Open(PopUpPages.Task(links => links.captionsImage = Ui.Texture(600, height)));
+        BookScenes.Open(PopUpPages.Task(links => links.captionsImage = Ui.Texture(600, height)));
         var captions = PopUpPages.Captions();
 
         captions.InstantiateCanvas();
@@ -171,7 +171,7 @@ public class PopUpTests
     [Fact]
     public void TheWordListShowsTheLessonsRowsWithTheirTogglesAudioAndPicture()
     {
-        PopUpPages.Open(PopUpPages.Task(links => { }));
+        BookScenes.Open(PopUpPages.Task(links => { }));
         // The page's unit and lesson, read when the word list opens.
         (Gm.pageManager.UnitIndex, Gm.pageManager.LessonIndex) = (1, 2);
         var list = Gm.PopUpCanvases[2].GetComponent<WordListManager>();

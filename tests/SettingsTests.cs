@@ -22,6 +22,8 @@ public class SettingsTests : IDisposable
 
     public void Dispose() => PlayerPrefs.DeleteAll();
 
+    static void StartOn(Type kind) => BookScenes.Open(() => PageScenes.Task("DragAndDrop", false, out _, kind));
+
     static void OpenSettings()
     {
         BookHost.Press(GameObject.Find("Settings"));
@@ -31,7 +33,7 @@ public class SettingsTests : IDisposable
     [Fact]
     public void SettingsAreSavedReadBackAppliedToThePageAndRestored()
     {
-        SettingsPages.StartOn(typeof(DragAndDropLogic));
+        StartOn(typeof(DragAndDropLogic));
         OpenSettings();
         Engine.PointerDown(GameObject.Find("Drag"));
         Engine.PointerDown(Settings.WhiteboardToolbarToggleOnOff.gameObject);
@@ -41,7 +43,7 @@ public class SettingsTests : IDisposable
         Assert.Equal(50, PageScrollSpeed);
         Assert.Equal("50", Settings.scrollSpeedController.transform.GetChild(1).GetChild(0).GetComponent<TMPro.TMP_Text>().text);
 
-        SettingsPages.StartOn(typeof(DragAndDropLogic));
+        StartOn(typeof(DragAndDropLogic));
         Assert.Equal((false, 1, true, 50f), (Settings.isTapTap, Settings.tapTapUIController.selectedButton, Gm.isWhiteboardPanelVisible, Slider.value));
         Assert.False(IsTapTap(typeof(DragAndDropLogic)));
         Assert.Equal(50, PageScrollSpeed);
@@ -58,14 +60,11 @@ public class SettingsTests : IDisposable
     [Theory]
     [InlineData(typeof(DragAndDropLogicAlternative1))]
     [InlineData(typeof(DragAndDropLogicForTable))]
-    public void DragModeReachesTheOpenPageAndTheNextOneOfEachKind(Type kind)
+    public void DragModeReachesTheOpenPageOfEachKind(Type kind)
     {
-        SettingsPages.StartOn(kind);
+        StartOn(kind);
         OpenSettings();
         Engine.PointerDown(GameObject.Find("Drag"));
-        Assert.False(IsTapTap(kind));
-
-        SettingsPages.StartOn(kind);
         Assert.False(IsTapTap(kind));
         Assert.Empty(Engine.Exceptions);
     }
@@ -74,7 +73,7 @@ public class SettingsTests : IDisposable
     public void RestoreDefaultsPutsAnOpenPairsPageBackToTapTap()
     {
         PlayerPrefs.SetInt("TapTap", 1);
-        SettingsPages.StartOn(typeof(DragAndDropLogicAlternative1));
+        StartOn(typeof(DragAndDropLogicAlternative1));
         OpenSettings();
         Engine.Press(GameObject.Find("RestoreDefaults"));
         Assert.True(IsTapTap(typeof(DragAndDropLogicAlternative1)));

@@ -11,16 +11,6 @@ public static class TickWriteSoundPages
 {
     public static GameMaster Gm => BookHost.GameMaster;
 
-    public static T Open<T>(Action page)
-    {
-        BookHost.Start(5);
-        var scenes = BookHost.Scenes(5);
-        scenes[6].Item2 = page;
-        Engine.SetBuildScenes(scenes);
-        BookHost.Press(Gm.nextButton);
-        return (T)Gm.moduleLogic[0];
-    }
-
     public static string Sprite(Component c) => c.GetComponent<Image>().sprite.name;
 
     static T Item<T>(string name, Transform parent, string sprite) where T : Component

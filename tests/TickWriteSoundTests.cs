@@ -15,7 +15,7 @@ public class TickWriteSoundTests
     static string Ticks(TickMultipleSentencesComponent q) => Sprites(q.ListOfButtonScr);
 
     static FourStateTickButtonScr[] OpenTickTheTrue() =>
-        Open<TickTheTrueSentenceLogic>(() => TickTheTrue(2, 3)).sentences.Select(s => s.fourStateButton).ToArray();
+        ((TickTheTrueSentenceLogic)BookScenes.Open(() => TickTheTrue(2, 3))).sentences.Select(s => s.fourStateButton).ToArray();
 
     static string CheckButton()
     {
@@ -26,7 +26,7 @@ public class TickWriteSoundTests
     [Fact]
     public void Job11_AQuestionIsCheckedAloneAndShowsItsCorrectSentences()
     {
-        var logic = Open<TickMultipleSentenceLogic>(() => TickMultiple(new[] { 0, 2 }, new[] { 1 }));
+        var logic = (TickMultipleSentenceLogic)BookScenes.Open(() => TickMultiple(new[] { 0, 2 }, new[] { 1 }));
         var q = logic.tickMultipleSentencesComponents[0];
 
         Engine.Press(q.ListOfButtonScr[0].gameObject);
@@ -55,7 +55,7 @@ public class TickWriteSoundTests
     [Fact]
     public void PageCheckAndShowAllGoThroughEveryTickedQuestion()
     {
-        var logic = Open<TickMultipleSentenceLogic>(() => TickMultiple(new[] { 0, 2 }, new[] { 1 }));
+        var logic = (TickMultipleSentenceLogic)BookScenes.Open(() => TickMultiple(new[] { 0, 2 }, new[] { 1 }));
         var (q0, q1) = (logic.tickMultipleSentencesComponents[0], logic.tickMultipleSentencesComponents[1]);
         Engine.Press(q0.ListOfButtonScr[1].gameObject);
         Engine.Press(q0.soloCheckButton.gameObject);
@@ -129,7 +129,7 @@ public class TickWriteSoundTests
     [Fact]
     public void Job13_ShowAllShowsEveryAnswerAndReleaseHidesThoseNotOpened()
     {
-        var logic = Open<WriteLogic>(() => Write(2));
+        var logic = (WriteLogic)BookScenes.Open(() => Write(2));
         var items = logic.writeComponents;
         string State() => string.Join(" ", items.Select(i => (i.answer1.activeSelf ? "shown:" : "hidden:") + Sprite(i.transform.Find("Write_button1"))));
 
@@ -146,7 +146,7 @@ public class TickWriteSoundTests
     [Fact]
     public void Job14_ASectionPressPlaysItsAudioAndColoursTheButtons()
     {
-        var logic = Open<OralSummaryLogic>(() => OralSummary(2));
+        var logic = (OralSummaryLogic)BookScenes.Open(() => OralSummary(2));
         string Colours() => string.Join(" ", logic.playSectionButtons.Select(b => b.GetComponent<UnityEngine.UI.Image>().color == Color.blue ? "blue" : "orange"));
 
         Engine.Press(logic.playSectionButtons[1].gameObject);
@@ -163,7 +163,7 @@ public class TickWriteSoundTests
     [Fact]
     public void Job15_AnSAButtonStopsTheMainTrackAndASecondPressStopsIt()
     {
-        var logic = Open<WarmUpLogic>(() => WarmUp(2));
+        var logic = (WarmUpLogic)BookScenes.Open(() => WarmUp(2));
         var master = logic.GetComponent<SAMaster>();
         var sa = master.transform.GetComponentsInChildren<SAButton>()[1];
         // Nothing in the project starts the main track: the scene's source plays it.
@@ -184,7 +184,7 @@ public class TickWriteSoundTests
     [Fact]
     public void AnotherSAButtonTakesOverAndAFinishedClipTurnsItsButtonBlue()
     {
-        var master = Open<WarmUpLogic>(() => WarmUp(2)).GetComponent<SAMaster>();
+        var master = ((WarmUpLogic)BookScenes.Open(() => WarmUp(2))).GetComponent<SAMaster>();
         var sa = master.transform.GetComponentsInChildren<SAButton>();
 
         Engine.Press(sa[0].gameObject);
@@ -201,7 +201,7 @@ public class TickWriteSoundTests
     [Fact]
     public void Job16_ShowAllPressedAndReleasedShowsAndHidesTheGroups()
     {
-        var logic = Open<StaticDisplayLogic>(() => Static(2));
+        var logic = (StaticDisplayLogic)BookScenes.Open(() => Static(2));
         string State() => string.Join(" ", logic.ShowHideComponents.Select(g => (g.targets[0].activeSelf ? "shown:" : "hidden:") + Sprite(g)));
 
         BookHost.Press(Gm.showAllButton);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Xunit;
+using static BookScenes;
 using static ExercisePages;
 
 /// <summary>Job 8: true or false, on a page loaded through GameMaster, answered by presses.</summary>
