@@ -122,7 +122,7 @@ public class AnimationTests
         Assert.True(grammar.SparklesParticles.activeSelf && grammar.audioSource.isPlaying);
         Assert.InRange(grammar.audioSource.pitch, 0.66f, 1.46f);
         Assert.Equal("-20 40 100 160 220 -30 90", $"{X(grammar.Pages)} {grammar.UnitText.anchoredPosition.y} {tooth.localPosition.x}");
-        Assert.True(grammar.Sign.transform.rotation == Quaternion.Euler(180, 0, 0) && grammar.Tooth.transform.rotation == Quaternion.Euler(180, 0, 0));
+        Assert.True(grammar.Sign.transform.eulerAngles == Quaternion.Euler(180, 0, 0).eulerAngles && grammar.Tooth.transform.eulerAngles == Quaternion.Euler(180, 0, 0).eulerAngles);
 
         one.MouseExit();
         two.MouseExit();
@@ -134,7 +134,7 @@ public class AnimationTests
         Assert.Equal("0 50 100 150 200 0 1", $"{X(five.Pages)} {five.Pages[4].transform.localPosition.y} {five.Oral.transform.localScale.x}");
         Assert.Equal("0 50 100 150 200 150 100", $"{X(grammar.Pages)} {grammar.UnitText.anchoredPosition.y} {tooth.localPosition.x}");
         Assert.False(grammar.SparklesParticles.activeSelf);
-        Assert.True(grammar.Sign.transform.rotation == Quaternion.identity && grammar.Tooth.transform.rotation == Quaternion.identity);
+        Assert.True(grammar.Sign.transform.eulerAngles == Vector3.zero && grammar.Tooth.transform.eulerAngles == Vector3.zero);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -186,7 +186,7 @@ public class AnimationTests
         Vector2 At2(GameObject g) => ((RectTransform)g.transform).anchoredPosition;
         Assert.Equal("(-900.00, 60.00) (1000.00, 60.00) (10.00, 10.00, 10.00) (0.30, 0.30, 0.30) (-960.00, -540.00) (960.00, 540.00)",
             $"{At2(curtains.plane1)} {At2(curtains.plane2)} {Scale(circles.c1.transform)} {Scale(circles.c2.transform)} {At2(triangle.plane1)} {At2(triangle.plane2)}");
-        Assert.True(curtains.plane1.transform.rotation == Quaternion.Euler(0, 0, 4));
+        Assert.True(curtains.plane1.transform.eulerAngles == new Vector3(0, 0, 4));
         curtains.ExecuteSceneTransitionAnimationExit();
         circles.ExecuteSceneTransitionAnimationExit();
         triangle.ExecuteSceneTransitionAnimationExit();

@@ -23,12 +23,11 @@ public class LTDescr
     internal Func<float[]> read;     // reads the start value when the tween starts (after its delay)
     internal Action<float[]> write;
     internal LeanTweenType ease;
-    internal AnimationCurve curve;
     internal Action<float> onUpdate;
     internal Action onComplete;
 
-    public LTDescr setEase(LeanTweenType type) { ease = type; curve = null; return this; }
-    public LTDescr setEase(AnimationCurve animationCurve) { curve = animationCurve; return this; }
+    public LTDescr setEase(LeanTweenType type) { ease = type; return this; }
+    public LTDescr setEase(AnimationCurve animationCurve) => this;
     public LTDescr setEaseInBack() => setEase(LeanTweenType.easeInBack);
     public LTDescr setEaseOutBack() => setEase(LeanTweenType.easeOutBack);
     public LTDescr setEaseInCirc() => setEase(LeanTweenType.easeInCirc);
@@ -84,7 +83,7 @@ public class LTDescr
 
     void Apply(float p)
     {
-        float e = curve != null ? curve.Evaluate(p) : Ease(ease, p);
+        float e = Ease(ease, p);
         var v = new float[to.Length];
         for (int i = 0; i < v.Length; i++)
             v[i] = e == 1f ? (end ?? to)[i] : e == 0f ? from[i] : from[i] + (to[i] - from[i]) * e;

@@ -1,25 +1,19 @@
-// Stand-in for TextMesh Pro's TMP_InputField (TextMesh Pro is not available here): text state shown through its textComponent, focus, and its events.
+// Stand-in for TextMesh Pro's TMP_InputField (TextMesh Pro is not available here): text state shown through its textComponent, and onValueChanged.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace TMPro
 {
-    // The host types by setting `text` (fires onValueChanged as Unity does); Return pressed while the
-    // field is focused ends editing (onSubmit, then onEndEdit).
+    // The host types by setting `text` (fires onValueChanged as Unity does).
     public class TMP_InputField : Selectable
     {
         [SerializeField] TMP_Text m_TextComponent;
         [SerializeField] string m_Text = "";
         [SerializeField] float m_GlobalPointSize = 14;
         [SerializeField] TMP_FontAsset m_GlobalFontAsset;
-        [System.NonSerialized] bool m_Focused;
 
         public UnityEvent<string> onValueChanged = new UnityEvent<string>();
-        public UnityEvent<string> onEndEdit = new UnityEvent<string>();
-        public UnityEvent<string> onSubmit = new UnityEvent<string>();
-        public UnityEvent<string> onSelect = new UnityEvent<string>();
-        public UnityEvent<string> onDeselect = new UnityEvent<string>();
 
         public TMP_Text textComponent
         {
@@ -52,35 +46,8 @@ namespace TMPro
             set { m_GlobalFontAsset = value; if (m_TextComponent != null) m_TextComponent.font = value; }
         }
 
-        public void ActivateInputField()
-        {
-            if (m_Focused || !IsActive() || !IsInteractable()) return;
-            m_Focused = true;
-            onSelect.Invoke(m_Text);
-        }
-
-        public void DeactivateInputField()
-        {
-            if (!m_Focused) return;
-            m_Focused = false;
-            onEndEdit.Invoke(m_Text);
-            onDeselect.Invoke(m_Text);
-        }
-
-        protected override void OnDisable()
-        {
-            DeactivateInputField();
-            base.OnDisable();
-        }
-
-        void Update()
-        {
-            if (m_Focused && Input.GetKeyDown(KeyCode.Return))
-            {
-                onSubmit.Invoke(m_Text);
-                DeactivateInputField();
-            }
-        }
+        // Nothing here reads the field's focus.
+        public void ActivateInputField() { }
 
         void UpdateLabel()
         {

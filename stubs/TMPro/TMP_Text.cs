@@ -90,21 +90,11 @@ namespace TMPro
         }
     }
 
-    // Its preferred size is what a ContentSizeFitter (UnityEngine.UI) fits the rect to: the longest
-    // unwrapped line, and the wrapped line count times fontSize * LineSpacing.
+    // Its preferred height is what a ContentSizeFitter (UnityEngine.UI) fits the rect to: the wrapped
+    // line count times fontSize * LineSpacing.
     public class TextMeshProUGUI : TMP_Text, ILayoutElement
     {
         internal const float LineSpacing = 1.2f;
-
-        public float preferredWidth
-        {
-            get
-            {
-                int longest = 0;
-                foreach (string line in RichTextTag.Replace(text, "").Replace("\r", "").Split('\n')) longest = Mathf.Max(longest, line.Length);
-                return longest * fontSize * CharAdvance;
-            }
-        }
 
         public float preferredHeight => textInfo.lineCount * fontSize * LineSpacing;
     }

@@ -25,7 +25,7 @@ namespace UnityEngine
         public override string ToString() => destroyed ? "null" : name + " (" + GetType().FullName + ")";
 
         // Instantiate with a parent keeps the original's local values.
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent, false);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Cloner.Clone(original, parent);
 
         public static void Destroy(Object obj, float t = 0f) => Engine.ScheduleDestroy(obj, t);
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
@@ -60,7 +60,7 @@ namespace UnityEngine
         static readonly Assembly Stubs = typeof(Object).Assembly;
         static readonly Dictionary<Type, FieldInfo[]> FieldCache = new Dictionary<Type, FieldInfo[]>();
 
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        internal static Object Clone(Object original, Transform parent)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -82,11 +82,6 @@ namespace UnityEngine
                 foreach (var (a, b) in pairs) CopyFields(a, b, map);
                 root.name = src.name + "(Clone)";
                 if (parent != null) root.tr.SetParent(parent, false);
-                if (worldPositionStays)
-                {
-                    root.tr.position = src.tr.position;
-                    root.tr.rotation = src.tr.rotation;
-                }
             }
             finally { Engine.suspend--; }
             if (Engine.suspend == 0) Engine.ActivateTree(root);

@@ -20,7 +20,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Return, Plus, Minus,
+        None, Plus, Minus,
         I,
         KeypadPlus, KeypadMinus, LeftShift, RightShift
     }

@@ -8,7 +8,6 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         public int samples { get; private set; }
-        public int channels { get; private set; }
         public int frequency { get; private set; }
         public float length => (float)samples / frequency;
 
@@ -16,7 +15,7 @@ namespace UnityEngine
         {
             if (lengthSamples < 0 || channels <= 0 || frequency <= 0)
                 throw new ArgumentException("AudioClip.Create: invalid samples, channels or frequency");
-            return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+            return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
         }
     }
 

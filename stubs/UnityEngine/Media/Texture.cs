@@ -91,10 +91,8 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Vector2 pivot { get; private set; } // in pixels from the rect's bottom-left corner
-        public float pixelsPerUnit { get; private set; }
 
         // pivot is given normalized (0..1 of the rect), as in Unity.
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
@@ -102,7 +100,7 @@ namespace UnityEngine
             if (texture == null) throw new ArgumentNullException(nameof(texture));
             return new Sprite
             {
-                texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit,
+                rect = rect,
                 pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height),
             };
         }

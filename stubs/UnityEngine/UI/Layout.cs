@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.ILayoutElement, ContentSizeFitter and LayoutRebuilder (Unity is not available here): a fitter sizes its rect to the preferred size of the layout elements on its object (e.g. a text), at the end of each frame or at once through ForceRebuildLayoutImmediate.
+// Stand-in for UnityEngine.UI.ILayoutElement, ContentSizeFitter and LayoutRebuilder (Unity is not available here): a fitter sizes its rect to the preferred height of the layout elements on its object (e.g. a text), at the end of each frame or at once through ForceRebuildLayoutImmediate.
 using System.Collections;
 using UnityEngine.EventSystems;
 
@@ -7,7 +7,6 @@ namespace UnityEngine.UI
     // The part of Unity's interface the stand-in reads (texts report their laid-out size).
     public interface ILayoutElement
     {
-        float preferredWidth { get; }
         float preferredHeight { get; }
     }
 
@@ -16,7 +15,7 @@ namespace UnityEngine.UI
     {
         public enum FitMode { Unconstrained, PreferredSize }
 
-        [SerializeField] FitMode m_HorizontalFit, m_VerticalFit;
+        [SerializeField] FitMode m_VerticalFit;
         public FitMode verticalFit { get => m_VerticalFit; set => m_VerticalFit = value; }
 
         [System.NonSerialized] Coroutine m_Loop;
@@ -47,26 +46,25 @@ namespace UnityEngine.UI
         internal void Fit()
         {
             RectTransform rt = (RectTransform)transform;
-            if (m_HorizontalFit == FitMode.PreferredSize) SetSize(rt, 0, Preferred(0));
-            if (m_VerticalFit == FitMode.PreferredSize) SetSize(rt, 1, Preferred(1));
+            if (m_VerticalFit == FitMode.PreferredSize) SetHeight(rt, PreferredHeight());
         }
 
-        float Preferred(int axis)
+        float PreferredHeight()
         {
             float size = 0;
             foreach (ILayoutElement e in GetComponents<ILayoutElement>())
             {
                 if (e is Behaviour b && !b.isActiveAndEnabled) continue;
-                size = Mathf.Max(size, axis == 0 ? e.preferredWidth : e.preferredHeight);
+                size = Mathf.Max(size, e.preferredHeight);
             }
             return size;
         }
 
-        // Changes sizeDelta so that rect's size on the axis becomes `size`, whatever the anchors.
-        static void SetSize(RectTransform rt, int axis, float size)
+        // Changes sizeDelta so that rect's height becomes `size`, whatever the anchors.
+        static void SetHeight(RectTransform rt, float size)
         {
             Vector2 sd = rt.sizeDelta;
-            if (axis == 0) sd.x += size - rt.rect.width; else sd.y += size - rt.rect.height;
+            sd.y += size - rt.rect.height;
             if (sd != rt.sizeDelta) rt.sizeDelta = sd;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.ScrollRect (Unity is not available here): moves `content` inside the viewport by drags, the wheel and its scrollbars, and keeps the scrollbars' value and size in step. No inertia; Elastic springs back at once when a drag ends.
+// Stand-in for UnityEngine.UI.ScrollRect (Unity is not available here): moves `content` inside its own rect by drags, the wheel and its vertical scrollbar, and keeps the scrollbar's value and size in step. No inertia; Elastic springs back at once when a drag ends.
 using System.Collections;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -13,15 +13,15 @@ namespace UnityEngine.UI
         public enum MovementType { Unrestricted, Elastic, Clamped }
         public enum ScrollbarVisibility { Permanent, AutoHide }
 
-        [SerializeField] RectTransform m_Content, m_Viewport;
-        [SerializeField] Scrollbar m_HorizontalScrollbar, m_VerticalScrollbar;
-        [SerializeField] bool m_Horizontal = true, m_Vertical = true;
+        [SerializeField] RectTransform m_Content;
+        [SerializeField] Scrollbar m_VerticalScrollbar;
+        [SerializeField] bool m_Horizontal = true;
         [SerializeField] MovementType m_MovementType = MovementType.Elastic;
         [SerializeField] float m_ScrollSensitivity = 1;
-        [SerializeField] ScrollbarVisibility m_HorizontalScrollbarVisibility, m_VerticalScrollbarVisibility;
+        [SerializeField] ScrollbarVisibility m_VerticalScrollbarVisibility;
 
-        [System.NonSerialized] Scrollbar m_HookedH, m_HookedV;
-        [System.NonSerialized] UnityAction<float> m_OnH, m_OnV;
+        [System.NonSerialized] Scrollbar m_HookedV;
+        [System.NonSerialized] UnityAction<float> m_OnV;
         [System.NonSerialized] bool m_Dragging;
         [System.NonSerialized] Coroutine m_Rebuild;
         [System.NonSerialized] Vector2 m_ContentStart, m_DragTotal;
@@ -32,8 +32,6 @@ namespace UnityEngine.UI
         public MovementType movementType { get => m_MovementType; set => m_MovementType = value; }
         public float scrollSensitivity { get => m_ScrollSensitivity; set => m_ScrollSensitivity = value; }
         public ScrollbarVisibility verticalScrollbarVisibility { get => m_VerticalScrollbarVisibility; set => m_VerticalScrollbarVisibility = value; }
-
-        RectTransform viewRect => m_Viewport ? m_Viewport : (RectTransform)transform;
 
         protected override void OnEnable()
         {
@@ -47,9 +45,8 @@ namespace UnityEngine.UI
             m_Dragging = false;
             if (m_Rebuild != null) StopCoroutine(m_Rebuild);
             m_Rebuild = null;
-            m_HookedH?.onValueChanged.RemoveListener(m_OnH);
             m_HookedV?.onValueChanged.RemoveListener(m_OnV);
-            m_HookedH = m_HookedV = null;
+            m_HookedV = null;
             base.OnDisable();
         }
 
@@ -59,13 +56,7 @@ namespace UnityEngine.UI
         void HookScrollbars()
         {
             if (!isActiveAndEnabled) return;
-            m_OnH ??= v => SetNormalizedPosition(v, 0);
             m_OnV ??= v => SetNormalizedPosition(v, 1);
-            if (m_HookedH != m_HorizontalScrollbar)
-            {
-                m_HookedH?.onValueChanged.RemoveListener(m_OnH);
-                (m_HookedH = m_HorizontalScrollbar)?.onValueChanged.AddListener(m_OnH);
-            }
             if (m_HookedV != m_VerticalScrollbar)
             {
                 m_HookedV?.onValueChanged.RemoveListener(m_OnV);
@@ -137,8 +128,7 @@ namespace UnityEngine.UI
             if (!IsActive() || !m_Content) return;
             Vector2 delta = data.scrollDelta;
             delta.y *= -1;
-            if (m_Vertical && !m_Horizontal) { if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y)) delta.y = delta.x; delta.x = 0; }
-            if (m_Horizontal && !m_Vertical) { if (Mathf.Abs(delta.y) > Mathf.Abs(delta.x)) delta.x = delta.y; delta.y = 0; }
+            if (!m_Horizontal) { if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y)) delta.y = delta.x; delta.x = 0; }
             MoveContentTo(m_Content.anchoredPosition + delta * m_ScrollSensitivity, m_MovementType == MovementType.Clamped);
         }
 
@@ -147,7 +137,7 @@ namespace UnityEngine.UI
             Vector2 pos = m_Content.anchoredPosition;
             for (int axis = 0; axis < 2; axis++)
             {
-                if (!(axis == 0 ? m_Horizontal : m_Vertical)) continue;
+                if (axis == 0 && !m_Horizontal) continue;
                 float d = (axis == 0 ? target.x - pos.x : target.y - pos.y) * ParentScale(m_Content, axis);
                 if (clamp) d += Offset(axis, d);
                 if (d != 0) MoveContent(axis, d);
@@ -156,19 +146,15 @@ namespace UnityEngine.UI
 
         void UpdateScrollbars()
         {
-            if (!m_Content) return;
-            for (int axis = 0; axis < 2; axis++)
+            Scrollbar bar = m_VerticalScrollbar;
+            if (!m_Content || !bar) return;
+            Bounds(1, out float vMin, out float vSize, out float cMin, out float cSize);
+            bar.size = cSize > 0 ? Mathf.Clamp01((vSize - Mathf.Abs(Offset(1, 0))) / cSize) : 1;
+            bar.SetValueWithoutNotify(GetNormalizedPosition(1));
+            if (m_VerticalScrollbarVisibility == ScrollbarVisibility.AutoHide)
             {
-                Scrollbar bar = axis == 0 ? m_HorizontalScrollbar : m_VerticalScrollbar;
-                if (!bar) continue;
-                Bounds(axis, out float vMin, out float vSize, out float cMin, out float cSize);
-                bar.size = cSize > 0 ? Mathf.Clamp01((vSize - Mathf.Abs(Offset(axis, 0))) / cSize) : 1;
-                bar.SetValueWithoutNotify(GetNormalizedPosition(axis));
-                if ((axis == 0 ? m_HorizontalScrollbarVisibility : m_VerticalScrollbarVisibility) == ScrollbarVisibility.AutoHide)
-                {
-                    bool show = cSize > vSize + 0.01f;
-                    if (bar.gameObject.activeSelf != show) bar.gameObject.SetActive(show);
-                }
+                bool show = cSize > vSize + 0.01f;
+                if (bar.gameObject.activeSelf != show) bar.gameObject.SetActive(show);
             }
         }
 
@@ -191,7 +177,7 @@ namespace UnityEngine.UI
         // How far (screen units) the content, moved by `delta`, must move back to cover the view.
         float Offset(int axis, float delta)
         {
-            if (m_MovementType == MovementType.Unrestricted || !(axis == 0 ? m_Horizontal : m_Vertical)) return 0;
+            if (m_MovementType == MovementType.Unrestricted || (axis == 0 && !m_Horizontal)) return 0;
             Bounds(axis, out float vMin, out float vSize, out float cMin, out float cSize);
             float min = cMin + delta, max = min + cSize;
             if (min > vMin + 0.001f) return vMin - min;
@@ -203,7 +189,7 @@ namespace UnityEngine.UI
         // counts as view-sized, grown around its pivot (as Unity does).
         void Bounds(int axis, out float vMin, out float vSize, out float cMin, out float cSize)
         {
-            Extent(viewRect, axis, out vMin, out vSize);
+            Extent((RectTransform)transform, axis, out vMin, out vSize);
             Extent(m_Content, axis, out cMin, out cSize);
             if (cSize < vSize)
             {

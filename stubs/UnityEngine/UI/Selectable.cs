@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Selectable, Button, Slider and Scrollbar (Unity is not available here): interactable state, clamped values and their events; clicks and slider drags arrive through the EventSystems handlers.
+// Stand-in for UnityEngine.UI.Selectable, Button, Slider and Scrollbar (Unity is not available here): clamped values and their events; clicks and slider drags arrive through the EventSystems handlers.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -7,14 +7,8 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public class Selectable : UIBehaviour
     {
-        [SerializeField] bool m_Interactable = true;
-
-        public virtual bool IsInteractable() => m_Interactable;
-
-        public virtual void Select()
-        {
-            if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject);
-        }
+        // Nothing here reads which object is selected.
+        public virtual void Select() { }
     }
 
     public class Button : Selectable, IPointerClickHandler
@@ -26,7 +20,7 @@ namespace UnityEngine.UI
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable()) return;
+            if (eventData.button != PointerEventData.InputButton.Left || !IsActive()) return;
             onClick.Invoke();
         }
     }
@@ -59,7 +53,7 @@ namespace UnityEngine.UI
 
         void UpdateDrag(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || !IsInteractable()) return;
+            if (eventData.button != PointerEventData.InputButton.Left || !IsActive()) return;
             RectTransform rt = (RectTransform)transform;
             Rect r = rt.rect;
             if (r.width <= 0) return;
