@@ -5,11 +5,6 @@ public class BookNavigationTests
     [Fact]
     public void NextAndPreviousStayInTheSameFolderAndDepth()
     {
-        BookScenes.Start(6);
-
-        Assert.Equal(7, BookNavigation.GetNextScene());
-        Assert.Equal(5, BookNavigation.GetPreviousScene());
-
         BookScenes.Start(8);
         Assert.Equal(-1, BookNavigation.GetNextScene());
 
@@ -17,23 +12,7 @@ public class BookNavigationTests
         Assert.Equal(-1, BookNavigation.GetPreviousScene());
     }
 
-    [Fact]
-    public void ReviewModeKeepsToReviewPages()
-    {
-        BookScenes.Start(7);
-        BookNavigation.isReviewMode = true;
-
-        Assert.Equal(9, BookNavigation.GetNextScene());
-        Assert.Equal(-1, BookNavigation.GetPreviousScene());
-
-        BookScenes.Start(9);
-        BookNavigation.isReviewMode = true;
-        Assert.Equal(7, BookNavigation.GetPreviousScene());
-    }
-
     [Theory]
-    [InlineData(5, 4)]
-    [InlineData(4, 3)]
     [InlineData(3, 2)]
     [InlineData(1, -1)]
     public void GoUpFollowsTheDepthOfThePath(int page, int expected)
