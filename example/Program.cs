@@ -25,27 +25,30 @@ public static class BookHost
         "Assets/Scenes/Book/Workbook/Units 1-3/Unit 1/Page 2.unity",
         "Assets/Scenes/Book/Coursebook/Units 1-3/Unit 1/Review-1/Part 1.unity",
         "Assets/Scenes/Book/Workbook/Units 1-3/Unit 1/Review.unity",
+        // The other book's twins (Coursebook and Workbook swapped) of the pages above that have none,
+        // after them so that their build indices stay.
+        "Assets/Scenes/Book/Workbook/Workbook.unity",
+        "Assets/Scenes/Book/Workbook/Lessons 1-3.unity",
+        "Assets/Scenes/Book/Workbook/Units 1-3/Unit 1.unity",
+        "Assets/Scenes/Book/Workbook/Units 1-3/Unit 1/Page 1.unity",
+        "Assets/Scenes/Book/Workbook/Units 1-3/Unit 1/Review A.unity",
+        "Assets/Scenes/Book/Workbook/Units 1-3/Unit 1/Page 3.unity",
+        "Assets/Scenes/Book/Workbook/Units 1-3/Unit 2/Review B.unity",
+        "Assets/Scenes/Book/Coursebook/Units 1-3/Unit 1/Review.unity",
     };
 
     /// <summary>Each path with the builder of its scene; the toolbar's loader opens startIndex.</summary>
     public static (string, Action)[] Scenes(int startIndex)
     {
         var ex = PageScenes.Exercise;
+        Action home = PageScenes.Home, contents = () => PageScenes.Contents(("Unit 1", 4)),
+            lessons = () => PageScenes.LessonIndex(("Page 1", 5), ("Page 2", 6), ("Review A", 7), ("Page 3", 8)),
+            grammar = PageScenes.GrammarReference, task = () => PageScenes.Circle(false, ex), review = () => PageScenes.Circle(true, ex);
         Action[] builders =
         {
-            () => ToolbarScene.Build(startIndex),
-            () => { },
-            PageScenes.Home,
-            () => PageScenes.Contents(("Unit 1", 4)),
-            () => PageScenes.LessonIndex(("Page 1", 5), ("Page 2", 6), ("Review A", 7), ("Page 3", 8)),
-            PageScenes.GrammarReference,
-            () => PageScenes.Circle(false, ex),
-            () => PageScenes.Circle(true, ex),
-            () => PageScenes.Circle(false, ex),
-            () => PageScenes.Circle(true, ex),
-            () => PageScenes.Circle(false, ex),
-            () => PageScenes.Circle(true, ex),
-            () => PageScenes.Circle(true, ex),
+            () => ToolbarScene.Build(startIndex), () => { },
+            home, contents, lessons, grammar, task, review, task, review, task, review, review,
+            home, contents, lessons, grammar, review, task, review, review,
         };
         var scenes = new (string, Action)[Paths.Length];
         for (int i = 0; i < Paths.Length; i++) scenes[i] = (Paths[i], builders[i]);

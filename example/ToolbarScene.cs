@@ -185,9 +185,10 @@ public static class ToolbarScene
         return blocker;
     }
 
-    // The toolbar strip. The exercise sockets (check, show all, show more, grammar reference) start
-    // active so that their buttons wake (GameMaster greys the check button on every page load); the
-    // first page GameMaster loads hides them unless it is a task page.
+    // The toolbar strip, as GameMaster leaves it on the home page the book opens on (a main menu, which
+    // GameMaster is not handed at start): Back off (no page before it in its folder) and the exercise
+    // sockets (check, show all, show more, grammar reference) hidden. The buttons' renderers are held
+    // by the scene, so GameMaster can grey the sleeping check button on the next page load.
     static void Toolbar(GameMaster gm, Transform canvas)
     {
         var group = Ui.Node("UI_Interaction", canvas, typeof(InteractionGroupInfo));
@@ -222,6 +223,8 @@ public static class ToolbarScene
         bookType.SwitchIcon = true;
         gm.timerButton = ToolButton(info, Ui.Node("TimerSocket", bar).transform, "Timer", gm.ToggleTimer, true);
         ToolButton(info, bar, "Settings", gm.GetComponent<SettingsManager>().TurnOnSettings, true);
+        gm.backButton.GetComponent<MyUIButton>().TurnOffButton();
+        gm.InteractionSockets.ForEach(socket => socket.SetActive(false));
     }
 
     static Transform Socket(GameMaster gm, Transform parent, string name)
@@ -251,6 +254,8 @@ public static class ToolbarScene
         var button = go.AddComponent<MyUIButton>();
         button.genericButtoninfo = info;
         button.myButton = face;
+        button.buttonRenderer = face.GetComponent<Image>();
+        button.iconRenderer = face.transform.GetChild(0).GetComponent<Image>();
         button.ButtonGlow = glow.gameObject;
         button.glowRenderer = glow;
         button.InfoBubble = bubble;
@@ -265,6 +270,8 @@ public static class ToolbarScene
         var toggle = go.AddComponent<MyUIToggle>();
         toggle.genericButtoninfo = info;
         toggle.myButtonImageHolder = face;
+        toggle.buttonRenderer = face.GetComponent<Image>();
+        toggle.iconRenderer = face.transform.GetChild(0).GetComponent<Image>();
         toggle.glowRenderer = glow;
         toggle.InfoBubble = bubble;
         toggle.icon1 = toggle.frontButton = Ui.Sprite(name + "Icon");

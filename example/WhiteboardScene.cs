@@ -317,10 +317,12 @@ public static class WhiteboardScene
         Ui.Img("Backdrop", dialogs);
         var save = Dialog(dialogs, "SaveDialog", manager.SaveFileOKButtonPressed, manager.saveFileCancelButtonPressed,
             out manager.inputField, out manager.SavedFiles_Content_container);
-        manager.SaveConfirmationPanel = Ui.Node("Overwrite", save);
-        Ui.Label("Question", manager.SaveConfirmationPanel.transform, "");
-        Ui.OnClick(Ui.Img("Yes", manager.SaveConfirmationPanel.transform).gameObject, manager.ConfirmationOKPressed);
-        manager.SaveConfirmationPanel.SetActive(false);
+        var overwrite = manager.SaveConfirmationPanel = Ui.Node("Overwrite", save);
+        Ui.Label("Question", overwrite.transform, "");
+        // Yes overwrites and hides the question, No only hides it (GameObject.SetActive(false)).
+        Ui.OnClick(Ui.Img("Yes", overwrite.transform).gameObject, manager.ConfirmationOKPressed).onClick.AddListener(() => overwrite.SetActive(false));
+        Ui.OnClick(Ui.Img("No", overwrite.transform).gameObject, () => overwrite.SetActive(false));
+        overwrite.SetActive(false);
 
         var load = Dialog(dialogs, "LoadDialog", manager.OkButtonpressedForLoading, manager.CancelButtonpressedForLoading,
             out manager.loadingName, out manager.LoadedFiles_Content_container);

@@ -15,4 +15,19 @@ public class StartUpTests
         Assert.Null(Object.FindObjectOfType<UI_InitialLoad>());
         Assert.Empty(Engine.Exceptions);
     }
+
+    // The toolbar used to start with every button on: Back loaded build index -1, Show More threw.
+    [Fact]
+    public void TheToolbarStartsAsOnTheHomePage()
+    {
+        BookScenes.Start();
+        var gm = BookHost.GameMaster;
+
+        Assert.False(gm.backButton.GetComponent<IInteractiveButton>().isActive());
+        Assert.False(gm.InteractionSockets.Exists(socket => socket.activeInHierarchy));
+        BookHost.Press(gm.backButton);
+        BookHost.Press(gm.showMoreButton);
+        Assert.Equal(BookScenes.Paths[2], BookNavigation.LoadedModulePath);
+        Assert.Empty(Engine.Exceptions);
+    }
 }

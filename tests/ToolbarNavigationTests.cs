@@ -87,6 +87,16 @@ public class ToolbarNavigationTests
     }
 
     [Fact]
+    public void TheBookTypeButtonOnTheHomePageOpensTheWorkbook()
+    {
+        BookHost.Start();
+
+        BookHost.Press(ToolbarScene.BookTypeButton);
+        AssertPage(13);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void ASecondNextWhileAPageLoadsIsIgnored()
     {
         BookHost.Start(5);

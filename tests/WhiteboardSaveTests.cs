@@ -56,6 +56,28 @@ public class WhiteboardSaveTests : WhiteboardPage
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Nothing hid the overwrite question: after an overwrite, the next Save showed it at once.
+    [Fact]
+    public void TheOverwriteQuestionHidesOnYesAndOnNo()
+    {
+        Press("Save");
+        Type(Dialogs.inputField, "lesson");
+        Press("SaveLoadCanvas/Dialogs/SaveDialog/OK");
+        Engine.Run(1f);
+        foreach (var answer in new[] { "Yes", "No" })
+        {
+            Press("Save");
+            Assert.False(Dialogs.SaveConfirmationPanel.activeInHierarchy);
+            Type(Dialogs.inputField, "lesson");
+            Press("SaveLoadCanvas/Dialogs/SaveDialog/OK");
+            Assert.True(Dialogs.SaveConfirmationPanel.activeInHierarchy);
+            Press("SaveLoadCanvas/Dialogs/SaveDialog/Overwrite/" + answer);
+            Engine.Run(1f);
+            Assert.False(Dialogs.SaveConfirmationPanel.activeSelf);
+        }
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // The records as StorePageToXMLAndThenSave fills them and Load reads them back.
     [Fact]
     public void TheDrawingRecordsRoundTripThroughTheXmlFile()
