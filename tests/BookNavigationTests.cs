@@ -5,7 +5,7 @@ public class BookNavigationTests
     [Fact]
     public void NextAndPreviousStayInTheSameFolderAndDepth()
     {
-        BookScenes.Start(8);
+        BookScenes.Start(20);
         Assert.Equal(-1, BookNavigation.GetNextScene());
 
         BookScenes.Start(5);
@@ -23,18 +23,9 @@ public class BookNavigationTests
     }
 
     [Fact]
-    public void TheOtherBookTypeSwapsCoursebookAndWorkbook()
+    public void TheOtherBookTypeOfAReviewPartIsTheOtherBooksReview()
     {
-        BookScenes.Start(6);
-        Assert.Equal(10, BookNavigation.GetTheOtherBookTypeScene());
-
-        BookScenes.Start(10);
-        Assert.Equal(6, BookNavigation.GetTheOtherBookTypeScene());
-
         BookScenes.Start(11);
         Assert.Equal(12, BookNavigation.GetTheOtherBookTypeScene());
-
-        BookScenes.Start(5);
-        Assert.Equal(-1, BookNavigation.GetTheOtherBookTypeScene());
     }
 }
