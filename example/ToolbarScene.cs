@@ -136,16 +136,15 @@ public static class ToolbarScene
         list.content_Container = Ui.Node("Content", Ui.Node("Window", list.transform).transform);
         for (int i = 1; i <= 90; i++)
         {
-            int id = i;
             var row = Ui.Add<WordListComponent>("Row " + i, list.content_Container.transform);
             list.WordListEntries.Add(row);
-            Ui.OnClick(Ui.Img("Audio", row.transform).gameObject, () => list.PlaySound(id));
+            Ui.OnClick(Ui.Img("Audio", row.transform).gameObject, row.PlaySound);
             row.EnglishText = Ui.Label("English", row.transform, "");
             RowButton(row, "EnglishButton", true);
             row.GreekText = Ui.Label("Greek", row.transform, "");
             RowButton(row, "GreekButton", false);
             var picture = Ui.Img("Picture", row.transform).transform;
-            Ui.OnClick(picture.gameObject, () => list.ShowPicture(id, picture));
+            Ui.OnClick(picture.gameObject, () => row.ShowPicture(picture));
             row.gameObject.SetActive(false);
         }
         list.englishToggle = ShowHideAll(list, "EnglishToggle", 0);

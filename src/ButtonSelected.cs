@@ -4,7 +4,7 @@ using UnityEngine.EventSystems;
 
 //Para maggrab sang mga correct answer from player and para ma switch ang images sa speaker..
 
-public class ButtonSelected : MonoBehaviour, IPointerDownHandler {
+public class ButtonSelected : MonoBehaviour, IPointerDownHandler, IPointerEnterHandler, IPointerExitHandler {
 
     public bool isSelected;
     public Image myImage;
@@ -18,10 +18,6 @@ public class ButtonSelected : MonoBehaviour, IPointerDownHandler {
         SwitchImage();
     }
 
-    /// <summary>
-    /// IPointerEnterHandler and IPointerExitHandler are not declared on this class, so the event
-    /// system does not call these two methods.
-    /// </summary>
     public void OnPointerEnter (PointerEventData eventData)
     {
         transform.localScale = Vector3.one * 1.1f;

@@ -60,6 +60,9 @@ public class NotePadManager : MonoBehaviour
         ListOfItemContainers[0].gameObject.SetActive(true);
 
         UpdatePageCounterString();
+        // One page: it cannot be deleted and there is no page to turn to.
+        RemoveButton.raycastTarget = false;
+        DesideTheMovementButtons();
     }
 
    public void AddNewPage()

@@ -1177,6 +1177,10 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                     notePadManager.notePadPages.Add(tex2d);
                 }
 
+                // Each restored page gets its own undo history, starting from its restored pixels.
+                myDrawable.notepadBlocks[m] = new FreeDraw.Drawable2.NotepadBlocks();
+                myDrawable.notepadBlocks[m].undoStepsNotePadColor[0] = notePadManager.notePadPages[m].GetPixels32();
+
                 // The container is created before items are placed, so ListOfItemContainers[m]
                 // exists for page m.
                 notePadManager.CreateNewItemsContainer(true);

@@ -7,6 +7,7 @@ using UnityEngine;
 public class WordListComponent : MonoBehaviour
 {
     public WordListManager wordListManager;
+    public int id;
     public TMP_Text EnglishText;
     public TMP_Text GreekText;
     public bool isEnglishVisible = true;
@@ -30,6 +31,22 @@ public class WordListComponent : MonoBehaviour
     public void HideGreekText()
     {
         GreekText.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The row's audio button was pressed: its manager plays the row's sound.
+    /// </summary>
+    public void PlaySound()
+    {
+        wordListManager.PlaySound(id);
+    }
+
+    /// <summary>
+    /// The row's picture button was pressed: its manager shows the row's picture by that button.
+    /// </summary>
+    public void ShowPicture(Transform pictureButtonTransform)
+    {
+        wordListManager.ShowPicture(id, pictureButtonTransform);
     }
 
     /// <summary>

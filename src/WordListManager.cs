@@ -101,7 +101,7 @@ public class WordListManager : MonoBehaviour
 
     /// <summary>
     /// Loads the lesson's list only when it differs from the loaded one; a negative index or empty
-    /// slot clears the loaded asset.
+    /// slot clears the loaded asset; an empty slot after a loaded list also empties the lists, so no rows show.
     /// </summary>
     public void AttemptToLoadWordListTextAsset(PageManager pageManager)
     {
@@ -136,6 +136,9 @@ public class WordListManager : MonoBehaviour
                         else
                         {
                             LoadedTextAsset = null;
+                            EnglishSentencesList.Clear();
+                            GreekSentencesList.Clear();
+                            ImagesList.Clear();
                             AreAllEntriesPopulated = false;
                         }
                     }
@@ -236,6 +239,7 @@ public class WordListManager : MonoBehaviour
         for (int i = start; i < end; i++)
         {
             WordListEntries[i].wordListManager = this;
+            WordListEntries[i].id = i + 1;
             WordListEntries[i].EnglishText.text = EnglishSentencesList[i];
             WordListEntries[i].GreekText.text = GreekSentencesList[i];
             if (WordListEntries[i].gameObject.activeInHierarchy == false)
@@ -288,6 +292,7 @@ public class WordListManager : MonoBehaviour
         for (int i = 20; i < EnglishSentencesList.Count; i++)
         {
             WordListEntries[i].wordListManager = this;
+            WordListEntries[i].id = i + 1;
             WordListEntries[i].EnglishText.text = EnglishSentencesList[i];
             WordListEntries[i].GreekText.text = GreekSentencesList[i];
             if (WordListEntries[i].gameObject.activeInHierarchy == false)

@@ -22,8 +22,11 @@ public class XMLManager : MonoBehaviour
     public void SaveBookDrawings(string name)
     {
         Directory.CreateDirectory(TempSaveFolder);
-        // The page images go with the drawing, so loading it can copy them back to TempSave.
-        MyGameUtilities.Copy(TempSaveFolder, SavedFolder(name));
+        // Only the page images go with the drawing (not a loaded drawing's xml in TempSave), so
+        // loading it can copy them back to TempSave.
+        Directory.CreateDirectory(SavedFolder(name));
+        foreach (string image in Directory.GetFiles(TempSaveFolder, "*.png"))
+            File.Copy(image, SavedFolder(name) + Path.GetFileName(image), true);
 
         using (FileStream stream = new FileStream(SavedFolder(name) + name + ".xml", FileMode.Create))
             new XmlSerializer(typeof(BookData)).Serialize(stream, bookData);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -31,6 +32,20 @@ public class PopUpTests
 
         Engine.Press(GameObject.Find("Unit 2 Lesson 3"));
         Assert.Equal(new[] { "go", "see" }, search.WordsText.text.Split(Environment.NewLine));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void AWordSearchLessonWithNoListShowsNoWords()
+    {
+        BookHost.Start();
+        var search = Gm.PopUpCanvases[1].GetComponent<WordSearchManager>();
+        search.WordListTextAssets[8] = new TextAsset("go$πηγαίνω$\n");
+        BookHost.Press(GameObject.Find("Word Search"));
+        Engine.Press(GameObject.Find("Unit 2 Lesson 3"));
+
+        Engine.Press(GameObject.Find("Unit 2 Lesson 5"));
+        Assert.Equal("", search.WordsText.text);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -200,6 +215,47 @@ public class PopUpTests
         Assert.Equal("a small" + Environment.NewLine + "animal ", list.TextAsImage.text);
         Assert.Equal(700, list.Blinds.sizeDelta.y, 3);
         Assert.Equal(1, list.PhotoGlow.GetComponent<Image>().color.a);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Opens the word list with the open page as unit 2 and the lesson at that index (0 is lesson 1).
+    static WordListManager OpenWordList(int lesson)
+    {
+        (Gm.pageManager.UnitIndex, Gm.pageManager.LessonIndex) = (1, lesson);
+        BookHost.Press(Gm.InteractionButtons[8]);
+        Engine.Run(0.1f);
+        return Gm.PopUpCanvases[2].GetComponent<WordListManager>();
+    }
+
+    // Rows from 20 on are filled a frame after the list opens; each still plays its own sound and picture.
+    [Fact]
+    public void ARowPastTheFirstTwentyPlaysItsOwnSoundAndPicture()
+    {
+        BookScenes.Open(PopUpPages.Task(links => { }));
+        var words = string.Concat(Enumerable.Range(1, 21).Select(i => $"w{i}$λ{i}$picture {i}\n"));
+        Gm.PopUpCanvases[2].GetComponent<WordListManager>().WordListTextAssets2[8] = new TextAsset(words);
+        var clip = Ui.Clip("w21");
+        Engine.RegisterResource("WordListSounds/Unit 2/Lesson 3/21", clip);
+        var list = OpenWordList(2);
+
+        Press(list.WordListEntries[20], "Audio");
+        Assert.Same(clip, list.audioSource.playedOneShots[^1]);
+        Press(list.WordListEntries[20], "Picture");
+        Engine.Run(0.1f);
+        Assert.Equal("picture 21 ", list.TextAsImage.text);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Seen: unit 2, lesson 5 (no list) opened after a page whose list had words showed those words.
+    [Fact]
+    public void ALessonWithNoListShowsNoRowsAfterOneWithAList()
+    {
+        BookScenes.Open(PopUpPages.Task(links => { }));
+        Gm.PopUpCanvases[2].GetComponent<WordListManager>().WordListTextAssets2[8] = new TextAsset("cat$γάτα$a pet\n");
+        Assert.Equal("cat -", Rows(OpenWordList(2)));
+
+        BookHost.Press(Gm.nextButton);
+        Assert.Equal("", Rows(OpenWordList(4)));
         Assert.Empty(Engine.Exceptions);
     }
 }

@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.IO;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,6 +54,20 @@ public class WhiteboardSaveTests : WhiteboardPage
         Assert.Equal("www.example.com", Placed("WWWLink").GetComponent<WWWDrawButton>().WebAddressString);
         Assert.True(Painted(Drawable.notePadTexture) > 0);
         Assert.Equal("NotesTick", Indicator);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Seen: "Week 4 notes" saved after loading "Week 3 notes" held both xml files.
+    [Fact]
+    public void ASaveAfterALoadHoldsOnlyItsOwnXml()
+    {
+        var xml = Wb.myXMLManager;
+        xml.SaveBookDrawings("Week 3 notes");
+        Wb.Load("Week 3 notes");
+        Engine.Run(1f);
+
+        xml.SaveBookDrawings("Week 4 notes");
+        Assert.Equal(new[] { "Week 4 notes.xml" }, Directory.GetFiles(Path.Combine(folder, "Saved Files", "Week 4 notes"), "*.xml").Select(Path.GetFileName));
         Assert.Empty(Engine.Exceptions);
     }
 

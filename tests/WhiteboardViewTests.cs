@@ -115,4 +115,54 @@ public class WhiteboardViewTests : WhiteboardPage
         Assert.False(Wb.notePadManager.NextPageButton.raycastTarget);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // Seen: back on a page with two notepad pages, turning to page 2 threw, and a stroke then Undo
+    // on page 1 blanked it.
+    [Fact]
+    public void RestoredNotePadPagesUndoBackToTheirRestoredDrawings()
+    {
+        OpenNotePadWithPen();
+        var first = DrawOnNotePad(300);
+        Press("AddPage");
+        DrawOnNotePad(400);
+        Press("Mouse_button");
+        BookHost.Press(Gm.backButton);
+        BookHost.Press(Gm.nextButton);
+
+        OpenNotePadWithPen();
+        Press("NextPage");
+        Press("PreviousPage");
+        DrawOnNotePad(500);
+        Press("Undo");
+        Assert.True(first.SequenceEqual(Shown));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Seen: after a two-page notepad, on a page with no notes Yes deleted the only page.
+    [Fact]
+    public void AFreshNotePadCannotLoseItsOnlyPage()
+    {
+        OpenNotePadWithPen();
+        Press("AddPage");
+        Press("NotePad_button");
+        BookHost.Press(Gm.nextButton);
+
+        OpenNotePadWithPen();
+        Press("RemovePage");
+        Assert.False(Wb.notePadManager.ConfirmationCanvas.enabled);
+        Press("PreviousPage");
+        Assert.Equal("1/1", Counter);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // ButtonSelected declared only IPointerDownHandler, so its hover never ran.
+    [Fact]
+    public void TheNotePadButtonGrowsWhileHovered()
+    {
+        var button = Wb.NotePadButton.gameObject;
+        Engine.PointerEnter(button);
+        Assert.Equal(1.1f, button.transform.localScale.x, 3);
+        Engine.PointerExit(button);
+        Assert.Equal(1f, button.transform.localScale.x);
+    }
 }
