@@ -249,11 +249,14 @@ public class CircleComponent : MonoBehaviour
 
         if (soloCheckButton.isSelected)
         {
+            bool showCorrect = ShowCorrectButton != null && ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected;
             Check();
             if(ShowCorrectButton != null)
             {
-                if (ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected)
+                if (showCorrect)
                 {
+                    ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected = true;
+                    ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().SetButtonColorToOrange();
                     SoloShowCorrectOnly();
                 }
             }            

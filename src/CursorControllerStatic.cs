@@ -65,8 +65,8 @@ public static class CursorControllerStatic
         whiteboardCursors[2] = CCUI.text;
         whiteboardCursors[3] = CCUI.eraser;
         whiteboardCursors[4] = CCUI.magnifier;
-        whiteboardCursors[5] = CCUI.peek;
-        whiteboardCursors[6] = CCUI.hide;
+        whiteboardCursors[5] = CCUI.hide;
+        whiteboardCursors[6] = CCUI.peek;
         whiteboardCursors[7] = CCUI.earth;
     }
 

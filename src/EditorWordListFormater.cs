@@ -225,7 +225,7 @@ public class EditorWordListFormater : MonoBehaviour
                 }
 
                 AllLines[i] = AllLines[i].Insert(lastLetterOfTheEnglishWord, "</b>");
-                AllLines[i] = AllLines[i].Insert(lastDollar, "<b>");
+                AllLines[i] = AllLines[i].Insert(lastDollar + 1, "<b>");
             }
         }
 

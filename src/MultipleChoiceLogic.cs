@@ -172,13 +172,15 @@ public class MultipleChoiceLogic : MonoBehaviour, IInteractiveModuleLogic
                 if (MultipleChoiceComponents[i].soloCheckButton.isSelected)
                 {
                     numberOfCheckedEntries += 1;
+                    bool showCorrect = MultipleChoiceComponents[i].ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected;
                     MultipleChoiceComponents[i].SoloCheck(false);
 
                     // A component whose show-correct toggle was on goes back to showing only the
                     // correct option in orange.
-                    if (MultipleChoiceComponents[i].ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected)
+                    if (showCorrect)
                     {
                         MultipleChoiceComponents[i].ShowCorrectOnly();
+                        MultipleChoiceComponents[i].ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected = true;
                         MultipleChoiceComponents[i].ShowCorrectButton.GetComponent<OrangeBlueToggleButton>().SetButtonColorToOrange();
                     }
 

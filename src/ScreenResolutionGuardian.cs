@@ -25,8 +25,7 @@ public class ScreenResolutionGuardian : MonoBehaviour {
     {
         while (true)
         {
-            // Both width and height must differ; a change in only one dimension is not acted on.
-            if (currentWidth != Display.main.systemWidth && currentHeight != Display.main.systemHeight)
+            if (currentWidth != Display.main.systemWidth || currentHeight != Display.main.systemHeight)
             {
                 currentWidth = Display.main.systemWidth;
                 currentHeight = Display.main.systemHeight;

@@ -41,7 +41,7 @@ public class SettingsManager : MonoBehaviour
         {
             Debug.Log("WhiteBoardButton^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^^");
             gameMaster.ToggleWhiteboardPanel();
-            WhiteboardToolbarToggleOnOff.SetUp(true);
+            WhiteboardToolbarToggleOnOff.SetUp(false);
         }
 
         //Basahon na ang player prefs kon ang value basi sa preset 20 or bag-o pa na created ang game.

@@ -377,7 +377,7 @@ public class Timer : MonoBehaviour
     public void ResetTimer()
     {
         // TimerCoroutine is null until the timer has been started once.
-        StopCoroutine(TimerCoroutine);
+        if (TimerCoroutine != null) StopCoroutine(TimerCoroutine);
         isTimerOn = false;
         timerTextSeconds.text = "00";
         timerTextMinutes.text = "00";

@@ -39,12 +39,12 @@ public class ToggleOnOff : MonoBehaviour, IPointerDownHandler
     }
 
 	/// <summary>
-	/// The isOn argument is ignored, so this always shows the on state.
+	/// Shows the given state: on (minimized) or off.
 	/// </summary>
 	public void SetUp(bool isOn)
 	{
-		isToggled = true;
-		GetComponent<RawImage> ().texture = ToggleOn;
-		transform.parent.GetComponent<TMPro.TMP_Text> ().color = Color.black;
+		isToggled = isOn;
+		GetComponent<RawImage> ().texture = isOn ? ToggleOn : ToggleOff;
+		transform.parent.GetComponent<TMPro.TMP_Text> ().color = isOn ? Color.black : Color.grey;
 	}
 }

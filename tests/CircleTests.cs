@@ -63,6 +63,21 @@ public class CircleTests
     }
 
     [Fact]
+    public void ShowAllGivesBackAShownCorrection()
+    {
+        Open(() => PageScenes.Circle(false, Exercise));
+        Row(1).ShowCorrectButton = Toggle("ShowCorrect", Row(1).transform, t => Row(1).SoloShowCorrectOnly(), false).gameObject;
+        Circle(0, 0);
+        Circle(1, 1);
+        Engine.Press(Row(1).soloCheckButton.gameObject);
+        Engine.Press(Row(1).ShowCorrectButton);
+        BookHost.Press(Gm.showAllButton);
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("green plain Wrong Orange", Marks(1) + " " + Look(Row(1).ShowCorrectButton.transform));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void OnlyOneWordStaysCircledWhenTheExerciseSaysSo()
     {
         var item = new CircleItem("I ___ tea.", 0, "like", "likes", "liking");

@@ -111,6 +111,10 @@ public class DisplayAndAuthoringTests
             formatter.FormatRawText();
             Assert.Equal(new[] { "# Unit 1", "apple$=@μήλο$<b>apple </b>", "<i>go</i>$=@πηγαίνω$<b>go </b>" },
                 File.ReadAllLines(Path.Combine(folder, "Assets/TextFiles/Raw Wordlist/sortedWordlist.txt")));
+            formatter.sortedWordListNew = new TextAsset("# Unit 1\r\nhouse$=@σπίτι$house <br>\r\n");
+            formatter.MakeTheEnglishWordBold();
+            Assert.Equal(new[] { "# Unit 1", "house$=@σπίτι$<b>house </b><br>" },
+                File.ReadAllLines(Path.Combine(folder, "Assets/TextFiles/Raw Wordlist/sortedWordlist2.txt")));
         });
     }
 }

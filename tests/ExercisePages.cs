@@ -36,7 +36,7 @@ public static class ExercisePages
     }
 
     // The blue/orange toggle (show correct, write): its pointer down flips it, its click calls onClick.
-    static OrangeBlueToggleButton Toggle(string name, Transform parent, Action<OrangeBlueToggleButton> onClick, bool active)
+    public static OrangeBlueToggleButton Toggle(string name, Transform parent, Action<OrangeBlueToggleButton> onClick, bool active)
     {
         var toggle = Part<OrangeBlueToggleButton>(name, parent, "Blue");
         toggle.bluePen = toggle.GetComponent<Image>().sprite;

@@ -79,13 +79,19 @@ public class MultipleChoiceTests
     [Fact]
     public void ShowCorrectAfterAWrongAnswerShowsTheRightOptionAndBack()
     {
-        Open(() => MultipleChoice(false, new[] { false, false, true }));
+        Open(() => MultipleChoice(false, new[] { false, false, true }, new[] { true, false, false }));
         Pick(0, 0);
+        Pick(1, 0);
         SoloCheck(0);
 
         Engine.Press(Question(0).ShowCorrectButton);
         Assert.Equal("Option Option Correct Wrong", Marks(0));
         Assert.Equal("Orange", Look(Question(0).ShowCorrectButton.transform));
+        // Show All pressed and released (the other answer left unchecked) gives the shown correction
+        // back, its toggle still on.
+        BookHost.Press(Gm.showAllButton);
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("Option Option Correct Wrong Orange", Marks(0) + " " + Look(Question(0).ShowCorrectButton.transform));
         Engine.Press(Question(0).ShowCorrectButton);
         Assert.Equal("Wrong Option Option Wrong", Marks(0));
 

@@ -45,6 +45,7 @@ public class SettingsTests : IDisposable
 
         StartOn(typeof(DragAndDropLogic));
         Assert.Equal((false, 1, true, 50f), (Settings.isTapTap, Settings.tapTapUIController.selectedButton, Gm.isWhiteboardPanelVisible, Slider.value));
+        Assert.Equal(Settings.WhiteboardToolbarToggleOnOff.ToggleOff, Settings.WhiteboardToolbarToggleOnOff.GetComponent<RawImage>().texture);
         Assert.False(IsTapTap(typeof(DragAndDropLogic)));
         Assert.Equal(50, PageScrollSpeed);
 

@@ -89,6 +89,10 @@ public class TimerTests
         DragDigits(Timer.timerTextMinutes, 3, -4);
         Assert.Equal("00:00", Clock);
         Assert.False(Timer.StartButton.raycastTarget);
+        // Reset before any Start clears the time set on the digits.
+        DragDigits(Timer.timerTextSeconds, 6, 4);
+        Press(Timer.ResetButton.gameObject);
+        Assert.Equal("00:00", Clock);
         DragDigits(Timer.timerTextMinutes, 3 * 101, 1);
         DragDigits(Timer.timerTextSeconds, 3 * 61, 1);
         Assert.Equal("99:60", Clock);

@@ -44,6 +44,7 @@ public class WhiteboardItemTests : WhiteboardPage
     public void HideAndPeekPanelsArePlacedMovedAndResizedWithTheCoversAroundThePeekWindow()
     {
         Press("Hide_button");
+        Assert.Equal("hide", Cursor);
         Stroke(Scrollable, new Vector2(200, 800), new Vector2(500, 600));
         var hide = Placed("HidePanel");
         Assert.Equal(new Vector2(300, 200), hide.sizeDelta);

@@ -40,6 +40,10 @@ public class WindowAndScrollTests
         Engine.ReleaseMouse(1);
         Engine.Step();
         Assert.Equal("range 0, slider 300 hidden, centred, strip at 0, mini 1", Layout(strip));
+        // A display change in one dimension only is applied too.
+        Engine.SetDisplaySize(2560, 720);
+        Engine.Run(0.5f);
+        Assert.Equal((2560, 720), (Screen.width, Screen.height));
         Assert.Empty(Engine.Exceptions);
     }
 
