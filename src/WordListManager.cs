@@ -101,7 +101,7 @@ public class WordListManager : MonoBehaviour
 
     /// <summary>
     /// Loads the lesson's list only when it differs from the loaded one; a negative index or empty
-    /// slot clears the loaded asset; an empty slot after a loaded list also empties the lists, so no rows show.
+    /// slot clears the loaded asset; an empty slot also empties the lists, so no rows show.
     /// </summary>
     public void AttemptToLoadWordListTextAsset(PageManager pageManager)
     {

@@ -20,8 +20,6 @@ namespace UnityEngine
         public static readonly List<string> OpenedUrls = new List<string>();
         // Exceptions thrown by project code that the engine called (logged and swallowed, as Unity does).
         public static readonly List<Exception> Exceptions = new List<Exception>();
-        public static Texture2D CursorTexture { get; internal set; }
-        public static Vector2 CursorHotspot { get; internal set; }
 
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -54,7 +52,7 @@ namespace UnityEngine
             Array.Clear(mouseHeld); Array.Clear(mouseUp);
             keysHeld.Clear(); keysDown.Clear(); axes.Clear();
             screenW = displayW = 1920; screenH = displayH = 1080;
-            Screen.fullScreen = true; Cursor.visible = true; CursorTexture = null; CursorHotspot = default;
+            Screen.fullScreen = true;
             Application.targetFrameRate = -1;
             PlayerPrefs.DropCache();
             OpenedUrls.Clear(); Exceptions.Clear();

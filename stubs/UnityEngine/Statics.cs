@@ -40,11 +40,8 @@ namespace UnityEngine
     public static class Cursor
     {
         public static bool visible { get; set; } = true;
-        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)
-        {
-            Engine.CursorTexture = texture;
-            Engine.CursorHotspot = hotspot;
-        }
+        // There is no pointer to draw here.
+        public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
     }
 
     public static class Screen
