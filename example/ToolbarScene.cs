@@ -184,8 +184,8 @@ public static class ToolbarScene
         return blocker;
     }
 
-    // The toolbar strip, as GameMaster leaves it on the home page the book opens on (a main menu, which
-    // GameMaster is not handed at start): Back off (no page before it in its folder) and the exercise
+    // The toolbar strip, as GameMaster leaves it on the home page the book opens on (a main menu, whose
+    // toolbar set-up GameMaster does not run at start): Back off (no page before it in its folder) and the exercise
     // sockets (check, show all, show more, grammar reference) hidden. The buttons' renderers are held
     // by the scene, so GameMaster can grey the sleeping check button on the next page load.
     static void Toolbar(GameMaster gm, Transform canvas)

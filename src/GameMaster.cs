@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using TMPro;
 
-public enum VisibleWindows { Module = 0, ShowMore, GrammarReference, Painting, WordSearch, WordList }
+public enum VisibleWindows { Module = 0, ShowMore, WordSearch, WordList, GrammarReference, Painting }
 
 public class GameMaster : MonoBehaviour
 {

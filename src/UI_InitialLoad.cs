@@ -3,7 +3,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Loads the scene at SceneToLoadIndex additively at startup and removes this component when done.
+/// Loads the scene at SceneToLoadIndex additively at startup, hands its PageManager to GameMaster
+/// and removes this component when done.
 /// </summary>
 public class UI_InitialLoad : MonoBehaviour
 {
@@ -41,6 +42,13 @@ public class UI_InitialLoad : MonoBehaviour
                 newSceneLoading.allowSceneActivation = true;
             }
             yield return null;
+        }
+        foreach (var item in SceneManager.GetSceneByPath(scenePath).GetRootGameObjects())
+        {
+            if (item.name == "PageManager")
+            {
+                FindObjectOfType<GameMaster>().pageManager = item.GetComponent<PageManager>();
+            }
         }
 
         Destroy(this);

@@ -49,6 +49,26 @@ public class PopUpTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Seen: each pop-up set another's window; the word list ran as Painting and threw on the home page.
+    [Fact]
+    public void EachPopUpSetsItsOwnWindowWhileOpen()
+    {
+        BookScenes.Open(PopUpPages.Task(links =>
+        {
+            links.showMore = new Texture[] { Ui.Texture(800, 300) };
+            links.grammarReferenceEnglish.Add(Ui.Texture(800, 400));
+        }));
+        var windows = new List<VisibleWindows>();
+        for (int i = 6; i < 10; i++)
+        {
+            BookHost.Press(Gm.InteractionButtons[i]);
+            windows.Add(Gm.VisibleWindow);
+        }
+
+        Assert.Equal(new[] { VisibleWindows.ShowMore, VisibleWindows.WordSearch, VisibleWindows.WordList, VisibleWindows.GrammarReference }, windows);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void AVerbCellPlaysItsClipAndTheEyesShowAndHideRows()
     {

@@ -30,4 +30,16 @@ public class StartUpTests
         Assert.Equal(BookScenes.Paths[2], BookNavigation.LoadedModulePath);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // Seen: GameMaster had no page until the first page turn, so the word list threw right after the start.
+    [Fact]
+    public void TheWordListOpensRightAfterTheStart()
+    {
+        BookScenes.Start();
+        var gm = BookHost.GameMaster;
+
+        BookHost.Press(gm.InteractionButtons[8]);
+        Assert.True(gm.PopUpCanvases[2].enabled);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
