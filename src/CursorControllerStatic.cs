@@ -86,9 +86,9 @@ public static class CursorControllerStatic
     {
         CCUI.selectedCursor = image;
         CCUI.cursorImage.sprite = CCUI.selectedCursor;
-        // A sprite's pivot is in pixels, and normalizing it only gives the unit direction, so a
-        // pivot of (0, 64) becomes (0, 1).
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.selectedCursor.pivot.normalized;
+        // A sprite's pivot is in pixels; dividing by the sprite's size gives the 0..1 fraction
+        // the RectTransform pivot takes, so a pivot of (32, 32) on a 64 by 64 sprite is (0.5, 0.5).
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.selectedCursor.pivot / CCUI.selectedCursor.rect.size;
         // Resetting the offset keeps the image centred on the cursor root after the pivot changes.
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
@@ -96,21 +96,21 @@ public static class CursorControllerStatic
     public static void CursorToFinger()
     {
         CCUI.cursorImage.sprite = CCUI.handCursor;
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.handCursor.pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.handCursor.pivot / CCUI.handCursor.rect.size;
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
     public static void CursorToDragHand()
     {
         CCUI.cursorImage.sprite = CCUI.handDragCursor;
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.handDragCursor.pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.handDragCursor.pivot / CCUI.handDragCursor.rect.size;
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
     public static void CursorToDefault()
     {
         CCUI.cursorImage.sprite = CCUI.selectedCursor;
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.selectedCursor.pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = CCUI.selectedCursor.pivot / CCUI.selectedCursor.rect.size;
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
@@ -174,7 +174,7 @@ public static class CursorControllerStatic
     public static void SetToMagnifier()
     {
         CCUI.cursorImage.sprite = whiteboardCursors[4];
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = whiteboardCursors[4].pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = whiteboardCursors[4].pivot / whiteboardCursors[4].rect.size;
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
     }
 
@@ -186,12 +186,13 @@ public static class CursorControllerStatic
         // Tool numbers are 1-based: 1 selects pen at index 0 and 8 selects earth at index 7; 9 is
         // skipped, and any other value outside 1..8 throws.
         CCUI.cursorImage.sprite = whiteboardCursors[cursorType - 1];
-        CCUI.cursorImage.GetComponent<RectTransform>().pivot = whiteboardCursors[cursorType - 1].pivot.normalized;
+        CCUI.cursorImage.GetComponent<RectTransform>().pivot = whiteboardCursors[cursorType - 1].pivot / whiteboardCursors[cursorType - 1].rect.size;
         CCUI.cursorImage.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
             // Picking a whiteboard tool while the brush is shown puts back the same child states
-            // PaintBrushToCursor sets, but leaves isCursorBrush true.
+            // PaintBrushToCursor sets, and the brush is no longer the cursor.
             if (isCursorBrush)
             {
+                isCursorBrush = false;
                 PARENT.GetChild(0).GetChild(0).gameObject.SetActive(true);
                 PARENT.GetChild(0).GetChild(1).gameObject.SetActive(false);
                 PARENT.GetChild(1).gameObject.SetActive(true);

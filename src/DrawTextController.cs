@@ -26,13 +26,11 @@ public class DrawTextController : MonoBehaviour
 
     public void ChangeFontSize(int value)
     {
-        // reactivateInputField is never cleared, so after it is set once every later call
-        // reactivates the field.
-        if (myInput.gameObject.activeInHierarchy)
-            reactivateInputField = true;
-        // int.Parse throws on non-numeric panel text; the new size is saved to PlayerPrefs for
-        // later sessions.
-        fontSize = int.Parse(myPanelInput.text) + value;
+        // Each call reactivates the field only when it is shown now.
+        reactivateInputField = myInput.gameObject.activeInHierarchy;
+        // Non-numeric or empty panel text counts as the current size; the new size is saved to
+        // PlayerPrefs for later sessions.
+        fontSize = (int.TryParse(myPanelInput.text, out int typedSize) ? typedSize : fontSize) + value;
         myPanelInput.text = fontSize.ToString();
         if (myInput != null)
         {
@@ -53,8 +51,7 @@ public class DrawTextController : MonoBehaviour
 
     public void PassColor(Color color)
     {
-        if (myInput.gameObject.activeInHierarchy)
-            reactivateInputField = true;
+        reactivateInputField = myInput.gameObject.activeInHierarchy;
 
         myText.color = color;
         myInput.textComponent.color = color;
@@ -67,8 +64,7 @@ public class DrawTextController : MonoBehaviour
 
     public void passFont(int Id)
     {
-        if (myInput.gameObject.activeInHierarchy)
-            reactivateInputField = true;
+        reactivateInputField = myInput.gameObject.activeInHierarchy;
 
         myText.font = Fonts[Id];
         myInput.fontAsset = Fonts[Id];

@@ -114,6 +114,8 @@ public class NotePadManager : MonoBehaviour
         // stay in step.
         Destroy(ListOfItemContainers[pageIndex-1].gameObject);
         ListOfItemContainers.RemoveAt(pageIndex-1);
+        // The later pages' undo blocks move down one slot with their pages.
+        System.Array.Copy(whiteboardInteraction.myDrawable.notepadBlocks, pageIndex, whiteboardInteraction.myDrawable.notepadBlocks, pageIndex - 1, whiteboardInteraction.myDrawable.notepadBlocks.Length - pageIndex);
 
         // Deleting the last page steps back one page; otherwise the next page moves into this
         // slot.
@@ -187,6 +189,9 @@ public class NotePadManager : MonoBehaviour
         // The live texture must be a readable Texture2D.
         notePad.SetPixels32((notePadRawImage.texture as Texture2D).GetPixels32()); //Store current texture
         notePad.Apply();
+        // The page's previous copy is released, but never the live texture page one starts with.
+        if (notePadPages[pageIndex - 1] != notePadRawImage.texture)
+            Destroy(notePadPages[pageIndex - 1]);
         notePadPages[pageIndex - 1] = notePad;
     }
     public void AddANewEmptyPage()

@@ -41,7 +41,7 @@ public class WWWDrawButton : MonoBehaviour, IPointerDownHandler, IPointerExitHan
         if (gameMaster.VisibleWindow == VisibleWindows.Module)
         {
             WebAddressURL = System.Uri.EscapeUriString(WebAddressString);
-            Application.OpenURL("https://" + WebAddressURL);
+            Application.OpenURL((WebAddressURL.Contains("://") ? "" : "https://") + WebAddressURL);
 
             DeActivate();
         }

@@ -618,11 +618,11 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
     public void ZoonInFromArea(float desiredScale, Vector2 requiredMovement)
     {
-        // The offsets are mirrored, so the rect shifts by requiredMovement without changing size.
-        // offsetMin gets (-x, y) and offsetMax gets (x, -y).
+        // Both offsets get the same value, so the rect shifts by requiredMovement without
+        // changing size.
         ZoomBox.transform.localScale = Vector3.one * desiredScale;
-        ZoomBox.GetComponent<RectTransform>().offsetMin = new Vector2(-requiredMovement.x, requiredMovement.y);
-        ZoomBox.GetComponent<RectTransform>().offsetMax = new Vector2(requiredMovement.x, -requiredMovement.y);
+        ZoomBox.GetComponent<RectTransform>().offsetMin = requiredMovement;
+        ZoomBox.GetComponent<RectTransform>().offsetMax = requiredMovement;
 
 
     }
@@ -1813,7 +1813,8 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     {
         SelectedWebButton.WebAddressURL = Uri.EscapeUriString(inputText.text);
         SelectedWebButton.WebAddressString = inputText.text;
-        Application.OpenURL("https://" + SelectedWebButton.WebAddressURL);
+        // An address typed with its own scheme is opened as it is.
+        Application.OpenURL((SelectedWebButton.WebAddressURL.Contains("://") ? "" : "https://") + SelectedWebButton.WebAddressURL);
     }
 
     public void DeleteSelectedWebLink()

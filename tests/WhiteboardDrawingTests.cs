@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,8 @@ public class WhiteboardDrawingTests : WhiteboardPage
         Press("Pen_button");
         Assert.False(Highlighted("Text_button"));
         Assert.Equal("pen", Cursor);
+        // The pen sprite's pivot is at its centre, so the cursor image is centred on the mouse.
+        Assert.Equal(new Vector2(0.5f, 0.5f), CursorControllerStatic.CCUI.cursorImage.rectTransform.pivot);
         Stroke(Scrollable, line.from, line.to);
         Assert.Equal((Color32)Color.black, PixelUnder(new Vector2(600, 600)));
 
@@ -42,7 +45,9 @@ public class WhiteboardDrawingTests : WhiteboardPage
     }
 
     // Nine steps are kept: the eleventh stroke pushes the oldest two out, so nine undos stop at the
-    // page as it was after the second stroke, and the undo button turns off there.
+    // page as it was after the second stroke, and the undo button turns off there. A stroke after
+    // undos on the full history drops the undone steps: redo turns off, and undo then redo step
+    // between the page before and after that stroke.
     [Fact]
     public void UndoKeepsTheLastNineStrokes()
     {
@@ -63,6 +68,45 @@ public class WhiteboardDrawingTests : WhiteboardPage
         Assert.False(Drawable.undoButton.raycastTarget);
         Press("Redo");
         Assert.Equal((Color32)Color.black, PixelUnder(dot[2]));
+
+        var added = new Vector2(100, 800);
+        Stroke(Scrollable, added, added, 1);
+        Assert.False(Drawable.redoButton.raycastTarget);
+        Press("Undo");
+        Assert.Equal(0, PixelUnder(added).a);
+        Press("Redo");
+        Assert.Equal((Color32)Color.black, PixelUnder(added));
+        Assert.Equal(0, PixelUnder(dot[3]).a);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // On the notepad a stroke after undos drops the undone steps too, and after undoing every step
+    // it turns undo back on.
+    [Fact]
+    public void AStrokeAfterUndosDropsTheUndoneStepsOnTheNotePad()
+    {
+        Press("NotePad_button");
+        Press("Pen_button");
+        Color32[] DrawDot(float x)
+        {
+            Stroke(NotePad, new Vector2(x, 500), new Vector2(x, 500), 1);
+            return Drawable.notePadTexture.GetPixels32();
+        }
+        DrawDot(100);
+        Press("Undo");
+        Assert.False(Drawable.undoButton.raycastTarget);
+        var shown = new Color32[11][];
+        for (int i = 0; i < shown.Length; i++) shown[i] = DrawDot(100 + 100 * i);
+        Assert.True(Drawable.undoButton.raycastTarget);
+
+        Press("Undo");
+        Press("Undo");
+        var added = DrawDot(1500);
+        Assert.False(Drawable.redoButton.raycastTarget);
+        Press("Undo");
+        Assert.True(shown[8].SequenceEqual(Drawable.notePadTexture.GetPixels32()));
+        Press("Redo");
+        Assert.True(added.SequenceEqual(Drawable.notePadTexture.GetPixels32()));
         Assert.Empty(Engine.Exceptions);
     }
 }

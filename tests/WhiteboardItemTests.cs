@@ -87,4 +87,17 @@ public class WhiteboardItemTests : WhiteboardPage
         Assert.Equal(new[] { "https://www.example.com/page", "https://www.example.com/page" }, Engine.OpenedUrls);
         Assert.Empty(Engine.Exceptions);
     }
+
+    // An address typed with its own scheme used to open as "https://http://...".
+    [Fact]
+    public void ALinkWithItsOwnSchemeOpensAsTyped()
+    {
+        var link = PlaceLink(new Vector2(700, 600), "http://www.example.com/page?q=1", go: true);
+        Press("Mouse_button");
+        BookHost.Settle();
+        Engine.Press(link.gameObject);
+
+        Assert.Equal(new[] { "http://www.example.com/page?q=1", "http://www.example.com/page?q=1" }, Engine.OpenedUrls);
+        Assert.Empty(Engine.Exceptions);
+    }
 }

@@ -33,6 +33,11 @@ public class WhiteboardViewTests : WhiteboardPage
         Engine.EndDrag(box.gameObject);
         Assert.Equal(500f, box.offsetMax.x);
 
+        // Zooming in on a marked area shifts the box by the movement, keeping its size.
+        var size = box.rect.size;
+        Wb.ZoonInFromArea(3f, new Vector2(200, -100));
+        Assert.Equal((3f, size, new Vector2(200, -100)), (box.localScale.x, box.rect.size, box.offsetMin));
+
         Press("ZoomReset");
         Assert.Equal((1f, 0f, 0), (box.localScale.x, box.offsetMax.x, Wb.zoomStepCounter));
         Assert.False(Wb.zoomOutButton.raycastTarget);
@@ -90,8 +95,8 @@ public class WhiteboardViewTests : WhiteboardPage
         Assert.Empty(Engine.Exceptions);
     }
 
-    // Deleting a page lets the next one take its place; deleting the last page steps back, and the
-    // last page left cannot be deleted.
+    // Deleting a page lets the next one take its place, with its own undo steps; deleting the last
+    // page steps back, and the last page left cannot be deleted.
     [Fact]
     public void DeletingAPageKeepsThePageListInStep()
     {
@@ -100,13 +105,16 @@ public class WhiteboardViewTests : WhiteboardPage
         Press("AddPage");
         DrawOnNotePad(400);
         Press("AddPage");
-        var third = DrawOnNotePad(500);
+        var thirdBefore = DrawOnNotePad(500);
+        var third = DrawOnNotePad(600);
         Press("PreviousPage");
 
         DeletePage();
         Assert.Equal("2/2", Counter);
         Assert.True(third.SequenceEqual(Shown));
         Assert.Equal(2, Wb.notePadManager.ListOfItemContainers.Count);
+        Press("Undo");
+        Assert.True(thirdBefore.SequenceEqual(Shown));
 
         DeletePage();
         Assert.Equal("1/1", Counter);

@@ -865,7 +865,7 @@ namespace FreeDraw
                 {
 					// pageIndex is used as 1-based here, so page 1 maps to notepadBlocks[0].
 					int slectedPageIndex = notePadManager.pageIndex - 1;
-                    if (notepadBlocks[slectedPageIndex].stepsTaken < 9)
+                    if (notepadBlocks[slectedPageIndex].stepsTaken - notepadBlocks[slectedPageIndex].undoCounter < 9)
                     {
                         notepadBlocks[slectedPageIndex].stepsTaken++;
                         if (notepadBlocks[slectedPageIndex].stepsTaken == 1)
@@ -879,7 +879,7 @@ namespace FreeDraw
                         // becomes the new index just past the restored snapshot, so redo can no
                         // longer reach them.
                         notepadBlocks[slectedPageIndex].stepsTaken = notepadBlocks[slectedPageIndex].stepsTaken - notepadBlocks[slectedPageIndex].undoCounter;
-                        if (notepadBlocks[slectedPageIndex].stepsTaken == 0)
+                        if (notepadBlocks[slectedPageIndex].stepsTaken == 1)
                         {
                             undoButton.raycastTarget = true;
                             undoButton.color = Color.white;
@@ -891,8 +891,9 @@ namespace FreeDraw
                     }
                     else
                     {
-                        // History is full: every snapshot shifts down one slot, dropping the
-                        // oldest, and the new snapshot overwrites the last slot at stepsTaken.
+                        // History is full with no step undone: every snapshot shifts down one
+                        // slot, dropping the oldest, and the new snapshot overwrites the last slot
+                        // at stepsTaken.
                         for (int i = 0; i < notepadBlocks[slectedPageIndex].undoStepsNotePadColor.Length - 1; i++)
                         {
                             notepadBlocks[slectedPageIndex].undoStepsNotePadColor[i] = notepadBlocks[slectedPageIndex].undoStepsNotePadColor[i + 1];
@@ -904,7 +905,7 @@ namespace FreeDraw
 
 				else
 				{
-					if (stepsTaken_main < 9)
+					if (stepsTaken_main - undoCounter_main < 9)
 					{
 						stepsTaken_main++;
 						if (stepsTaken_main == 1)
@@ -1265,7 +1266,7 @@ namespace FreeDraw
 				if (notepadBlocks[selectedPageIndex].undoCounter == 1)
 				{
 					redoButton.raycastTarget = true;
-					redoButton.color = undoButton.color = Color.white;
+					redoButton.color = Color.white;
 				}
 			}
             else
@@ -1288,7 +1289,7 @@ namespace FreeDraw
 				if (undoCounter_main == 1)
                 {
 					redoButton.raycastTarget = true;
-					redoButton.color = undoButton.color = Color.white;
+					redoButton.color = Color.white;
                 }
 			}
 		}
