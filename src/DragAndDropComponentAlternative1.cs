@@ -36,7 +36,8 @@ public class DragAndDropComponentAlternative1 : MonoBehaviour
         else
         {
             UnCheck(soloCheckButton);
-            soloCheckCorrectButton.SetActive(false);
+            if (soloCheckCorrectButton)
+                soloCheckCorrectButton.SetActive(false);
         }
 
     }
@@ -72,7 +73,7 @@ public class DragAndDropComponentAlternative1 : MonoBehaviour
             // If the learner was viewing the correct answers, this puts their own picks back in
             // both slots. It then resets the toggle, so a wrong pair never stays showing the
             // answers.
-            if(soloCheckCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected) //ShowAll
+            if(soloCheckCorrectButton && soloCheckCorrectButton.GetComponent<OrangeBlueToggleButton>().isSelected) //ShowAll
             {
                 slots[0].transform.GetChild(0).GetComponent<TMP_Text>().text = dragAndDropLogic.ListWithAllButtonsA[slots[0].GetComponent<DragAndDropSlot>().selectedID];
                 slots[1].transform.GetChild(0).GetComponent<TMP_Text>().text = dragAndDropLogic.ListWithAllButtonsB[slots[1].GetComponent<DragAndDropSlot>().selectedID];
@@ -81,7 +82,8 @@ public class DragAndDropComponentAlternative1 : MonoBehaviour
 
             }
             
-            soloCheckCorrectButton.SetActive(true);
+            if (soloCheckCorrectButton)
+                soloCheckCorrectButton.SetActive(true);
         }
         // The check button is marked as selected, so a later solo press on it unchecks the pair
         // instead of checking it again.
@@ -89,9 +91,9 @@ public class DragAndDropComponentAlternative1 : MonoBehaviour
     }
 
     /// <summary>
-    /// soloCheckScript.ID must be 0 or 1, because it indexes slots. On a correct pair, both slots
-    /// show the same text, taken from the finalForm of the slot picked by ID. If that finalForm is
-    /// empty, each slot shows its own list's entry at that slot's selectedID.
+    /// soloCheckScript.ID must be 0 or 1, because it indexes slots. On a correct pair, each slot
+    /// shows its own finalForm when the finalForm of the slot picked by ID is set; otherwise each
+    /// slot shows its own list's entry at that slot's selectedID.
     /// </summary>
     public bool Check(SoloCheckButton soloCheckScript)
     {
@@ -103,13 +105,13 @@ public class DragAndDropComponentAlternative1 : MonoBehaviour
         {
             if (slots[soloCheckScript.ID].GetComponent<DragAndDropSlot>().finalForm != string.Empty)
             {
-                slots[0].transform.GetChild(0).GetComponent<TMP_Text>().text = slots[soloCheckScript.ID].GetComponent<DragAndDropSlot>().finalForm;
-                slots[1].transform.GetChild(0).GetComponent<TMP_Text>().text = slots[soloCheckScript.ID].GetComponent<DragAndDropSlot>().finalForm;
+                slots[0].transform.GetChild(0).GetComponent<TMP_Text>().text = slots[0].GetComponent<DragAndDropSlot>().finalForm;
+                slots[1].transform.GetChild(0).GetComponent<TMP_Text>().text = slots[1].GetComponent<DragAndDropSlot>().finalForm;
             }
             else
             {
-                slots[0].transform.GetChild(0).GetComponent<TMP_Text>().text = dragAndDropLogic.ListWithAllButtonsA[slots[soloCheckScript.ID].GetComponent<DragAndDropSlot>().selectedID];
-                slots[1].transform.GetChild(0).GetComponent<TMP_Text>().text = dragAndDropLogic.ListWithAllButtonsB[slots[soloCheckScript.ID].GetComponent<DragAndDropSlot>().selectedID];
+                slots[0].transform.GetChild(0).GetComponent<TMP_Text>().text = dragAndDropLogic.ListWithAllButtonsA[slots[0].GetComponent<DragAndDropSlot>().selectedID];
+                slots[1].transform.GetChild(0).GetComponent<TMP_Text>().text = dragAndDropLogic.ListWithAllButtonsB[slots[1].GetComponent<DragAndDropSlot>().selectedID];
             }
             slots[0].transform.GetChild(0).GetComponent<TMP_Text>().color = ValrirexGreen;
             slots[1].transform.GetChild(0).GetComponent<TMP_Text>().color = ValrirexGreen;

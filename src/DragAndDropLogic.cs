@@ -193,6 +193,10 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                 // already filled.
                 if (slotScript.selectedID != -1) // already choice has been made on this button, so reverting back to blue
                 {
+                    // The new answer is not checked yet: a checked slot is unchecked first, and the
+                    // main check with it.
+                    SoloCheckButton soloCheck = slotScript.dragAndDropComponent.soloCheckButtons[Array.IndexOf(slotScript.dragAndDropComponent.slots, slotScript.gameObject)];
+                    if (soloCheck.isSelected) slotScript.dragAndDropComponent.MonoCheckPressed(soloCheck);
                     Buttons[slotScript.selectedID].GetComponent<DragAndDropButton>().isEnabled = true;
                     ChangeToBlue(Buttons[slotScript.selectedID].gameObject);
                     slotScript.selectedID = lastClickedDragButton.ID;
@@ -275,6 +279,8 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                         // slot.
                         NumberOfSlotsActive--; // this is called also above when singular drag actions are done
                         int choiceMade = slotScript.selectedID;
+                        SoloCheckButton soloCheck = slotScript.dragAndDropComponent.soloCheckButtons[Array.IndexOf(slotScript.dragAndDropComponent.slots, slotScript.gameObject)];
+                        if (soloCheck.isSelected) slotScript.dragAndDropComponent.MonoCheckPressed(soloCheck); // as above: the new answer is not checked yet
 
                         buttonUsageCounter[choiceMade]--;
                         // The counter was just lowered, so +1 is its old value; the button was

@@ -86,8 +86,11 @@ public class FourStateMultipleChoicesButton : MonoBehaviour, IPointerDownHandler
 
     public void OnPointerDown(PointerEventData eventData)
     {
-		// The component is notified before the state flips here, the reverse of ButtonClicked, and
-		// the check/show-all guard is skipped.
+		// A checked question keeps its answers until it is unchecked (Show All disables every
+		// option). An unanswered one can still be answered while the page check is on, so
+		// ButtonClicked's guard is not used. The component is notified before the state flips here,
+		// so single-answer mode clears the earlier pick first.
+		if (multipleChoiceComponent.soloCheckButton.isSelected) return;
 		multipleChoiceComponent.ChoiceButtonPressed();
 		ChangeButtonState();
 

@@ -539,10 +539,11 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
     {
        
         newLine = Instantiate(DrawLinePrefab, LineContainer);
-        Lines.Add(newLine);
+        if (!isTemporaryLine) Lines.Add(newLine);
         newLine.transform.position = StartingPos.position;
-        // Only the first segment goes into Lines. The second segment, if any, is parented to it,
-        // so destroying the first removes both.
+        // Only the first segment of a learner's line goes into Lines (Show All's lines are destroyed
+        // with their container's children). The second segment, if any, is parented to it, so
+        // destroying the first removes both.
         newLine.name = "Line" + (Lines.Count - 1).ToString();
 
         

@@ -28,14 +28,10 @@ public class SoloCheckAlwaysOn : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// Available is replaced at once by Correct, so the button ends up showing Correct.
-    /// </summary>
     public void SilentlyUntoggle()
     {
         isSelected = false;
         myImage.sprite = Available;
-        myImage.sprite = Correct;
     }
 
     /// <summary>
@@ -84,7 +80,7 @@ public class SoloCheckAlwaysOn : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike SilentlyUntoggle, this leaves the Available sprite showing.
+    /// Same as SilentlyUntoggle.
     /// </summary>
     public void UnToggle()
     {

@@ -44,14 +44,10 @@ public class SoloCheckButton : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// The second assignment wins, so Correct is shown, not Available.
-    /// </summary>
     public void SilentlyUntoggle()
     {
         isSelected = false;
         myImage.sprite = Available;
-        myImage.sprite = Correct;
     }
 
     /// <summary>

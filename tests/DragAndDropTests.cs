@@ -138,6 +138,28 @@ public class DragAndDropTests : System.IDisposable
             "Wrong CheckGray Correct", "cat green | kitten green | dog green | puppy green | cow green | calf green");
     }
 
+    // A checked pair shows each slot's own final form, and a pair with no show-correct button is
+    // checked with the others by the page's Check.
+    [Fact]
+    public void APairShowsItsOwnFormsAndOneWithoutShowCorrectIsChecked()
+    {
+        var logic = (DragAndDropLogicAlternative1)BookScenes.Open(() =>
+            DragAndDropPages.Pairs(new[] { "cat", "dog", "cow" }, new[] { "kitten", "puppy", "calf" }, 0, 1), true);
+        var pairs = logic.dragAndDropComponentAlternative1s;
+        pairs[0].slots[0].GetComponent<DragAndDropSlot>().finalForm = "cats";
+        pairs[0].slots[1].GetComponent<DragAndDropSlot>().finalForm = "kittens";
+        pairs[1].soloCheckCorrectButton = null;
+        Take(logic.Buttons[0], pairs[0].slots[0]);
+        Take(logic.Buttons[2], pairs[1].slots[0]);
+
+        Engine.Press(pairs[0].soloCheckButton.gameObject);
+        Assert.Equal("cats green | kittens green", Texts(pairs[0].slots));
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal("cow red | calf red", Texts(pairs[1].slots));
+        Assert.Equal("Correct Wrong", Sprites(pairs.Select(p => p.soloCheckButton)));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Theory, InlineData(true), InlineData(false)]
     public void Table(bool tapTap)
     {
@@ -218,6 +240,27 @@ public class DragAndDropTests : System.IDisposable
         Take(Gaps(gapFill)[0], Outside);
         Assert.Equal("_", Texts(Gaps(gapFill)));
         Assert.False(On(Gm.checkButton));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // An answer dropped on a checked gap (the page's Check on) is new and unchecked: the gap turns
+    // blue with its own check ready, the page's Check is no longer on, and the gap's check marks it.
+    [Fact]
+    public void AnAnswerReplacedInACheckedGapIsUnchecked()
+    {
+        tap = false;
+        var page = new DragAndDropPages.GapFill { Words = new[] { "am", "is" }, Sentences = new[] { new[] { 0 } } };
+        var logic = (DragAndDropLogic)BookScenes.Open(page.Build, false);
+        var solo = logic.dragAndDropComponents[0].soloCheckButtons[0];
+        Take(logic.Buttons[1], Gaps(logic)[0]);
+        BookHost.Press(Gm.checkButton);
+        Assert.Equal("is red", Texts(Gaps(logic)));
+
+        Take(logic.Buttons[0], Gaps(logic)[0]);
+        Assert.Equal("am CheckBlue", Texts(Gaps(logic)) + " " + Sprites(new[] { solo }));
+        Assert.False(Gm.checkButton.GetComponent<IInteractiveButton>().isToggleOn());
+        Engine.Press(solo.gameObject);
+        Assert.Equal("am green", Texts(Gaps(logic)));
         Assert.Empty(Engine.Exceptions);
     }
 

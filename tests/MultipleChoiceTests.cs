@@ -73,6 +73,9 @@ public class MultipleChoiceTests
         Pick(0, 1);
         SoloCheck(0);
         Assert.Equal("Correct Correct Option Correct", Marks(0));
+        // A checked question keeps its answers.
+        Pick(0, 2);
+        Assert.Equal("Correct Correct Option Correct", Marks(0));
         Assert.Empty(Engine.Exceptions);
     }
 
