@@ -4,8 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The book's page scenes as they hold their objects when loaded. Every page has a root
 /// "PageManager" whose first module (ListOfModulesInTask[0]) carries the page's *Logic, then a root
-/// "Game_canvas" with the content, the roots in that order (GameMaster stops its search at
-/// "Game_canvas").
+/// "Game_canvas" with the content, the roots in that order.
 /// </summary>
 public static class PageScenes
 {

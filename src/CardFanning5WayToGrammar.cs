@@ -64,16 +64,16 @@ public class CardFanning5WayToGrammar : MonoBehaviour
 
     public void MouseEnter()
     {
-        // Enter cancels tweens only while a restore is still running; either way it clears the ID
-        // list before starting the display.
+        // Enter stops a restore that is still running and cancels the restore's tweens, which can
+        // outlast it (the text moves for 1.2 s), then clears the ID list before starting the display.
         if (RestoreCoroutine != null)
         {
             StopCoroutine(RestoreCoroutine);
             RestoreCoroutine = null;
-            for (int i = 0; i < leanTweenIDs.Count; i++)
-            {
-                LeanTween.cancel(leanTweenIDs[i]);
-            }
+        }
+        for (int i = 0; i < leanTweenIDs.Count; i++)
+        {
+            LeanTween.cancel(leanTweenIDs[i]);
         }
         leanTweenIDs.Clear();
 
@@ -87,10 +87,11 @@ public class CardFanning5WayToGrammar : MonoBehaviour
         { 
             StopCoroutine(DisplayCoroutine);
             DisplayCoroutine = null;
-            for (int i = 0; i < leanTweenIDs.Count; i++)
-            {
-                LeanTween.cancel(leanTweenIDs[i]);
-            }
+        }
+        // The display's delayed tooth tweens run up to 1.5 s, past the end of its coroutine.
+        for (int i = 0; i < leanTweenIDs.Count; i++)
+        {
+            LeanTween.cancel(leanTweenIDs[i]);
         }
         leanTweenIDs.Clear();
 

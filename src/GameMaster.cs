@@ -161,8 +161,7 @@ public class GameMaster : MonoBehaviour
         }
         newlyLoadedScene = SceneManager.GetSceneByPath(scenePath);
 
-        // The loop stops at "Game_canvas". A "PageManager" root that comes after it in root order
-        // is never picked up, and pageManager would keep the previous page's value.
+        // Every root is looked at, so "PageManager" and "Game_canvas" are found in either order.
         foreach (var item in newlyLoadedScene.GetRootGameObjects())
         {
 
@@ -174,7 +173,6 @@ public class GameMaster : MonoBehaviour
             if (item.name == "Game_canvas")
             {
                 GameCanvas = item.GetComponent<Canvas>();
-                break;
             }
         }
         // The first module in ListOfModulesInTask stands for the whole page. Its links, sound
@@ -205,10 +203,10 @@ public class GameMaster : MonoBehaviour
         }
         else
         {
-            // With no module list, moduleLogic becomes null rather than empty. Code below that
-            // reads moduleLogic[0] or moduleLogic.Count depends on the list being present.
-            moduleLogic = null;
-
+            // With no module list there is no first module to set the toolbar up from: moduleLogic
+            // stays empty, the page is shown as it is and navigation is released.
+            LoadingPageComplete = true;
+            yield break;
         }
         NewModuleLoaded();
 
@@ -1004,8 +1002,7 @@ public class GameMaster : MonoBehaviour
             }
             else//for the scene manager
             {
-                // This guard covers an empty or null module list from a page that has no game
-                // canvas.
+                // This guard covers an empty module list from a page that has no game canvas.
                 if (moduleLogic.Count > 0 && moduleLogic[0].ReturnModuleType() == Modules.Contents)
                 {
                     RectTransform temp = pageManager.gameObject.scene.GetRootGameObjects()[2].transform.GetChild(0).GetComponent<RectTransform>();

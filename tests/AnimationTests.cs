@@ -135,6 +135,12 @@ public class AnimationTests
         Assert.Equal("0 50 100 150 200 150 100", $"{X(grammar.Pages)} {grammar.UnitText.anchoredPosition.y} {tooth.localPosition.x}");
         Assert.False(grammar.SparklesParticles.activeSelf);
         Assert.True(grammar.Sign.transform.eulerAngles == Vector3.zero && grammar.Tooth.transform.eulerAngles == Vector3.zero);
+        // Leaving after the display's coroutine ends, before its delayed tooth moves: those are cancelled too.
+        grammar.MouseEnter();
+        Engine.Run(1.05f);
+        grammar.MouseExit();
+        Engine.Run(1.3f);
+        Assert.Equal("100 1.018", $"{tooth.localPosition.x} {grammar.Tooth.transform.localPosition.x}");
         Assert.Empty(Engine.Exceptions);
     }
 

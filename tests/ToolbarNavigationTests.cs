@@ -110,6 +110,33 @@ public class ToolbarNavigationTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Seen: a page whose "PageManager" root came after "Game_canvas" was set up from the page before.
+    [Fact]
+    public void APageWhosePageManagerComesAfterItsCanvasIsSetUpFromItsOwnModule()
+    {
+        var logic = BookScenes.Open(() => PageScenes.Task("Circle", false, out _, typeof(CircleLogic)).transform.root.SetAsFirstSibling());
+
+        AssertPage(6);
+        Assert.IsType<CircleLogic>(logic);
+        Assert.Equal("home on, up on, back on, next on, whiteboard shown, Lesson Menu", Toolbar());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Seen: a page with no module list threw while loading and left every toolbar button dead.
+    [Fact]
+    public void APageWithNoModuleListLeavesNavigationWorking()
+    {
+        var scenes = BookHost.Scenes(5);
+        scenes[6].Item2 = () => new GameObject("PageManager", typeof(PageManager)).GetComponent<PageManager>().ListOfModulesInTask = null;
+        BookHost.Start(scenes);
+
+        BookHost.Press(Gm.nextButton);
+        AssertPage(6);
+        BookHost.Press(Gm.homeButton);
+        AssertPage(2);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void ReviewPagesKeepNextAndBackAmongReviewPages()
     {
