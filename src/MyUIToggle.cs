@@ -28,6 +28,7 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
     [SerializeField] public bool isToggled = false;
     [SerializeField] public bool SwitchIcon;
     bool isComplaining = false;
+    bool isTurnedOff = false;
     public GameObject InfoBubble;
     System.Collections.IEnumerator InfoCoroutine;
     float timecounter = 0;
@@ -97,12 +98,14 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
 
     public void TurnOffButton()
     {
+        isTurnedOff = true;
         DisableInteraction();
         SetButtonToGray();
     }
 
     public void TurnOnButton()
     {
+        isTurnedOff = false;
         EnableInteraction();
         // Re-enabling restores the face that matches isToggled, not always the normal one.
         if (isToggled)
@@ -121,6 +124,8 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
     }
     public void EnableInteraction()
     {
+        // A flip that ends after TurnOffButton leaves the button off.
+        if (isTurnedOff) return;
         isActive = true;
         GetComponent<Image>().raycastTarget = true;
     }
@@ -158,13 +163,16 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
         iconRenderer.color = genericButtoninfo.normalIconColor;
     }
     /// <summary>
-    /// With SwitchIcon only the icon changes and the background keeps its colour. Otherwise icon1
+    /// With SwitchIcon the icon changes and the background takes the normal colour. Otherwise icon1
     /// stays and the background takes the toggled colour.
     /// </summary>
     public void SetButtonToToggledState()
     {
         if(SwitchIcon)
-        iconRenderer.sprite = icon2;
+        {
+            iconRenderer.sprite = icon2;
+            buttonRenderer.color = genericButtoninfo.normalButtonColor;
+        }
         else
         {
             iconRenderer.sprite = icon1;

@@ -59,6 +59,10 @@ public class CircleTests
         Circle(1, 0);
         Assert.Equal("blue plain CheckBlue", Marks(1));
         Assert.Equal("on", CheckButton());
+        // Show All pressed while Check still flips: Check stays off when its flip ends.
+        Engine.Press(Gm.checkButton);
+        BookHost.Press(Gm.showAllButton);
+        Assert.Equal("off, toggled", CheckButton());
         Assert.Empty(Engine.Exceptions);
     }
 

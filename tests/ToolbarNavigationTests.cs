@@ -93,6 +93,11 @@ public class ToolbarNavigationTests
 
         BookHost.Press(ToolbarScene.BookTypeButton);
         AssertPage(13);
+        // Turned off and on again while toggled, it takes back its normal face, not the grey one.
+        var bookType = ToolbarScene.BookTypeButton.GetComponent<MyUIToggle>();
+        bookType.TurnOffButton();
+        bookType.TurnOnButton();
+        Assert.Equal(bookType.genericButtoninfo.normalButtonColor, bookType.buttonRenderer.color);
         Assert.Empty(Engine.Exceptions);
     }
 
