@@ -11,9 +11,9 @@ public class ConvertYoutubeCaptions : MonoBehaviour
     public void ConvertUtubeCaptions()
     {
 
-        // Splitting on the separate characters of NewLine gives empty strings between CR and LF;
-        // those are dropped below.
-        string[] lines = TxTFileToConvert.text.Split(System.Environment.NewLine.ToCharArray());
+        // Splitting on CR and LF apart, whatever the platform's NewLine, gives empty strings between
+        // CR and LF; those are dropped below.
+        string[] lines = TxTFileToConvert.text.Split(new[] { '\r', '\n' });
         CleanEntries.Clear();
         for (int i = 0; i < lines.Length; i++)
         {

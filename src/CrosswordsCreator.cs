@@ -19,7 +19,7 @@ public class CrosswordsCreator : MonoBehaviour
     }
     public void ReadTXT()
     {
-        string[] lines = CrosswordText.text.Split(System.Environment.NewLine.ToCharArray());
+        string[] lines = CrosswordText.text.Split(new[] { '\r', '\n' });
         CleanEntries.Clear();
         for (int i = 0; i < lines.Length; i++)
         {

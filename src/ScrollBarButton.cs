@@ -10,8 +10,7 @@ public class ScrollBarButton : MonoBehaviour, IPointerDownHandler, IPointerEnter
     GameMaster gameMaster;
 
     /// <summary>
-    /// Both directions move the value by a tenth of maxValue and clamp at the ends. Reaching 0 from
-    /// a low value needs a value above 0.9.
+    /// Both directions move the value by a tenth of maxValue and clamp at the ends.
     /// </summary>
     public void OnPointerDown(PointerEventData eventData)
     {     
@@ -19,8 +18,7 @@ public class ScrollBarButton : MonoBehaviour, IPointerDownHandler, IPointerEnter
 
         if (AddToValue)
         {
-            // Compared against the absolute value, not the ratio used in the other branch.
-            if (mySlider.value > .9)
+            if (mySlider.value > 0)
             {
                 if (mySlider.value / MaxValue < .1)
                 {

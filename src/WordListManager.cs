@@ -187,9 +187,9 @@ public class WordListManager : MonoBehaviour
         GreekSentencesList.Clear();
         ImagesList.Clear();
 
-        // Splitting on each newline character leaves empty pieces between CR and LF; they are
-        // dropped below.
-        string[] Entries = LoadedTextAsset.text.Split(System.Environment.NewLine.ToCharArray());
+        // Splitting on CR and LF apart, whatever the platform's NewLine, leaves empty pieces between
+        // CR and LF; they are dropped below.
+        string[] Entries = LoadedTextAsset.text.Split(new[] { '\r', '\n' });
 
         //Remove all empty entries caused by the line breaks
         for (int i = 0; i < Entries.Length; i++)

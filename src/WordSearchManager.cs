@@ -22,7 +22,7 @@ public class WordSearchManager : MonoBehaviour
         Words.Clear();
 
         TextAsset wordList = WordListTextAssets[(6 * unit) + lesson];
-        foreach (string entry in (wordList != null ? wordList.text : string.Empty).Split(System.Environment.NewLine.ToCharArray()))
+        foreach (string entry in (wordList != null ? wordList.text : string.Empty).Split(new[] { '\r', '\n' }))
         {
             if (entry != string.Empty)
                 Words.Add(entry.Split('$')[0]);

@@ -81,6 +81,10 @@ public class DisplayAndAuthoringTests
             captions.TxTFileToConvert = new TextAsset("0:01\nHello there\n\n0:04\nHow are you?\n0:07") { name = "Lesson 1" };
             captions.ConvertUtubeCaptions();
             Assert.Equal(new[] { "0:01#Hello there", "0:04#How are you?" }, File.ReadAllLines(Path.Combine(folder, "Assets/Videos/Captions/Lesson 1.txt")));
+            // CR LF line ends pair the same way.
+            captions.TxTFileToConvert = new TextAsset("0:01\r\nHello there\r\n\r\n0:04\r\nHow are you?\r\n") { name = "Lesson 2" };
+            captions.ConvertUtubeCaptions();
+            Assert.Equal(new[] { "0:01#Hello there", "0:04#How are you?" }, File.ReadAllLines(Path.Combine(folder, "Assets/Videos/Captions/Lesson 2.txt")));
         });
         // Shared with job 19: the grid is rebuilt from the text, one cell a letter, named by row and column.
         var creator = new GameObject("Crossword").AddComponent<CrosswordsCreator>();
@@ -94,8 +98,12 @@ public class DisplayAndAuthoringTests
         });
         creator.CrosswordText = new TextAsset("cat\ndog");
         creator.GenerateCrosswordCells();
-        var cells = Enumerable.Range(0, creator.CrosswordTransform.childCount).Select(i => creator.CrosswordTransform.GetChild(i));
-        Assert.Equal("a0:c a1:a a2:t b0:d b1:o b2:g", string.Join(" ", cells.Select(c => c.name + ":" + c.GetComponentInChildren<TMP_Text>().text)));
+        string Grid() => string.Join(" ", Enumerable.Range(0, creator.CrosswordTransform.childCount).Select(i => creator.CrosswordTransform.GetChild(i))
+            .Select(c => c.name + ":" + c.GetComponentInChildren<TMP_Text>().text));
+        Assert.Equal("a0:c a1:a a2:t b0:d b1:o b2:g", Grid());
+        creator.CrosswordText = new TextAsset("cat\r\ndog");
+        creator.GenerateCrosswordCells();
+        Assert.Equal("a0:c a1:a a2:t b0:d b1:o b2:g", Grid());
         Assert.Empty(Engine.Exceptions);
     }
 

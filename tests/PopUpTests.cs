@@ -32,6 +32,10 @@ public class PopUpTests
 
         Engine.Press(GameObject.Find("Unit 2 Lesson 3"));
         Assert.Equal(new[] { "go", "see" }, search.WordsText.text.Split(Environment.NewLine));
+        // CR LF line ends and a blank line give the same words.
+        search.WordListTextAssets[8] = new TextAsset("go$πηγαίνω$\r\n\r\nsee$βλέπω$\r\n");
+        Engine.Press(GameObject.Find("Unit 2 Lesson 3"));
+        Assert.Equal("go see", search.WordsText.text.Replace(Environment.NewLine, " "));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -248,11 +252,12 @@ public class PopUpTests
     }
 
     // Rows from 20 on are filled a frame after the list opens; each still plays its own sound and picture.
+    // The lines end in CR LF, and a blank line stands among them.
     [Fact]
     public void ARowPastTheFirstTwentyPlaysItsOwnSoundAndPicture()
     {
         BookScenes.Open(PopUpPages.Task(links => { }));
-        var words = string.Concat(Enumerable.Range(1, 21).Select(i => $"w{i}$λ{i}$picture {i}\n"));
+        var words = "\r\n" + string.Concat(Enumerable.Range(1, 21).Select(i => $"w{i}$λ{i}$picture {i}\r\n"));
         Gm.PopUpCanvases[2].GetComponent<WordListManager>().WordListTextAssets2[8] = new TextAsset(words);
         var clip = Ui.Clip("w21");
         Engine.RegisterResource("WordListSounds/Unit 2/Lesson 3/21", clip);

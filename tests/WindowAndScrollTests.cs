@@ -64,6 +64,10 @@ public class WindowAndScrollTests
         for (int i = 0; i < 12; i++) Engine.Press(left);
         Engine.Scroll(slider.gameObject, Vector2.up);
         Assert.Equal(0, slider.value);
+        // On a range of 1 the left arrow steps down from the middle too.
+        (slider.maxValue, slider.value) = (1, 0.5f);
+        Engine.Press(left);
+        Assert.Equal(0.4f, slider.value, 4);
         var cursor = Object.FindObjectOfType<CursorControllerUI>().cursorImage;
         Engine.PointerEnter(right);
         Assert.Equal("hand", cursor.sprite.name);
