@@ -49,7 +49,7 @@ public class DraggablePanel : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
             // x runs from 0 to the parent width minus the panel width; y is bounded by the pivot
             // so the top and bottom edges stay inside, both scaled by the parent scale.
-            destination = new Vector3(Mathf.Clamp(destination.x, 0 , (screenWidth - timerPanelWidth) * screenScaleFactor), Mathf.Clamp(destination.y, (timerPanelHeight * PivotPoint.y), (screenHeight + ((timerPanelHeight) * (PivotPoint.y - 1)))* screenScaleFactor));
+            destination = new Vector3(Mathf.Clamp(destination.x, 0 , (screenWidth - timerPanelWidth) * screenScaleFactor), Mathf.Clamp(destination.y, (timerPanelHeight * PivotPoint.y) * screenScaleFactor, (screenHeight + ((timerPanelHeight) * (PivotPoint.y - 1)))* screenScaleFactor));
 
 
             this.transform.position = destination;

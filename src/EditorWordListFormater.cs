@@ -166,7 +166,7 @@ public class EditorWordListFormater : MonoBehaviour
         }
         catch (Exception e)
         {
-            System.Console.WriteLine(e.ToString());
+            Debug.LogError(e.ToString());
         }
     }
 
@@ -251,7 +251,7 @@ public class EditorWordListFormater : MonoBehaviour
         }
         catch (Exception e)
         {
-            System.Console.WriteLine(e.ToString());
+            Debug.LogError(e.ToString());
         }
     }
 }

@@ -24,12 +24,12 @@ public class PinAnimation : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
     {
         // Assumes Start has already created the looping tween; otherwise loopingAnimation is null
         // here.
-        LeanTween.pause(loopingAnimation.id);
+        LeanTween.cancel(loopingAnimation.id);
         this.gameObject.transform.localScale = enlarged;
     }
     public void OnPointerExit(PointerEventData eventData)
     {
-        // Replaces the paused loop's handle; the loop starts again only after this shrink
+        // Replaces the cancelled loop's handle; the loop starts again only after this shrink
         // completes.
         loopingAnimation = LeanTween.scale(this.gameObject, Vector3.one, pinAnimationTime).setEase(easeType).setOnComplete(LoopingAnimationTween);           
     }

@@ -105,8 +105,8 @@ public class SettingsManager : MonoBehaviour
 				//Usggerun ang mga settings od pagka click, kon gin disable ang opposite method para maka play.
 				if (gameMaster.moduleLinks)
 				{
-					// Components are checked in this order, and the last branch assumes
-					// DragAndDropLogicAlternative1 is present whenever the first two are not.
+					// Components are checked in this order; a module with none of the three is left
+					// as it is.
 					if (gameMaster.moduleLinks.GetComponent <DragAndDropLogic> ())
 					{
 						gameMaster.moduleLinks.GetComponent <DragAndDropLogic> ().isTapTap = isTapTap;
@@ -115,7 +115,7 @@ public class SettingsManager : MonoBehaviour
 					{
 						gameMaster.moduleLinks.GetComponent <DragAndDropLogicForTable> ().isTapTap = isTapTap;
 					}
-					else
+					else if (gameMaster.moduleLinks.GetComponent<DragAndDropLogicAlternative1> ())
 					{
 						gameMaster.moduleLinks.GetComponent <DragAndDropLogicAlternative1> ().isTapTap = isTapTap;
 					}
@@ -159,7 +159,7 @@ public class SettingsManager : MonoBehaviour
         tapTapUIController.SetUp(0);
 
         PlayerPrefs.SetInt("WhiteboardToolBarMinimized", 1);
-        if (!gameMaster.isWhiteboardPanelVisible)
+        if (gameMaster.isWhiteboardPanelVisible)
         {
             gameMaster.ToggleWhiteboardPanel();
         }

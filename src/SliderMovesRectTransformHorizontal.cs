@@ -36,6 +36,12 @@ public class SliderMovesRectTransformHorizontal : MonoBehaviour
         }
     }
 
+    public void OnDisable()
+    {
+        // Deactivation stops a recalculation that is still waiting, so the next change may start one.
+        isCoroutineRunning = false;
+    }
+
     public IEnumerator CalculateSliderMaxValue_coroutine()
     {
         isCoroutineRunning = true;

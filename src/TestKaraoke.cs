@@ -45,9 +45,9 @@ public class TestKaraoke : MonoBehaviour
         //calculate the distance between the line and the window TOP
         float lineY =   line.GetComponent<RectTransform>().anchoredPosition.y; //this is negative
         float parentY = line.transform.parent.GetComponent<RectTransform>().anchoredPosition.y; //this is negative
-        // Upper clamp for the container's Y; a negative result (content shorter than the window)
-        // makes the clamp below collapse to zero.
-        maxValueContainerCanBeMoved = ContentContainerHeight - WindowHeight;
+        // Upper clamp for the container's Y; content shorter than the window gives zero, so the
+        // clamps below collapse to zero.
+        maxValueContainerCanBeMoved = Mathf.Max(0, ContentContainerHeight - WindowHeight);
         // Both anchored Ys are negative downward, so negating gives the line's distance below the
         // container top.
         TotalY = -lineY - parentY;

@@ -49,7 +49,7 @@ public class TogglePanel : MonoBehaviour
             //we shut the panel
             LeanTween.cancel(TweenID);
             thisWindow = WindowState.Closing;
-            TweenID = LeanTween.moveY(gameObject.GetComponent<RectTransform>(), 0, 0.6f).setOnComplete(ChangeState).id;
+            TweenID = LeanTween.moveY(gameObject.GetComponent<RectTransform>(), 0, closeInstantly ? 0 : 0.6f).setOnComplete(ChangeState).id;
             break;
        }
 

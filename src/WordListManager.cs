@@ -421,7 +421,7 @@ public class WordListManager : MonoBehaviour
         // Playing a different row's sound closes an open picture.
         if (id != lastPhotoUsed && lastPhotoUsed != -1)
         {
-            LeanTween.value(blinds2, 536.73f, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
+            LeanTween.value(blinds2, 700, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
             PhotoGlow.GetComponent<Image>().color = new Color(1, 1, 1, 0);
             //hide picture
             lastPhotoUsed = -1;
@@ -536,7 +536,7 @@ public class WordListManager : MonoBehaviour
 
     public void HideImage()
     {
-        LeanTween.value(blinds2, 536.73f, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
+        LeanTween.value(blinds2, 700, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
         PhotoGlow.GetComponent<Image>().color = new Color(1, 1, 1, 0);
         lastPhotoUsed = -1;
     }
