@@ -610,8 +610,9 @@ public class GameMaster : MonoBehaviour
                 if (GameCanvas)
                 {
                     GameCanvas.enabled = true;
-                    // The game canvas scroll bar comes back only when the view is not zoomed.
-                    if (GetComponent<WhiteboardInteraction>().zoomStepCounter == 0)
+                    // The game canvas scroll bar, on pages that have one, comes back only when the
+                    // view is not zoomed.
+                    if (moduleLinks && GetComponent<WhiteboardInteraction>().zoomStepCounter == 0)
                     {
                         moduleLinks.GameCanvasScrollBar.SetActive(true);
                     }

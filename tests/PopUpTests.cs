@@ -53,6 +53,19 @@ public class PopUpTests
         Assert.Empty(Engine.Exceptions);
     }
 
+    // Seen: closing a pop-up on a menu page, which has no page links, threw.
+    [Fact]
+    public void APopUpOpensAndClosesOnAMenuPage()
+    {
+        BookHost.Start(5);
+        BookHost.Press(Gm.goUpButton);
+        BookHost.Press(Gm.InteractionButtons[7]);   // the toolbar's word search button
+        BookHost.Press(Gm.InteractionButtons[7]);
+        Assert.False(Gm.isCanvasOpen[1] || Gm.PopUpCanvases[1].enabled);
+        Assert.Equal(VisibleWindows.Module, Gm.VisibleWindow);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // Seen: each pop-up set another's window; the word list ran as Painting and threw on the home page.
     [Fact]
     public void EachPopUpSetsItsOwnWindowWhileOpen()
