@@ -187,9 +187,9 @@ public class WordListManager : MonoBehaviour
         GreekSentencesList.Clear();
         ImagesList.Clear();
 
-        // Splitting on each newline character leaves empty pieces between CR and LF; they are
-        // dropped below.
-        string[] Entries = LoadedTextAsset.text.Split(System.Environment.NewLine.ToCharArray());
+        // Splitting on CR and LF apart, whatever the platform's NewLine, leaves empty pieces between
+        // CR and LF; they are dropped below.
+        string[] Entries = LoadedTextAsset.text.Split(new[] { '\r', '\n' });
 
         //Remove all empty entries caused by the line breaks
         for (int i = 0; i < Entries.Length; i++)
@@ -421,7 +421,7 @@ public class WordListManager : MonoBehaviour
         // Playing a different row's sound closes an open picture.
         if (id != lastPhotoUsed && lastPhotoUsed != -1)
         {
-            LeanTween.value(blinds2, 536.73f, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
+            LeanTween.value(blinds2, 700, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
             PhotoGlow.GetComponent<Image>().color = new Color(1, 1, 1, 0);
             //hide picture
             lastPhotoUsed = -1;
@@ -536,7 +536,7 @@ public class WordListManager : MonoBehaviour
 
     public void HideImage()
     {
-        LeanTween.value(blinds2, 536.73f, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
+        LeanTween.value(blinds2, 700, 50.2f, BlindsMovementDuration).setOnUpdate(UpdateHeight).setEase(easeType);
         PhotoGlow.GetComponent<Image>().color = new Color(1, 1, 1, 0);
         lastPhotoUsed = -1;
     }
