@@ -5,7 +5,7 @@ using static BookScenes;
 using static ExercisePages;
 using static PageScenes;
 
-/// <summary>Job 9: circle the word, on the example's circle page loaded through GameMaster.</summary>
+/// <summary>Circle the word, on the example's circle page loaded through GameMaster.</summary>
 public class CircleTests
 {
     static CircleComponent Row(int i) => ((CircleLogic)Gm.moduleLogic[0]).circleComponents[i];

@@ -3,7 +3,7 @@ using Xunit;
 using static BookScenes;
 using static ExercisePages;
 
-/// <summary>Job 10: cross off, on a page loaded through GameMaster, revealed by write presses.</summary>
+/// <summary>Cross off, on a page loaded through GameMaster, revealed by write presses.</summary>
 public class CrossOffTests
 {
     static string Shown() => string.Join(" ", ((CrossOffLogic)Gm.moduleLogic[0]).CrossOffComponents.ConvertAll(item =>

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 3, 4 and 5: the drag-and-drop gap fill, pairs and table on a page GameMaster loaded, in the
+/// The drag-and-drop gap fill, pairs and table on a page GameMaster loaded, in the
 /// tap-tap and the drag mode of the "TapTap" setting, with the toolbar's Check and Show All.
 /// </summary>
 public class DragAndDropTests : System.IDisposable

@@ -4,7 +4,7 @@ using Xunit;
 using static BookScenes;
 using static ExercisePages;
 
-/// <summary>Job 6: match, on a page loaded through GameMaster, linked by dot presses.</summary>
+/// <summary>Match, on a page loaded through GameMaster, linked by dot presses.</summary>
 public class MatchTests
 {
     static MatchLogic Logic => (MatchLogic)Gm.moduleLogic[0];

@@ -3,7 +3,7 @@ using Xunit;
 using static BookScenes;
 using static ExercisePages;
 
-/// <summary>Job 7: multiple choice, on a page loaded through GameMaster, answered by option presses.</summary>
+/// <summary>Multiple choice, on a page loaded through GameMaster, answered by option presses.</summary>
 public class MultipleChoiceTests
 {
     static MultipleChoiceComponent Question(int q) => ((MultipleChoiceLogic)Gm.moduleLogic[0]).MultipleChoiceComponents[q];

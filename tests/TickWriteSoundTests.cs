@@ -5,7 +5,7 @@ using Xunit;
 using static TickWriteSoundPages;
 
 /// <summary>
-/// Jobs 11 to 16: tick the true sentences, tick the true sentence, write, oral summary, warm up with
+/// Tick the true sentences, tick the true sentence, write, oral summary, warm up with
 /// secondary audio and static display pages, loaded by GameMaster and pressed as the learner would.
 /// </summary>
 public class TickWriteSoundTests
@@ -24,7 +24,7 @@ public class TickWriteSoundTests
     }
 
     [Fact]
-    public void Job11_AQuestionIsCheckedAloneAndShowsItsCorrectSentences()
+    public void AQuestionIsCheckedAloneAndShowsItsCorrectSentences()
     {
         var logic = (TickMultipleSentenceLogic)BookScenes.Open(() => TickMultiple(new[] { 0, 2 }, new[] { 1 }));
         var q = logic.tickMultipleSentencesComponents[0];
@@ -86,7 +86,7 @@ public class TickWriteSoundTests
     }
 
     [Fact]
-    public void Job12_OneSentenceIsTickedAndCheckMarksIt()
+    public void OneSentenceIsTickedAndCheckMarksIt()
     {
         var ticks = OpenTickTheTrue();
 
@@ -127,7 +127,7 @@ public class TickWriteSoundTests
     }
 
     [Fact]
-    public void Job13_ShowAllShowsEveryAnswerAndReleaseHidesThoseNotOpened()
+    public void ShowAllShowsEveryAnswerAndReleaseHidesThoseNotOpened()
     {
         var logic = (WriteLogic)BookScenes.Open(() => Write(2));
         var items = logic.writeComponents;
@@ -144,7 +144,7 @@ public class TickWriteSoundTests
     }
 
     [Fact]
-    public void Job14_ASectionPressPlaysItsAudioAndColoursTheButtons()
+    public void ASectionPressPlaysItsAudioAndColoursTheButtons()
     {
         var logic = (OralSummaryLogic)BookScenes.Open(() => OralSummary(2));
         string Colours() => string.Join(" ", logic.playSectionButtons.Select(b => b.GetComponent<UnityEngine.UI.Image>().color == Color.blue ? "blue" : "orange"));
@@ -161,7 +161,7 @@ public class TickWriteSoundTests
     }
 
     [Fact]
-    public void Job15_AnSAButtonStopsTheMainTrackAndASecondPressStopsIt()
+    public void AnSAButtonStopsTheMainTrackAndASecondPressStopsIt()
     {
         var logic = (WarmUpLogic)BookScenes.Open(() => WarmUp(2));
         var master = logic.GetComponent<SAMaster>();
@@ -199,7 +199,7 @@ public class TickWriteSoundTests
     }
 
     [Fact]
-    public void Job16_ShowAllPressedAndReleasedShowsAndHidesTheGroups()
+    public void ShowAllPressedAndReleasedShowsAndHidesTheGroups()
     {
         var logic = (StaticDisplayLogic)BookScenes.Open(() => Static(2));
         string State() => string.Join(" ", logic.ShowHideComponents.Select(g => (g.targets[0].activeSelf ? "shown:" : "hidden:") + Sprite(g)));

@@ -3,7 +3,7 @@ using Xunit;
 using static BookScenes;
 using static ExercisePages;
 
-/// <summary>Job 8: true or false, on a page loaded through GameMaster, answered by presses.</summary>
+/// <summary>True or false, on a page loaded through GameMaster, answered by presses.</summary>
 public class TrueOrFalseTests
 {
     static TrueOrFalseComponent Row(int i) => ((TrueOrFalseLogic)Gm.moduleLogic[0]).trueOrFalseComponents[i];
