@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [RequireComponent(typeof(SAMaster))]
-public partial class WarmUpLogic : MonoBehaviour, IInteractiveModuleLogic
+public class WarmUpLogic : MonoBehaviour, IInteractiveModuleLogic
 {
     GameMaster gameMaster;
 
