@@ -225,7 +225,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
             }
             else // multiple drag actions
             {
-                bool isThisSameValueAsInOtherSlot_AndAwhwatever = false;
+                bool sameValueInOtherSlot = false;
                 bool inSlot1 = true;
                 // The duplicate rule applies only to pairs; a component whose second slot is null
                 // has nothing to compare against.
@@ -235,31 +235,31 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                     if (inSlot1)
                     {
                         if (slotScript.dragAndDropComponent.slots[1].GetComponent<DragAndDropSlot>().selectedID == lastClickedDragButton.ID)
-                            isThisSameValueAsInOtherSlot_AndAwhwatever = true;
+                            sameValueInOtherSlot = true;
                     }
                     else
                     {
                         if (slotScript.dragAndDropComponent.slots[0].GetComponent<DragAndDropSlot>().selectedID == lastClickedDragButton.ID)
-                            isThisSameValueAsInOtherSlot_AndAwhwatever = true;
+                            sameValueInOtherSlot = true;
                     }
                 }
 
-                if (isThisSameValueAsInOtherSlot_AndAwhwatever)
+                if (sameValueInOtherSlot)
                 {
                     // shaking voor slegte keuse
                     ChangeToBlue(Buttons[lastClickedDragButton.ID]);
-                    GameObject slotGot;
+                    GameObject otherSlotText;
                     if (inSlot1)
                     {
-                        slotGot = slotScript.dragAndDropComponent.slots[1].transform.GetChild(0).gameObject;
+                        otherSlotText = slotScript.dragAndDropComponent.slots[1].transform.GetChild(0).gameObject;
                     }
                     else
                     {
-                        slotGot = slotScript.dragAndDropComponent.slots[0].transform.GetChild(0).gameObject;
+                        otherSlotText = slotScript.dragAndDropComponent.slots[0].transform.GetChild(0).gameObject;
                     }
                     // The shake plays on the text of the other slot in the pair, the one already
                     // holding the same answer.
-                    LeanTween.moveLocalY(slotGot, 1.8f, 0.15f).setLoopPingPong(3);
+                    LeanTween.moveLocalY(otherSlotText, 1.8f, 0.15f).setLoopPingPong(3);
 
                     lastClickedDragButton = null;
                     lastClickedSlot = null;
@@ -326,7 +326,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
             }
             else // another slot has been selected
             {
-                bool isThisSameValueAsInOtherSlot_AndAwhwatever = false;
+                bool sameValueInOtherSlot = false;
                 bool inSlot1 = true;
                 if (DontAllowSameValuesInBothSlots && slotScript.dragAndDropComponent.slots[1] != null)
                 {
@@ -334,30 +334,30 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
                     if (inSlot1)
                     {
                         if (slotScript.dragAndDropComponent.slots[1].GetComponent<DragAndDropSlot>().selectedID == lastClickedSlot.selectedID)
-                            isThisSameValueAsInOtherSlot_AndAwhwatever = true;
+                            sameValueInOtherSlot = true;
                     }
                     else
                     {
                         if (slotScript.dragAndDropComponent.slots[0].GetComponent<DragAndDropSlot>().selectedID == lastClickedSlot.selectedID)
-                            isThisSameValueAsInOtherSlot_AndAwhwatever = true;
+                            sameValueInOtherSlot = true;
                     }
                 }
 
-                if (isThisSameValueAsInOtherSlot_AndAwhwatever)
+                if (sameValueInOtherSlot)
                 {
                     lastClickedSlot.transform.GetChild(0).GetComponent<TMP_Text>().color = ValrirexBlue;
 
                     // shaking voor slegte keuse
-                    GameObject slotGot;
+                    GameObject otherSlotText;
                     if (inSlot1)
                     {
-                        slotGot = slotScript.dragAndDropComponent.slots[1].transform.GetChild(0).gameObject;
+                        otherSlotText = slotScript.dragAndDropComponent.slots[1].transform.GetChild(0).gameObject;
                     }
                     else
                     {
-                        slotGot = slotScript.dragAndDropComponent.slots[0].transform.GetChild(0).gameObject;
+                        otherSlotText = slotScript.dragAndDropComponent.slots[0].transform.GetChild(0).gameObject;
                     }
-                    LeanTween.moveLocalY(slotGot, 1.8f, 0.15f).setLoopPingPong(3);
+                    LeanTween.moveLocalY(otherSlotText, 1.8f, 0.15f).setLoopPingPong(3);
 
                     lastClickedDragButton = null;
                     lastClickedSlot = null;
@@ -448,16 +448,16 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
     /// </summary>
     public void ShowSoloCheckButton(bool show, GameObject slot)
     {
-        int slotInt = 0;
-        if (slot.name == "Slot2") slotInt = 1;
+        int slotIndex = 0;
+        if (slot.name == "Slot2") slotIndex = 1;
 
         // Assumes the slot sits two levels under its DragAndDropComponent.
-        SoloCheckButton tempSoloCheckButton = slot.transform.parent.transform.parent.GetComponent<DragAndDropComponent>().soloCheckButtons[slotInt];
+        SoloCheckButton soloCheckButton = slot.transform.parent.transform.parent.GetComponent<DragAndDropComponent>().soloCheckButtons[slotIndex];
 
         if (show)
         {
             NumberOfSlotsActive++;
-            tempSoloCheckButton.ChangeToCheckBlue();
+            soloCheckButton.ChangeToCheckBlue();
             // The main check button is switched on when the first slot gets filled and switched
             // back when the last one empties; these transitions depend on the count moving one
             // step at a time.
@@ -470,7 +470,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
         else
         {
             NumberOfSlotsActive--;
-            tempSoloCheckButton.ChangeToCheckGray();
+            soloCheckButton.ChangeToCheckGray();
             if (NumberOfSlotsActive == 0)
             {
                 gameMaster.SwitchButtonState(UIButton.Check);
@@ -569,7 +569,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
             }
         }
 
-        int counter = 0;
+        int incorrectSlotCounter = 0;
 
         if (checkToggled)
         {
@@ -589,7 +589,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
 
                             if (!dragAndDropComponents[a].slots[aa].GetComponent<DragAndDropSlot>().IsSlotCorrect())
                             {
-                                counter++;
+                                incorrectSlotCounter++;
                             }
 
                             if (dragAndDropComponents[a].slots[aa].GetComponent<DragAndDropSlot>().selectedID != -1) // only show checkmark if SOMETHING has been selected
@@ -603,7 +603,7 @@ public class DragAndDropLogic : MonoBehaviour, IInteractiveModuleLogic
 
             if (playSound)
             {
-                if (counter == 0)
+                if (incorrectSlotCounter == 0)
                 {
                     PlaySound(true);
                     return true;

@@ -183,8 +183,8 @@ public class DragAndDropLogicAlternative1 : MonoBehaviour, IInteractiveModuleLog
 			{
 				// Frees the option that the selected slot held before both texts and IDs are
 				// cleared below.
-				Buttons[(int)(lastClickedSlot.selectedID)].GetComponent<DragAndDropButton>().isEnabled = true;
-				ChangeToBlue(this.Buttons[(int)(lastClickedSlot.selectedID)]);
+				Buttons[lastClickedSlot.selectedID].GetComponent<DragAndDropButton>().isEnabled = true;
+				ChangeToBlue(this.Buttons[lastClickedSlot.selectedID]);
 			}
 
 
@@ -311,7 +311,7 @@ public class DragAndDropLogicAlternative1 : MonoBehaviour, IInteractiveModuleLog
 			else  //we have selected a slot NOT the displaying one
 			{
 				bool destinationSlotFilled = false;
-				bool DoIReceive = true;//i mean does the destination slot will be affected
+				bool inSlot1 = true;
 
 				//case 2 swapping words inside the same block. 
 				if (DontAllowSameValuesInBothSlots == true && slotScript.dragAndDropComponentAlternative1.slots[1] != null) //dont allow the same word in  both slots
@@ -320,8 +320,8 @@ public class DragAndDropLogicAlternative1 : MonoBehaviour, IInteractiveModuleLog
 
 					// Only when slot[1] exists: a drop onto slot[0] is refused if slot[1] already
 					// holds the same ID, and the reverse for slot[1].
-					DoIReceive = (slotScript.dragAndDropComponentAlternative1.slots[0] == slotScript);
-					if (DoIReceive)
+					inSlot1 = (slotScript.dragAndDropComponentAlternative1.slots[0] == slotScript);
+					if (inSlot1)
 					{
 
 						if (slotScript.dragAndDropComponentAlternative1.slots[1].GetComponent<DragAndDropSlot>().selectedID == lastClickedSlot.selectedID) // block itself first slot is filled first.
@@ -347,7 +347,7 @@ public class DragAndDropLogicAlternative1 : MonoBehaviour, IInteractiveModuleLog
 				{
 					lastClickedSlot.transform.GetChild(0).GetComponent<TMP_Text>().color = ValrirexBlue;
 					GameObject whichChildsText;
-					if (DoIReceive)
+					if (inSlot1)
 					{
 						whichChildsText = slotScript.dragAndDropComponentAlternative1.slots[1].transform.GetChild(0).gameObject; //the text one
 
