@@ -127,10 +127,10 @@ public class DragAndDropCell : MonoBehaviour, IPointerEnterHandler, IPointerExit
     {
         // Only the column matters: with 3 columns, correctID 4 and selectedID 7 both give 1, so
         // the answer is accepted even though the words differ.
-        int correctY = correctID % dragAndDropLogicForTable.numberOfColumns;
-        int selectedY = selectedID % dragAndDropLogicForTable.numberOfColumns;
+        int correctColumn = correctID % dragAndDropLogicForTable.numberOfColumns;
+        int selectedColumn = selectedID % dragAndDropLogicForTable.numberOfColumns;
 
-        if(correctY == selectedY)
+        if(correctColumn == selectedColumn)
         {
             return true;
         }
@@ -302,7 +302,7 @@ public class DragAndDropCell : MonoBehaviour, IPointerEnterHandler, IPointerExit
             // it cannot be placed twice.
             if(dragAndDropLogicForTable.ThereCanBeOnlyOne)
             {
-                int index = dragAndDropLogicForTable.FindCorrectButtonIndex(selectedID);;
+                int index = dragAndDropLogicForTable.FindCorrectButtonIndex(selectedID);
 
                 dragAndDropLogicForTable.Buttons[index].GetComponent<DragAndDropButton>().isEnabled = false;
                 dragAndDropLogicForTable.ChangeToGray(dragAndDropLogicForTable.Buttons[index]);

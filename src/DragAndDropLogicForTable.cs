@@ -148,9 +148,9 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
                 if (cellScript.selectedID != -1)
                 {
                     //Changes the button back to Blue because it was free
-                    int tempIndex = FindCorrectButtonIndex(cellScript.selectedID);
-                    Buttons[tempIndex].GetComponent<DragAndDropButton>().isEnabled = true;
-                    ChangeToBlue(Buttons[tempIndex].gameObject);
+                    int buttonIndex = FindCorrectButtonIndex(cellScript.selectedID);
+                    Buttons[buttonIndex].GetComponent<DragAndDropButton>().isEnabled = true;
+                    ChangeToBlue(Buttons[buttonIndex].gameObject);
 
                     //Place the Word from the Red Button into the selectedAnswer
                     cellScript.selectedID = lastClickedDragButton.ID;
@@ -188,8 +188,8 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
                 cellScript.selectedID = lastClickedDragButton.ID;
                 cellScript.slot.transform.GetChild(0).GetComponent<TMP_Text>().text = words[cellScript.selectedID];
 
-                int tempIndex = FindCorrectButtonIndex(cellScript.selectedID);
-                ChangeToBlue(Buttons[tempIndex]);
+                int buttonIndex = FindCorrectButtonIndex(cellScript.selectedID);
+                ChangeToBlue(Buttons[buttonIndex]);
             }
 
             lastClickedDragButton = null;
@@ -214,9 +214,9 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
                     if (ThereCanBeOnlyOne)
                     {
                         //Changes the button back to Blue because it was free
-                        int tempIndex = FindCorrectButtonIndex(cellScript.selectedID);
-                        Buttons[tempIndex].GetComponent<DragAndDropButton>().isEnabled = true;
-                        ChangeToBlue(Buttons[tempIndex].gameObject);
+                        int buttonIndex = FindCorrectButtonIndex(cellScript.selectedID);
+                        Buttons[buttonIndex].GetComponent<DragAndDropButton>().isEnabled = true;
+                        ChangeToBlue(Buttons[buttonIndex].gameObject);
 
                         // The target cell's word is released here. The show and hide calls below
                         // then each change NumberOfSlotsActive by one, so the net count matches
@@ -362,10 +362,10 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
     /// </summary>
     public string ReturnFirstAvailableWordFromSameColumn(int CorrectID)
     {
-        int columntData = CorrectID % numberOfColumns;
+        int column = CorrectID % numberOfColumns;
         for (int j = 0; j < Buttons.Count; j++)
         {
-            if (Buttons[j].GetComponent<DragAndDropButton>().ID % numberOfColumns == columntData)
+            if (Buttons[j].GetComponent<DragAndDropButton>().ID % numberOfColumns == column)
             {
                 if (Buttons[j].GetComponent<DragAndDropButton>().isEnabled)
                 {
@@ -379,11 +379,11 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
         }
         for (int i = 0; i < dragAndDropCells.Count; i++)
         {
-            if (i % numberOfColumns != columntData)
+            if (i % numberOfColumns != column)
             {
                 if (dragAndDropCells[i].selectedID != -1)
                 {
-                    if (dragAndDropCells[i].selectedID % numberOfColumns == columntData)
+                    if (dragAndDropCells[i].selectedID % numberOfColumns == column)
                     {
                         if (WronglyPlacedButCorrected.IndexOf(words[dragAndDropCells[i].selectedID]) == -1)
                         {
@@ -420,7 +420,7 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
             lastClickedDragButton = null;
         }
 
-        int hasWrong = 0;
+        int incorrectCellCounter = 0;
         // When checkToggled is false, the per-cell check marks are cleared. The method returns
         // true only when the check is on, sound is requested, and no cell is wrong.
         if (checkToggled)
@@ -432,7 +432,7 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
                 // MassCheck runs only on filled cells.
                 if (!dragAndDropCells[i].IsValueCorrect())
                 {
-                    hasWrong += 1;
+                    incorrectCellCounter += 1;
                 }
                 if (dragAndDropCells[i].selectedID != -1)
                 {
@@ -442,7 +442,7 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
 
             if (playSound)
             {
-                if (hasWrong == 0)
+                if (incorrectCellCounter == 0)
                 {
                     PlaySound(true);
                     return true;
@@ -714,13 +714,13 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
         Destroy(ScrollRectG.GetComponent<ScrollRect>());
         yield return null;
         ScrollRectG.AddComponent<PreventDraggingScrollRect>();
-        PreventDraggingScrollRect ScrollRect = ScrollRectG.GetComponent<PreventDraggingScrollRect>();
-        ScrollRect.content = content_Container.GetComponent<RectTransform>();
-        ScrollRect.horizontal = false;
-        ScrollRect.movementType = UnityEngine.UI.ScrollRect.MovementType.Clamped;
-        ScrollRect.scrollSensitivity = gameMaster.GetComponent<SettingsManager>().scrollSpeed;
-        ScrollRect.verticalScrollbar = moduleLinks.GameCanvasScrollBar.transform.GetChild(2).GetComponent<Scrollbar>();
-        ScrollRect.verticalScrollbarVisibility = UnityEngine.UI.ScrollRect.ScrollbarVisibility.AutoHide;
+        PreventDraggingScrollRect scrollRect = ScrollRectG.GetComponent<PreventDraggingScrollRect>();
+        scrollRect.content = content_Container.GetComponent<RectTransform>();
+        scrollRect.horizontal = false;
+        scrollRect.movementType = ScrollRect.MovementType.Clamped;
+        scrollRect.scrollSensitivity = gameMaster.GetComponent<SettingsManager>().scrollSpeed;
+        scrollRect.verticalScrollbar = moduleLinks.GameCanvasScrollBar.transform.GetChild(2).GetComponent<Scrollbar>();
+        scrollRect.verticalScrollbarVisibility = ScrollRect.ScrollbarVisibility.AutoHide;
     }
 
     /// <summary>
@@ -731,12 +731,12 @@ public class DragAndDropLogicForTable : MonoBehaviour, IInteractiveModuleLogic
     {
         Destroy(ScrollRectG.GetComponent<PreventDraggingScrollRect>());
         yield return null;
-        ScrollRect ScrollRect = ScrollRectG.AddComponent<ScrollRect>();
-        ScrollRect.content = content_Container.GetComponent<RectTransform>();
-        ScrollRect.horizontal = false;
-        ScrollRect.movementType = ScrollRect.MovementType.Clamped;
-        ScrollRect.scrollSensitivity = gameMaster.GetComponent<SettingsManager>().scrollSpeed;
-        ScrollRect.verticalScrollbar = moduleLinks.GameCanvasScrollBar.transform.GetChild(2).GetComponent<Scrollbar>();
-        ScrollRect.verticalScrollbarVisibility = ScrollRect.ScrollbarVisibility.AutoHide;
+        ScrollRect scrollRect = ScrollRectG.AddComponent<ScrollRect>();
+        scrollRect.content = content_Container.GetComponent<RectTransform>();
+        scrollRect.horizontal = false;
+        scrollRect.movementType = ScrollRect.MovementType.Clamped;
+        scrollRect.scrollSensitivity = gameMaster.GetComponent<SettingsManager>().scrollSpeed;
+        scrollRect.verticalScrollbar = moduleLinks.GameCanvasScrollBar.transform.GetChild(2).GetComponent<Scrollbar>();
+        scrollRect.verticalScrollbarVisibility = ScrollRect.ScrollbarVisibility.AutoHide;
     }
 }
