@@ -248,7 +248,7 @@ public class DragAndDropComponent : MonoBehaviour
                     if(soloCheckCorrectButtons[ID].GetComponent<OrangeBlueToggleButton>().isSelected)
                     {
                         // Check already sets the reveal button to blue and unselected, so the
-                        // lines after it repeat that state, and the test at 585 is therefore never
+                        // lines after it repeat that state, and the test below is therefore never
                         // true on this path.
                         Check(soloCheckButtons[ID]);
                         soloCheckCorrectButtons[ID].GetComponent<OrangeBlueToggleButton>().SetButtonColorToBlue();
