@@ -30,8 +30,7 @@ public class MatchDot : MonoBehaviour, IPointerDownHandler
 
     private IEnumerator UnlockButton()
     {
-        WaitForSeconds wait = new WaitForSeconds(0.31f);
-        yield return wait;
+        yield return new WaitForSeconds(0.31f);
         buttonLocked = false;
     }
 

@@ -144,7 +144,7 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
     /// </summary>
     public void ShowAll(bool showAllPressed)
     {
-        List<IEnumerator> iList = new List<IEnumerator>();
+        List<IEnumerator> lineCoroutines = new List<IEnumerator>();
 
         if (showAllPressed)
         {
@@ -159,12 +159,11 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
                 // All coroutines are created first and then started in a separate loop. The
                 // coroutine body runs only when it is started, so the DrawLine calls happen in
                 // that second loop.
-                IEnumerator i2 = DrawLine(Senders[i].transform, Receivers[i].transform, true);
-                iList.Add(i2);
+                lineCoroutines.Add(DrawLine(Senders[i].transform, Receivers[i].transform, true));
             }
             for (int i = 0; i < Senders.Count; i++)
             {
-                StartCoroutine(iList[i]);
+                StartCoroutine(lineCoroutines[i]);
             }
         }
 
@@ -313,13 +312,13 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
             LeanTween.scale(lastClickedSender.transform.GetChild(0).gameObject, Vector2.one, .3f).setEase(easeType);
 
             //scale pressed dot up
-            LeanTween.scale(newDotScript.transform.GetChild(0).gameObject, Vector2.one * 2, .3f).setEase(easeType); ;
+            LeanTween.scale(newDotScript.transform.GetChild(0).gameObject, Vector2.one * 2, .3f).setEase(easeType);
 
         }
         else
         {
             //scale pressed dot up
-            LeanTween.scale(newDotScript.transform.GetChild(0).gameObject, Vector2.one * 2, .3f).setEase(easeType); ;
+            LeanTween.scale(newDotScript.transform.GetChild(0).gameObject, Vector2.one * 2, .3f).setEase(easeType);
 
         }
 
@@ -395,11 +394,11 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
             LeanTween.scale(lastClickedReceiver.transform.GetChild(0).gameObject, Vector2.one, .3f).setEase(easeType);
 
             //scale pressed dot up
-            LeanTween.scale(newDotScript.transform.GetChild(0).gameObject, Vector2.one * 2, .3f).setEase(easeType); ;
+            LeanTween.scale(newDotScript.transform.GetChild(0).gameObject, Vector2.one * 2, .3f).setEase(easeType);
         }
         else
         {
-            LeanTween.scale(newDotScript.transform.GetChild(0).gameObject, Vector2.one * 2, .3f).setEase(easeType); ;
+            LeanTween.scale(newDotScript.transform.GetChild(0).gameObject, Vector2.one * 2, .3f).setEase(easeType);
 
         }
 
@@ -596,13 +595,13 @@ public class MatchLogic : MonoBehaviour, IInteractiveModuleLogic
             newMeetingPoint.GetComponent<RectTransform>().anchoredPosition = meetingXCoordinate;
 
 
-            float orOldWidth = Vector2.Distance(StartingPos.GetComponent<RectTransform>().anchoredPosition, meetingXCoordinate);
+            float bendDistance = Vector2.Distance(StartingPos.GetComponent<RectTransform>().anchoredPosition, meetingXCoordinate);
             tangentLineDirection = (Vector2)(newMeetingPoint.transform.position - StartingPos.position).normalized;
-            RaycastHit2D theorHit = Physics2D.Raycast(StartingPos.position, tangentLineDirection, CanvasTransform.localScale.x * orOldWidth - 1f);
+            RaycastHit2D bendHit = Physics2D.Raycast(StartingPos.position, tangentLineDirection, CanvasTransform.localScale.x * bendDistance - 1f);
 
             // If the path to that bend is also blocked, the bend is moved to 20 below the start
             // dot's y instead.
-            if (theorHit.collider != null)
+            if (bendHit.collider != null)
             {
                 circleRadius = (EndingPos.GetComponent<RectTransform>().anchoredPosition.x -
                                      StartingPos.GetComponent<RectTransform>().anchoredPosition.x) * .42f;
