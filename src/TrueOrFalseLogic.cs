@@ -56,7 +56,7 @@ public class TrueOrFalseLogic : MonoBehaviour, IInteractiveModuleLogic
     public void ReEvaluateTheStateOfTheUICheckButton()
     {
 
-        int numOfCorrectComponents = 0;
+        int numberOfCheckedComponents = 0;
         int numberOfSelectionsMade = 0;
 
         for (int i = 0; i < trueOrFalseComponents.Count; i++)
@@ -66,7 +66,7 @@ public class TrueOrFalseLogic : MonoBehaviour, IInteractiveModuleLogic
                 numberOfSelectionsMade++;
                 if (trueOrFalseComponents[i].soloCheckButton.isSelected == true)
                 {
-                    numOfCorrectComponents++;
+                    numberOfCheckedComponents++;
                 }
             }
         }
@@ -80,7 +80,7 @@ public class TrueOrFalseLogic : MonoBehaviour, IInteractiveModuleLogic
         {
             gameMaster.checkButton.GetComponent<MyUIToggle>().TurnOnButton();
         }
-        else if (numberOfSelectionsMade > numOfCorrectComponents)
+        else if (numberOfSelectionsMade > numberOfCheckedComponents)
         {
             // Some selected row is not marked, so the toggle is cleared without raising its change
             // event.
@@ -110,15 +110,14 @@ public class TrueOrFalseLogic : MonoBehaviour, IInteractiveModuleLogic
         // failed, and zero means the right sound.
         if (checkToggled == true)
         { 
-            int numberOfCorrectComponents = 0;
+            int numberOfWrongComponents = 0;
             for (int i = 0; i < trueOrFalseComponents.Count; i++)
             {
                 if (trueOrFalseComponents[i].lastSelectedButton != null)
                 {
-                    bool checkResult = trueOrFalseComponents[i].MassCheck();
-                    if(checkResult == false)
+                    if(trueOrFalseComponents[i].MassCheck() == false)
                     {
-                        numberOfCorrectComponents++;
+                        numberOfWrongComponents++;
                         // Marks the row so ReEvaluateTheStateOfTheUICheckButton counts it as
                         // checked.
                         trueOrFalseComponents[i].soloCheckButton.isSelected = true;
@@ -141,7 +140,7 @@ public class TrueOrFalseLogic : MonoBehaviour, IInteractiveModuleLogic
             {
                 // Right sound only when no selected row failed; also true when nothing was
                 // selected.
-                if (numberOfCorrectComponents == 0)
+                if (numberOfWrongComponents == 0)
                 {
                     PlaySound(true);
                 }
