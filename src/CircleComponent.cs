@@ -189,27 +189,27 @@ public class CircleComponent : MonoBehaviour
     /// </summary>
     public bool AreTheSelectedCorrect()
     {
-        bool isCorrectVar = true;
+        bool allCorrect = true;
 
         for (int i = 0; i < Slots.Count; i++)
         {
 
             if(Slots[i].isSelected && !Slots[i].isCorrect)
             {
-                isCorrectVar = false;
+                allCorrect = false;
             }
             if (!Slots[i].isSelected && Slots[i].isCorrect)
             {
-                isCorrectVar = false;
+                allCorrect = false;
             }
 
-            if(!isCorrectVar)
+            if(!allCorrect)
             {
                 break;              
             }
         }
 
-        return isCorrectVar;
+        return allCorrect;
     }
 
     public void RevertToSelected()
