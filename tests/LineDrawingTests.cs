@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 35: the line drawing surface (DrawSurface) with its pen, highlight marker and eraser.</summary>
+/// <summary>The line drawing surface (DrawSurface) with its pen, highlight marker and eraser.</summary>
 public class LineDrawingTests
 {
     static void MoveThrough(params Vector2[] points)

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 27: drawing on the page with the whiteboard's pen, marker and eraser.</summary>
+/// <summary>Drawing on the page with the whiteboard's pen, marker and eraser.</summary>
 public class WhiteboardDrawingTests : WhiteboardPage
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 28 to 30: text boxes, hide and peek panels and web links placed on the page.</summary>
+/// <summary>Text boxes, hide and peek panels and web links placed on the page.</summary>
 public class WhiteboardItemTests : WhiteboardPage
 {
     static void TextOption(string name) => PressOption(2, name);

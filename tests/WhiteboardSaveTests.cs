@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 33 and 34: drawings saved and loaded under a name, and the printer button.</summary>
+/// <summary>Drawings saved and loaded under a name, and the printer button.</summary>
 public class WhiteboardSaveTests : WhiteboardPage
 {
     static SaveLoadDrawingManager Dialogs => Wb.saveLoadDrawingManager;

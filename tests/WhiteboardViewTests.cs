@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 31 and 32: zooming the page, and the notepad's pages.</summary>
+/// <summary>Zooming the page, and the notepad's pages.</summary>
 public class WhiteboardViewTests : WhiteboardPage
 {
     static void Zoom(string button)
