@@ -18,7 +18,7 @@ public class DraggableZoom : MonoBehaviour, IPointerDownHandler, IPointerExitHan
     Vector2 ZoomAreaEndPoint;
 
     //for scalling the mouse on zoom area fit
-    public float CCRR;
+    public float aspectRatio;
     public float multiplierX;
     public float multiplierY;
     public float canvasAdjustedHeight;
@@ -108,30 +108,30 @@ public class DraggableZoom : MonoBehaviour, IPointerDownHandler, IPointerExitHan
     {
         // Fit ratios of the marked area to the 1920-wide canvas and to the canvas height minus 280
         // reserved units; the smaller ratio is used, capped at 6.
-        float QuadrantPerpendicular = 1920 / ZoomAreaMarker.sizeDelta.x;
-        float QuadrantHorizontal = ( canvasAdjustedHeight - (240 + 40)) / ZoomAreaMarker.sizeDelta.y;
+        float widthRatio = 1920 / ZoomAreaMarker.sizeDelta.x;
+        float heightRatio = ( canvasAdjustedHeight - (240 + 40)) / ZoomAreaMarker.sizeDelta.y;
 
-        Transform InritantChild = ZoomAreaMarker.transform.GetChild(0);
+        Transform markerChild = ZoomAreaMarker.transform.GetChild(0);
 
         // The child is reparented before reading its anchored position so that position is in the
         // marker parent's space, then both are destroyed.
-        InritantChild.SetParent(ZoomAreaMarker.transform.parent);
+        markerChild.SetParent(ZoomAreaMarker.transform.parent);
 
-        float ScaleValue = QuadrantPerpendicular;
-        if (QuadrantPerpendicular > QuadrantHorizontal)
+        float scale = widthRatio;
+        if (widthRatio > heightRatio)
         {
-            ScaleValue = QuadrantHorizontal;
+            scale = heightRatio;
             
         }
-        if (ScaleValue > 6)
-            ScaleValue = 6;
+        if (scale > 6)
+            scale = 6;
 
-        Vector2 anchorMovement = InritantChild.GetComponent<RectTransform>().anchoredPosition;
+        Vector2 anchorMovement = markerChild.GetComponent<RectTransform>().anchoredPosition;
 
-        whiteboardInteraction.ZoonInFromArea(ScaleValue, anchorMovement);
+        whiteboardInteraction.ZoomInFromArea(scale, anchorMovement);
 
 
-        Destroy(InritantChild.gameObject);
+        Destroy(markerChild.gameObject);
          Destroy(ZoomAreaMarker.gameObject);
 
 
@@ -149,13 +149,13 @@ public class DraggableZoom : MonoBehaviour, IPointerDownHandler, IPointerExitHan
     private void CalculateScreenVariablesForThisBrushStroke()
     {
 
-        // Example: at 1280×720, CCRR is 1.778, multiplierX is 1.5, canvasAdjustedHeight is 1080
+        // Example: at 1280×720, aspectRatio is 1.778, multiplierX is 1.5, canvasAdjustedHeight is 1080
         // and multiplierY is 1.5.
-        CCRR = (float)(Screen.width) / (float)(Screen.height);
-        multiplierX = 1920f / (float)Screen.width;
+        aspectRatio = (float)Screen.width / Screen.height;
+        multiplierX = 1920f / Screen.width;
 
-        canvasAdjustedHeight = 1920 / CCRR;
-        multiplierY = (float)(canvasAdjustedHeight) / (float)(Screen.height);
+        canvasAdjustedHeight = 1920 / aspectRatio;
+        multiplierY = canvasAdjustedHeight / Screen.height;
     }
 
 }

@@ -616,7 +616,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         return currentZoomboxArea.GetComponent<RectTransform>();
     }
 
-    public void ZoonInFromArea(float desiredScale, Vector2 requiredMovement)
+    public void ZoomInFromArea(float desiredScale, Vector2 requiredMovement)
     {
         // Both offsets get the same value, so the rect shifts by requiredMovement without
         // changing size.

@@ -35,7 +35,7 @@ public class WhiteboardViewTests : WhiteboardPage
 
         // Zooming in on a marked area shifts the box by the movement, keeping its size.
         var size = box.rect.size;
-        Wb.ZoonInFromArea(3f, new Vector2(200, -100));
+        Wb.ZoomInFromArea(3f, new Vector2(200, -100));
         Assert.Equal((3f, size, new Vector2(200, -100)), (box.localScale.x, box.rect.size, box.offsetMin));
 
         Press("ZoomReset");

@@ -85,7 +85,7 @@ namespace FreeDraw
 			public ChangeTheCursorWhenExitingTheWhiteboardPanel changeTheCursorWhenExiting;
 		#endregion
 
-		float CCRR;
+		float aspectRatio;
 		#region Palyers
 		public UnityEngine.UI.Scrollbar ScrollBar1;
 		#endregion
@@ -822,13 +822,13 @@ namespace FreeDraw
 		void CalculateScreenVariablesForThisBrushStroke()
         {
 
-			// Each value is derived from a 1920-wide reference canvas. At 1280x720, CCRR is about
+			// Each value is derived from a 1920-wide reference canvas. At 1280x720, aspectRatio is about
 			// 1.78, multiplierX is 1.5, canvasAdjustedHeight is 1080 and multiplierY is 1.5.
-			CCRR = (float)Screen.width / Screen.height;
+			aspectRatio = (float)Screen.width / Screen.height;
 			multiplierX = 1920f / Screen.width;
 
-			canvasAdjustedHeight = 1920f / CCRR;
-			multiplierY = (float)canvasAdjustedHeight / Screen.height;
+			canvasAdjustedHeight = 1920f / aspectRatio;
+			multiplierY = canvasAdjustedHeight / Screen.height;
         }
 
 		public void CreateImage()
