@@ -41,11 +41,11 @@ public class DrawSurface2 : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         // within 0..1.
         if (eventData.scrollDelta.y > 0)
         {
-            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value + (drawable2.ScrollBar1.value * 0.1f),0, 1 );
+            drawable2.ScrollBar.value = Mathf.Clamp(drawable2.ScrollBar.value + (drawable2.ScrollBar.value * 0.1f),0, 1 );
         }
         else if (eventData.scrollDelta.y < 0)
         {
-            drawable2.ScrollBar1.value = Mathf.Clamp(drawable2.ScrollBar1.value - (drawable2.ScrollBar1.value * 0.1f), 0, 1);
+            drawable2.ScrollBar.value = Mathf.Clamp(drawable2.ScrollBar.value - (drawable2.ScrollBar.value * 0.1f), 0, 1);
         }
     }
 }

@@ -571,7 +571,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         myDrawable.scrollableRawImage = gameMaster.moduleLinks.DrawAreaScrolable.GetComponent<RawImage>();
         myDrawable.staticRawImage = gameMaster.moduleLinks.DrawAreaStatic.GetComponent<RawImage>();
         myDrawable.ScrollAreaRect = gameMaster.moduleLinks.ScrollAreaRect;
-        myDrawable.ScrollBar1 = gameMaster.moduleLinks.GameCanvasScrollBar.transform.GetChild(2).GetComponent<Scrollbar>();
+        myDrawable.ScrollBar = gameMaster.moduleLinks.GameCanvasScrollBar.transform.GetChild(2).GetComponent<Scrollbar>();
 
         StartCoroutine(myDrawable.CalculateDimentions());
 

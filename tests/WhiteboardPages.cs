@@ -103,7 +103,7 @@ public abstract class WhiteboardPage : IDisposable
     protected static Color32 PixelUnder(Vector2 screen)
     {
         float hidden = ((RectTransform)Scrollable.transform).rect.height - Drawable.ScrollAreaRect.rect.height;
-        return Drawable.scrollableTexture.GetPixel((int)screen.x, (int)(screen.y - 124.5f + Drawable.ScrollBar1.value * hidden));
+        return Drawable.scrollableTexture.GetPixel((int)screen.x, (int)(screen.y - 124.5f + Drawable.ScrollBar.value * hidden));
     }
 
     /// <summary>Types into a field, as the learner's keys do.</summary>

@@ -87,7 +87,7 @@ namespace FreeDraw
 
 		float aspectRatio;
 		#region Palyers
-		public UnityEngine.UI.Scrollbar ScrollBar1;
+		public UnityEngine.UI.Scrollbar ScrollBar;
 		#endregion
 
 		public RectTransform ScrollAreaRect;
@@ -219,9 +219,9 @@ namespace FreeDraw
 			staticTexture = new Texture2D(1920, (int) staticRect.y, TextureFormat.RGBA32, false);
             staticTexture.name = "StaticTex";
 			
-            Color32[] FillPixels2 = new Color32[staticTexture.width * staticTexture.height];
-            FillPixels2.Fill(empty);
-            staticTexture.SetPixels32(FillPixels2);
+            Color32[] staticFillPixels = new Color32[staticTexture.width * staticTexture.height];
+            staticFillPixels.Fill(empty);
+            staticTexture.SetPixels32(staticFillPixels);
 			staticTexture.Apply();
 
 			yield return null;
@@ -229,9 +229,9 @@ namespace FreeDraw
 
             notePadTexture.name = "NotepadTex";
 
-            Color32[] FillPixels3 = new Color32[notePadTexture.width * notePadTexture.height];
-            FillPixels3.Fill(empty);
-            notePadTexture.SetPixels32(FillPixels3);
+            Color32[] notePadFillPixels = new Color32[notePadTexture.width * notePadTexture.height];
+            notePadFillPixels.Fill(empty);
+            notePadTexture.SetPixels32(notePadFillPixels);
             notePadTexture.Apply();
 
             // Slot 0 of each history holds a blank texture, which is where undo ends up after the
@@ -261,9 +261,9 @@ namespace FreeDraw
             notepadRect = new Vector2(1720f, canvasAdjustedHeight - 240);
             notePadTexture = new Texture2D(1720, (int)notepadRect.y, TextureFormat.RGBA32, false);
 
-            Color32[] FillPixels3 = new Color32[notePadTexture.width * notePadTexture.height];
-            FillPixels3.Fill(empty);
-            notePadTexture.SetPixels32(FillPixels3);
+            Color32[] fillPixels = new Color32[notePadTexture.width * notePadTexture.height];
+            fillPixels.Fill(empty);
+            notePadTexture.SetPixels32(fillPixels);
             return notePadTexture;
         }
 
@@ -674,14 +674,14 @@ namespace FreeDraw
 
 		public IEnumerator Draw(int PanelID)
         {
-			WaitForSeconds twentyASecond;
+			WaitForSeconds sampleWait;
 
 			// Frame rate is estimated from the last frame: above 40 fps the stroke is sampled
 			// almost every frame, otherwise about every tenth of a second.
 			if (1 / Time.deltaTime > 40)
-				twentyASecond = new WaitForSeconds(0.001f);
+				sampleWait = new WaitForSeconds(0.001f);
             else
-				twentyASecond = new WaitForSeconds(0.100f);
+				sampleWait = new WaitForSeconds(0.100f);
 
             Vector2 SuperPosition;
 
@@ -704,7 +704,7 @@ namespace FreeDraw
 					previous_drag_position = (SuperPosition);
 					mouse_was_previously_held_down = true;
 				}
-				yield return twentyASecond;
+				yield return sampleWait;
 			}
         }
 
@@ -715,7 +715,7 @@ namespace FreeDraw
 				float x = mousePosition.x * multiplierX;
 				// The mouse position is scaled to the 1920-wide reference canvas; the scrollbar
 				// value adds the part of the scrollable image hidden below the view.
-				float y = mousePosition.y * multiplierY - 124.5f + (ScrollBar1.value) * (scrollableRawImage.GetComponent<RectTransform>().rect.height - ScrollAreaRect.rect.height);
+				float y = mousePosition.y * multiplierY - 124.5f + (ScrollBar.value) * (scrollableRawImage.GetComponent<RectTransform>().rect.height - ScrollAreaRect.rect.height);
 
 				return new Vector3(x, y, 1);
 			}
@@ -724,8 +724,8 @@ namespace FreeDraw
 			{
 				// The x position is taken as a fraction of this object's width, then scaled to the
 				// 1920-pixel texture width.
-				float CoorectedMultiplierX = mousePosition.x / gameObject.GetComponent<RectTransform>().rect.width;
-				float x = 1920f * CoorectedMultiplierX * multiplierX;
+				float widthFraction = mousePosition.x / gameObject.GetComponent<RectTransform>().rect.width;
+				float x = 1920f * widthFraction * multiplierX;
 
 				// The static area's y is offset by the canvas height above it, so its bottom edge
 				// maps to texture row 0.
@@ -835,12 +835,12 @@ namespace FreeDraw
 		{
 			Texture2D off_screen = new Texture2D(Screen.width, (int)gameObject.GetComponent<RectTransform>().sizeDelta.y, TextureFormat.RGBA32, false);
 
-			Color32[] TexturePixelsss = off_screen.GetPixels32();
-			for (int i = 0; i != TexturePixelsss.Length; i++)
+			Color32[] pixels = off_screen.GetPixels32();
+			for (int i = 0; i != pixels.Length; i++)
             {
-				TexturePixelsss[i] = Color.red;
+				pixels[i] = Color.red;
             }
-			off_screen.SetPixels32(TexturePixelsss);
+			off_screen.SetPixels32(pixels);
 			off_screen.Apply();
 			byte[] bytes = off_screen.EncodeToPNG();
 			Destroy(off_screen);
@@ -864,11 +864,11 @@ namespace FreeDraw
 				if(whiteboardInteraction.NotePadCanvas.enabled)
                 {
 					// pageIndex is used as 1-based here, so page 1 maps to notepadBlocks[0].
-					int slectedPageIndex = notePadManager.pageIndex - 1;
-                    if (notepadBlocks[slectedPageIndex].stepsTaken - notepadBlocks[slectedPageIndex].undoCounter < 9)
+					int selectedPageIndex = notePadManager.pageIndex - 1;
+                    if (notepadBlocks[selectedPageIndex].stepsTaken - notepadBlocks[selectedPageIndex].undoCounter < 9)
                     {
-                        notepadBlocks[slectedPageIndex].stepsTaken++;
-                        if (notepadBlocks[slectedPageIndex].stepsTaken == 1)
+                        notepadBlocks[selectedPageIndex].stepsTaken++;
+                        if (notepadBlocks[selectedPageIndex].stepsTaken == 1)
                         {
                             undoButton.raycastTarget = true;
                             undoButton.color = Color.white;
@@ -878,27 +878,27 @@ namespace FreeDraw
                         // After some undos, a new stroke drops the undone snapshots: stepsTaken
                         // becomes the new index just past the restored snapshot, so redo can no
                         // longer reach them.
-                        notepadBlocks[slectedPageIndex].stepsTaken = notepadBlocks[slectedPageIndex].stepsTaken - notepadBlocks[slectedPageIndex].undoCounter;
-                        if (notepadBlocks[slectedPageIndex].stepsTaken == 1)
+                        notepadBlocks[selectedPageIndex].stepsTaken = notepadBlocks[selectedPageIndex].stepsTaken - notepadBlocks[selectedPageIndex].undoCounter;
+                        if (notepadBlocks[selectedPageIndex].stepsTaken == 1)
                         {
                             undoButton.raycastTarget = true;
                             undoButton.color = Color.white;
                         }
                         // A new stroke clears the redo history, so undoCounter goes back to 0 and
                         // the snapshot is written to the slot just computed.
-                        notepadBlocks[slectedPageIndex].undoCounter = 0;
-                        notepadBlocks[slectedPageIndex].undoStepsNotePadColor[notepadBlocks[slectedPageIndex].stepsTaken] = notePadTexture.GetPixels32();
+                        notepadBlocks[selectedPageIndex].undoCounter = 0;
+                        notepadBlocks[selectedPageIndex].undoStepsNotePadColor[notepadBlocks[selectedPageIndex].stepsTaken] = notePadTexture.GetPixels32();
                     }
                     else
                     {
                         // History is full with no step undone: every snapshot shifts down one
                         // slot, dropping the oldest, and the new snapshot overwrites the last slot
                         // at stepsTaken.
-                        for (int i = 0; i < notepadBlocks[slectedPageIndex].undoStepsNotePadColor.Length - 1; i++)
+                        for (int i = 0; i < notepadBlocks[selectedPageIndex].undoStepsNotePadColor.Length - 1; i++)
                         {
-                            notepadBlocks[slectedPageIndex].undoStepsNotePadColor[i] = notepadBlocks[slectedPageIndex].undoStepsNotePadColor[i + 1];
+                            notepadBlocks[selectedPageIndex].undoStepsNotePadColor[i] = notepadBlocks[selectedPageIndex].undoStepsNotePadColor[i + 1];
                         }
-                        notepadBlocks[slectedPageIndex].undoStepsNotePadColor[notepadBlocks[slectedPageIndex].stepsTaken] = notePadTexture.GetPixels32();
+                        notepadBlocks[selectedPageIndex].undoStepsNotePadColor[notepadBlocks[selectedPageIndex].stepsTaken] = notePadTexture.GetPixels32();
                     }
 
                 }
@@ -954,9 +954,9 @@ namespace FreeDraw
 				// misclicks and are destroyed, and the text cursor is restored.
 				if (myPanel.GetComponent<RectTransform>().sizeDelta.x > 100 && myPanel.GetComponent<RectTransform>().sizeDelta.y > 70)
 				{
-					TMP_InputField el = myPanel.transform.GetChild(1).GetComponent<TMP_InputField>();
-					el.Select();
-					el.ActivateInputField();
+					TMP_InputField inputField = myPanel.transform.GetChild(1).GetComponent<TMP_InputField>();
+					inputField.Select();
+					inputField.ActivateInputField();
 
 
 					myPanel.transform.GetChild(2).gameObject.SetActive(true);
@@ -1083,7 +1083,7 @@ namespace FreeDraw
 			{
 
 				//Check if the X wraps around the image, so we don't draw pixels on the other side of the image
-				if (x >= (int)drawable_texture.width || x < 0) continue;
+				if (x >= drawable_texture.width || x < 0) continue;
 
 				for (int y = center_y - pen_thickness; y <= center_y + pen_thickness; y++)
 				{
@@ -1098,7 +1098,7 @@ namespace FreeDraw
         {
 			// Pixels are stored row by row from the bottom: on a 1920-wide texture, (10, 2) is
 			// index 3850.
-			int array_pos = (int)y * (int)drawable_texture.width + (int)x;
+			int array_pos = y * drawable_texture.width + x;
 			// An index outside the array is ignored, so points off the top or bottom of the
 			// texture are dropped quietly.
 			if(array_pos >= cur_colors.Length || array_pos < 0) return;
@@ -1170,18 +1170,18 @@ namespace FreeDraw
             if (whichOne == 1 || whichOne == -1)
 			{
                 //Resetting static Texture
-                Color32[] fillPixels2 = new Color32[staticTexture.width * staticTexture.height];
-				fillPixels2.Fill(empty);
-				staticTexture.SetPixels32(fillPixels2);
+                Color32[] fillPixels = new Color32[staticTexture.width * staticTexture.height];
+				fillPixels.Fill(empty);
+				staticTexture.SetPixels32(fillPixels);
 				staticTexture.Apply();
 			}
 
 			if (whichOne == 2 || whichOne == -1)
 			{
                 //Resetting notepad texture
-                Color32[] fillPixels3 = new Color32[notePadTexture.width * notePadTexture.height];
-                fillPixels3.Fill(empty);
-				notePadTexture.SetPixels32(fillPixels3);
+                Color32[] fillPixels = new Color32[notePadTexture.width * notePadTexture.height];
+                fillPixels.Fill(empty);
+				notePadTexture.SetPixels32(fillPixels);
 				notePadTexture.Apply();
 			}
 
