@@ -1291,7 +1291,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     {
         int index = gameMaster.moduleLinks.gameObject.scene.buildIndex;
 
-        PageDrawing key = new PageDrawing();
+        PageDrawing pageDrawing = new PageDrawing();
 
         //start off with the scrollable area
         ScrollableDrawing ScrollableArea = new ScrollableDrawing();
@@ -1313,61 +1313,61 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
             // DeactivatePeekANDHidePanels.
             if (Child.GetComponent<WWWDrawButton>())
             {
-                WebLink Buffer = new WebLink();
-                Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                Buffer.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
-                ScrollableArea.listOfWebLinks.Add(Buffer);
+                WebLink webLink = new WebLink();
+                webLink.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                webLink.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
+                ScrollableArea.listOfWebLinks.Add(webLink);
             }
             else if (Child.GetComponent<DraggableDrawingText>())
             {
-                RectTransform Temp = Child.GetComponent<RectTransform>();
-                TextPanel Buffer = new TextPanel();
+                RectTransform panelRect = Child.GetComponent<RectTransform>();
+                TextPanel textPanel = new TextPanel();
 
-                Buffer.anchoredPosition = Temp.anchoredPosition;
-                Buffer.sizeDelta = Temp.sizeDelta;
-                Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
+                textPanel.anchoredPosition = panelRect.anchoredPosition;
+                textPanel.sizeDelta = panelRect.sizeDelta;
+                textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
                 // The stored text is taken from the input field's inner text (child 1, 0, 2), not
                 // from the display text.
-                TMP_Text BufferText = Temp.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                Buffer.FontColor = BufferText.color;
-                Buffer.fontsize = (int)BufferText.fontSize;
-                Buffer.fontStyle = BufferText.fontStyle;
-                Buffer.text = BufferText.text;
+                TMP_Text panelText = panelRect.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
+                textPanel.FontColor = panelText.color;
+                textPanel.fontsize = (int)panelText.fontSize;
+                textPanel.fontStyle = panelText.fontStyle;
+                textPanel.text = panelText.text;
                 // Only fonts 1 and 2 are recognised. Any other font leaves fontUsed at the
                 // TextPanel default.
-                if (BufferText.font == drawTextController.Fonts[1])
-                    Buffer.fontUsed = 1;
-                else if (BufferText.font == drawTextController.Fonts[2])
-                    Buffer.fontUsed = 2;
+                if (panelText.font == drawTextController.Fonts[1])
+                    textPanel.fontUsed = 1;
+                else if (panelText.font == drawTextController.Fonts[2])
+                    textPanel.fontUsed = 2;
 
-                ScrollableArea.listOfTextPanels.Add(Buffer);
+                ScrollableArea.listOfTextPanels.Add(textPanel);
             }
             else // all peek panels and hide panels
             {
                 UnityEngine.Debug.Log("item name= " + Child.name);
                 if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
                 {
-                    HidePanel Buffer = new HidePanel();
+                    HidePanel hidePanel = new HidePanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    ScrollableArea.listOfHidePanels.Add(Buffer);
+                    hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    ScrollableArea.listOfHidePanels.Add(hidePanel);
                 }
                 else
                 {
-                    PeekPanel Buffer = new PeekPanel();
+                    PeekPanel peekPanel = new PeekPanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    peekPanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    peekPanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
                     // A page holds at most one peek panel. If more than one is found, the last one
                     // overwrites the earlier ones.
-                    ScrollableArea.peekPanel = Buffer;
+                    ScrollableArea.peekPanel = peekPanel;
                 }
             }
 
         }
         //assign it to the page area of collection
-        key.scrollableDrawing = ScrollableArea;
+        pageDrawing.scrollableDrawing = ScrollableArea;
 
         yield return null;
         //now go to the static image for the page
@@ -1383,44 +1383,44 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
             if (Child.GetComponent<WWWDrawButton>())
             {
-                WebLink Buffer = new WebLink();
-                Buffer.anchoredPosition = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
-                Buffer.webAddress = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<WWWDrawButton>().WebAddressString;
-                staticArea.listOfWebLinks.Add(Buffer);
+                WebLink webLink = new WebLink();
+                webLink.anchoredPosition = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
+                webLink.webAddress = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<WWWDrawButton>().WebAddressString;
+                staticArea.listOfWebLinks.Add(webLink);
             }
             else if (Child.GetComponent<DraggableDrawingText>())
             {
-                RectTransform Temp = Child.GetComponent<RectTransform>();
-                TextPanel Buffer = new TextPanel();
+                RectTransform panelRect = Child.GetComponent<RectTransform>();
+                TextPanel textPanel = new TextPanel();
 
-                Buffer.anchoredPosition = Temp.anchoredPosition;
-                Buffer.sizeDelta = Temp.sizeDelta;
-                Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
-                TMP_Text BufferText = Temp.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                Buffer.FontColor = BufferText.color;
-                Buffer.fontsize = (int)BufferText.fontSize;
-                Buffer.fontStyle = BufferText.fontStyle;
-                Buffer.text = BufferText.text;
+                textPanel.anchoredPosition = panelRect.anchoredPosition;
+                textPanel.sizeDelta = panelRect.sizeDelta;
+                textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
+                TMP_Text panelText = panelRect.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
+                textPanel.FontColor = panelText.color;
+                textPanel.fontsize = (int)panelText.fontSize;
+                textPanel.fontStyle = panelText.fontStyle;
+                textPanel.text = panelText.text;
 
-                if (BufferText.font == drawTextController.Fonts[1])
-                    Buffer.fontUsed = 1;
-                else if (BufferText.font == drawTextController.Fonts[2])
-                    Buffer.fontUsed = 2;
+                if (panelText.font == drawTextController.Fonts[1])
+                    textPanel.fontUsed = 1;
+                else if (panelText.font == drawTextController.Fonts[2])
+                    textPanel.fontUsed = 2;
 
-                staticArea.listOfTextPanels.Add(Buffer);
+                staticArea.listOfTextPanels.Add(textPanel);
             }
             else if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
             {
-                HidePanel Buffer = new HidePanel();
+                HidePanel hidePanel = new HidePanel();
 
-                Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                staticArea.listOfHidePanels.Add(Buffer);
+                hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                staticArea.listOfHidePanels.Add(hidePanel);
             }
 
         }
         //assign it to the page area
-        key.staticDrawing = staticArea;
+        pageDrawing.staticDrawing = staticArea;
 
         yield return null;
         //notepad drawings
@@ -1433,11 +1433,11 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
         for (int i = 0; i < notePadManager.ListOfItemContainers.Count; i++)
         {
-            NotePadPage PageBuffer = new NotePadPage();
+            NotePadPage notePadPage = new NotePadPage();
 
             //get the textures
-            PageBuffer.hasTexture = myDrawable.DoesImageHaveTexture(notePadManager.notePadPages[i]);
-            if (PageBuffer.hasTexture)
+            notePadPage.hasTexture = myDrawable.DoesImageHaveTexture(notePadManager.notePadPages[i]);
+            if (notePadPage.hasTexture)
             {
                 myXMLManager.SaveTEMPImage(notePadManager.notePadPages[i], index.ToString() + "-np-" + i.ToString() + ".png");
             }
@@ -1449,56 +1449,56 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
                 if (Child.GetComponent<WWWDrawButton>())
                 {
-                    WebLink Buffer = new WebLink();
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
-                    PageBuffer.listOfWebLinks.Add(Buffer);
+                    WebLink webLink = new WebLink();
+                    webLink.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    webLink.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
+                    notePadPage.listOfWebLinks.Add(webLink);
                 }
                 else if (Child.GetComponent<DraggableDrawingText>())
                 {
-                    RectTransform Temp = Child.GetComponent<RectTransform>();
-                    TextPanel Buffer = new TextPanel();
+                    RectTransform panelRect = Child.GetComponent<RectTransform>();
+                    TextPanel textPanel = new TextPanel();
 
-                    Buffer.anchoredPosition = Temp.anchoredPosition;
-                    Buffer.sizeDelta = Temp.sizeDelta;
-                    Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
+                    textPanel.anchoredPosition = panelRect.anchoredPosition;
+                    textPanel.sizeDelta = panelRect.sizeDelta;
+                    textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
 
                     // For notepad pages the text is read from the display text (child 0).
-                    TMP_Text BufferText = Temp.transform.GetChild(0).GetComponent<TMP_Text>();
-                    Buffer.FontColor = BufferText.color;
-                    Buffer.fontsize = (int)BufferText.fontSize;
-                    Buffer.fontStyle = BufferText.fontStyle;
-                    Buffer.text = BufferText.text;
-                    if (BufferText.font == drawTextController.Fonts[1])
-                        Buffer.fontUsed = 1;
-                    else if (BufferText.font == drawTextController.Fonts[2])
-                        Buffer.fontUsed = 2;
-                    PageBuffer.listOfTextPanels.Add(Buffer);
+                    TMP_Text panelText = panelRect.transform.GetChild(0).GetComponent<TMP_Text>();
+                    textPanel.FontColor = panelText.color;
+                    textPanel.fontsize = (int)panelText.fontSize;
+                    textPanel.fontStyle = panelText.fontStyle;
+                    textPanel.text = panelText.text;
+                    if (panelText.font == drawTextController.Fonts[1])
+                        textPanel.fontUsed = 1;
+                    else if (panelText.font == drawTextController.Fonts[2])
+                        textPanel.fontUsed = 2;
+                    notePadPage.listOfTextPanels.Add(textPanel);
                 }
                 else if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
                 {
-                    HidePanel Buffer = new HidePanel();
+                    HidePanel hidePanel = new HidePanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    PageBuffer.listOfHidePanels.Add(Buffer);
+                    hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    notePadPage.listOfHidePanels.Add(hidePanel);
                 }
                 else
                 {
-                    PeekPanel Buffer = new PeekPanel();
+                    PeekPanel peekPanel = new PeekPanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    peekPanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    peekPanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
 
-                    PageBuffer.peekPanel = Buffer;
+                    notePadPage.peekPanel = peekPanel;
                 }
             }
 
-            notepadPages.listOfNotePadPages.Add(PageBuffer);
+            notepadPages.listOfNotePadPages.Add(notePadPage);
             yield return null;
         }
 
-        key.notePadDrawing = notepadPages;
+        pageDrawing.notePadDrawing = notepadPages;
 
         // now add the the corrent page id in the the XML and assign values;
         int currentPageIDLocation = myXMLManager.bookData.listOfPageBuildID.IndexOf(index);
@@ -1507,11 +1507,11 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         if (currentPageIDLocation == -1) //if page id does not exist
         {
             myXMLManager.bookData.listOfPageBuildID.Add(index);
-            myXMLManager.bookData.listOfPageDrawing.Add(key);
+            myXMLManager.bookData.listOfPageDrawing.Add(pageDrawing);
         }
         else //if pageid exists simply update it
         {
-            myXMLManager.bookData.listOfPageDrawing[currentPageIDLocation] = key;
+            myXMLManager.bookData.listOfPageDrawing[currentPageIDLocation] = pageDrawing;
         }
 
         yield return null;
@@ -1527,7 +1527,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     {
         int index = gameMaster.moduleLinks.gameObject.scene.buildIndex;
 
-        PageDrawing key = new PageDrawing();
+        PageDrawing pageDrawing = new PageDrawing();
 
         //start off with the scrollable area
         ScrollableDrawing ScrollableArea = new ScrollableDrawing();
@@ -1546,55 +1546,55 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
             if (Child.GetComponent<WWWDrawButton>())
             {
-                WebLink Buffer = new WebLink();
-                Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                Buffer.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
-                ScrollableArea.listOfWebLinks.Add(Buffer);
+                WebLink webLink = new WebLink();
+                webLink.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                webLink.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
+                ScrollableArea.listOfWebLinks.Add(webLink);
             }
             else if (Child.GetComponent<DraggableDrawingText>())
             {
-                RectTransform Temp = Child.GetComponent<RectTransform>();
-                TextPanel Buffer = new TextPanel();
+                RectTransform panelRect = Child.GetComponent<RectTransform>();
+                TextPanel textPanel = new TextPanel();
 
-                Buffer.anchoredPosition = Temp.anchoredPosition;
-                Buffer.sizeDelta = Temp.sizeDelta;
-                Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
+                textPanel.anchoredPosition = panelRect.anchoredPosition;
+                textPanel.sizeDelta = panelRect.sizeDelta;
+                textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
                 // On this path the scrollable text is read from the display text (child 0).
-                TMP_Text BufferText = Temp.transform.GetChild(0).GetComponent<TMP_Text>();
-                Buffer.FontColor = BufferText.color;
-                Buffer.fontsize = (int)BufferText.fontSize;
-                Buffer.fontStyle = BufferText.fontStyle;
-                Buffer.text = BufferText.text;
+                TMP_Text panelText = panelRect.transform.GetChild(0).GetComponent<TMP_Text>();
+                textPanel.FontColor = panelText.color;
+                textPanel.fontsize = (int)panelText.fontSize;
+                textPanel.fontStyle = panelText.fontStyle;
+                textPanel.text = panelText.text;
 
-                if (BufferText.font == drawTextController.Fonts[1])
-                    Buffer.fontUsed = 1;
-                else if (BufferText.font == drawTextController.Fonts[2])
-                    Buffer.fontUsed = 2;
+                if (panelText.font == drawTextController.Fonts[1])
+                    textPanel.fontUsed = 1;
+                else if (panelText.font == drawTextController.Fonts[2])
+                    textPanel.fontUsed = 2;
 
-                ScrollableArea.listOfTextPanels.Add(Buffer);
+                ScrollableArea.listOfTextPanels.Add(textPanel);
             }
             else // all peek panels and hide panels
             {
                 if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
                 {
-                    HidePanel Buffer = new HidePanel();
+                    HidePanel hidePanel = new HidePanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    ScrollableArea.listOfHidePanels.Add(Buffer);
+                    hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    ScrollableArea.listOfHidePanels.Add(hidePanel);
                 }
                 else
                 {
-                    PeekPanel Buffer = new PeekPanel();
+                    PeekPanel peekPanel = new PeekPanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    ScrollableArea.peekPanel = Buffer;
+                    peekPanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    peekPanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    ScrollableArea.peekPanel = peekPanel;
                 }
             }
         }
         //assign it to the page area of collection
-        key.scrollableDrawing = ScrollableArea;
+        pageDrawing.scrollableDrawing = ScrollableArea;
 
         yield return null;
         //now go to the static image for the page
@@ -1612,43 +1612,43 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
             if (Child.GetComponent<WWWDrawButton>())
             {
-                WebLink Buffer = new WebLink();
-                Buffer.anchoredPosition = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
-                Buffer.webAddress = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<WWWDrawButton>().WebAddressString;
-                staticArea.listOfWebLinks.Add(Buffer);
+                WebLink webLink = new WebLink();
+                webLink.anchoredPosition = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
+                webLink.webAddress = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<WWWDrawButton>().WebAddressString;
+                staticArea.listOfWebLinks.Add(webLink);
             }
             else if (Child.GetComponent<DraggableDrawingText>())
             {
-                RectTransform Temp = Child.GetComponent<RectTransform>();
-                TextPanel Buffer = new TextPanel();
+                RectTransform panelRect = Child.GetComponent<RectTransform>();
+                TextPanel textPanel = new TextPanel();
 
-                Buffer.anchoredPosition = Temp.anchoredPosition;
-                Buffer.sizeDelta = Temp.sizeDelta;
-                Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
-                TMP_Text BufferText = Temp.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                Buffer.FontColor = BufferText.color;
-                Buffer.fontsize = (int)BufferText.fontSize;
-                Buffer.fontStyle = BufferText.fontStyle;
-                Buffer.text = BufferText.text;
+                textPanel.anchoredPosition = panelRect.anchoredPosition;
+                textPanel.sizeDelta = panelRect.sizeDelta;
+                textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
+                TMP_Text panelText = panelRect.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
+                textPanel.FontColor = panelText.color;
+                textPanel.fontsize = (int)panelText.fontSize;
+                textPanel.fontStyle = panelText.fontStyle;
+                textPanel.text = panelText.text;
 
-                if (BufferText.font == drawTextController.Fonts[1])
-                    Buffer.fontUsed = 1;
-                else if (BufferText.font == drawTextController.Fonts[2])
-                    Buffer.fontUsed = 2;
+                if (panelText.font == drawTextController.Fonts[1])
+                    textPanel.fontUsed = 1;
+                else if (panelText.font == drawTextController.Fonts[2])
+                    textPanel.fontUsed = 2;
 
-                staticArea.listOfTextPanels.Add(Buffer);
+                staticArea.listOfTextPanels.Add(textPanel);
             }
             else if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
             {
-                HidePanel Buffer = new HidePanel();
+                HidePanel hidePanel = new HidePanel();
 
-                Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                staticArea.listOfHidePanels.Add(Buffer);
+                hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                staticArea.listOfHidePanels.Add(hidePanel);
             }
         }
         //assign it to the page area
-        key.staticDrawing = staticArea;
+        pageDrawing.staticDrawing = staticArea;
 
         yield return null;
         //notepad drawings
@@ -1659,12 +1659,12 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
         for (int i = 0; i < notePadManager.ListOfItemContainers.Count; i++)
         {
-            NotePadPage PageBuffer = new NotePadPage();
+            NotePadPage notePadPage = new NotePadPage();
 
             //get the textures
             if (myDrawable.DoesImageHaveTexture(notePadManager.notePadPages[i]) == true)
             {
-                PageBuffer.hasTexture = true;
+                notePadPage.hasTexture = true;
                 myXMLManager.SaveTEMPImage(notePadManager.notePadPages[i], index.ToString() + "-np-" + i.ToString() + ".png");
             }
 
@@ -1675,55 +1675,55 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
                 if (Child.GetComponent<WWWDrawButton>())
                 {
-                    WebLink Buffer = new WebLink();
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
-                    PageBuffer.listOfWebLinks.Add(Buffer);
+                    WebLink webLink = new WebLink();
+                    webLink.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    webLink.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
+                    notePadPage.listOfWebLinks.Add(webLink);
                 }
                 else if (Child.GetComponent<DraggableDrawingText>())
                 {
-                    RectTransform Temp = Child.GetComponent<RectTransform>();
-                    TextPanel Buffer = new TextPanel();
+                    RectTransform panelRect = Child.GetComponent<RectTransform>();
+                    TextPanel textPanel = new TextPanel();
 
-                    Buffer.anchoredPosition = Temp.anchoredPosition;
-                    Buffer.sizeDelta = Temp.sizeDelta;
-                    Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
-                    TMP_Text BufferText = Temp.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                    Buffer.FontColor = BufferText.color;
-                    Buffer.fontsize = (int)BufferText.fontSize;
-                    Buffer.fontStyle = BufferText.fontStyle;
-                    Buffer.text = BufferText.text;
-                    if (BufferText.font == drawTextController.Fonts[1])
-                        Buffer.fontUsed = 1;
-                    else if (BufferText.font == drawTextController.Fonts[2])
-                        Buffer.fontUsed = 2;
+                    textPanel.anchoredPosition = panelRect.anchoredPosition;
+                    textPanel.sizeDelta = panelRect.sizeDelta;
+                    textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
+                    TMP_Text panelText = panelRect.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
+                    textPanel.FontColor = panelText.color;
+                    textPanel.fontsize = (int)panelText.fontSize;
+                    textPanel.fontStyle = panelText.fontStyle;
+                    textPanel.text = panelText.text;
+                    if (panelText.font == drawTextController.Fonts[1])
+                        textPanel.fontUsed = 1;
+                    else if (panelText.font == drawTextController.Fonts[2])
+                        textPanel.fontUsed = 2;
 
-                    PageBuffer.listOfTextPanels.Add(Buffer);
+                    notePadPage.listOfTextPanels.Add(textPanel);
                 }
                 else if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
                 {
-                    HidePanel Buffer = new HidePanel();
+                    HidePanel hidePanel = new HidePanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    PageBuffer.listOfHidePanels.Add(Buffer);
+                    hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    notePadPage.listOfHidePanels.Add(hidePanel);
                 }
                 else
                 {
-                    PeekPanel Buffer = new PeekPanel();
+                    PeekPanel peekPanel = new PeekPanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    peekPanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    peekPanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
 
-                    PageBuffer.peekPanel = Buffer;
+                    notePadPage.peekPanel = peekPanel;
                 }
             }
 
-            notepadPages.listOfNotePadPages.Add(PageBuffer);
+            notepadPages.listOfNotePadPages.Add(notePadPage);
             yield return null;
         }
 
-        key.notePadDrawing = notepadPages;
+        pageDrawing.notePadDrawing = notepadPages;
 
         // now add the the corrent page id in the the XML and assign values;
         int currentPageIDLocation = myXMLManager.bookData.listOfPageBuildID.IndexOf(index);
@@ -1731,11 +1731,11 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         if (currentPageIDLocation == -1) //if page id does not exist
         {
             myXMLManager.bookData.listOfPageBuildID.Add(index);
-            myXMLManager.bookData.listOfPageDrawing.Add(key);
+            myXMLManager.bookData.listOfPageDrawing.Add(pageDrawing);
         }
         else //if pageid exists simply update it
         {
-            myXMLManager.bookData.listOfPageDrawing[currentPageIDLocation] = key;
+            myXMLManager.bookData.listOfPageDrawing[currentPageIDLocation] = pageDrawing;
         }
 
         yield return null;
