@@ -206,25 +206,25 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         }
 
         //text panels in notepad raw image
-        Transform myNPIChildren = notePadManager.notePadRawImage.transform;
+        Transform myNotePadImageChildren = notePadManager.notePadRawImage.transform;
 
-        for (int i = 0; i < myNPIChildren.childCount; i++)
+        for (int i = 0; i < myNotePadImageChildren.childCount; i++)
         {
-            if (myNPIChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>())
-                myNPIChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
-            if (myNPIChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
-                myNPIChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
+            if (myNotePadImageChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>())
+                myNotePadImageChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
+            if (myNotePadImageChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
+                myNotePadImageChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
         }
 
         //text panels in last used item container
-        Transform myICChildren = notePadManager.ListOfItemContainers[notePadManager.pageIndex - 1].transform;
+        Transform myItemContainerChildren = notePadManager.ListOfItemContainers[notePadManager.pageIndex - 1].transform;
 
-        for (int i = 0; i < myICChildren.childCount; i++)
+        for (int i = 0; i < myItemContainerChildren.childCount; i++)
         {
-            if (myICChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>())
-                myICChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
-            if (myICChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
-                myICChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
+            if (myItemContainerChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>())
+                myItemContainerChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
+            if (myItemContainerChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
+                myItemContainerChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
         }
     }
 
@@ -252,25 +252,25 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         }
 
         //text panels in notepad raw image
-        Transform myNPIChildren = notePadManager.notePadRawImage.transform;
+        Transform myNotePadImageChildren = notePadManager.notePadRawImage.transform;
 
-        for (int i = 0; i < myNPIChildren.childCount; i++)
+        for (int i = 0; i < myNotePadImageChildren.childCount; i++)
         {
-            if (myNPIChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>() && myNPIChildren.GetChild(i).gameObject != gameObjectText)
-                myNPIChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
-            if (myNPIChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
-                myNPIChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
+            if (myNotePadImageChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>() && myNotePadImageChildren.GetChild(i).gameObject != gameObjectText)
+                myNotePadImageChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
+            if (myNotePadImageChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
+                myNotePadImageChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
         }
 
         //text panels in last used item container
-        Transform myICChildren = notePadManager.ListOfItemContainers[notePadManager.pageIndex - 1].transform;
+        Transform myItemContainerChildren = notePadManager.ListOfItemContainers[notePadManager.pageIndex - 1].transform;
 
-        for (int i = 0; i < myICChildren.childCount; i++)
+        for (int i = 0; i < myItemContainerChildren.childCount; i++)
         {
-            if (myICChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>() && myICChildren.GetChild(i).gameObject != gameObjectText)
-                myICChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
-            if (myICChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
-                myICChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
+            if (myItemContainerChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>() && myItemContainerChildren.GetChild(i).gameObject != gameObjectText)
+                myItemContainerChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
+            if (myItemContainerChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
+                myItemContainerChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
         }
     }
 
@@ -325,8 +325,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         myDrawable.SetBrushToNothing();
         if (NotePadButton.isSelected)
         {
-            int i = (notePadManager.pageIndex - 1);
-            DecideTheFateOfDoUndoButtons(i);
+            DecideTheFateOfDoUndoButtons(notePadManager.pageIndex - 1);
 
             NotePadCanvas.enabled = true;
 
@@ -657,13 +656,13 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         yield return new WaitForSeconds(0.2f);
 
         Scene scene = SceneManager.GetSceneByPath(BookNavigation.LoadedModulePath);
-        GameObject[] listObj = scene.GetRootGameObjects();
-        for (int i = 0; i < listObj.Length; i++)
+        GameObject[] rootObjects = scene.GetRootGameObjects();
+        for (int i = 0; i < rootObjects.Length; i++)
         {
             yield return null;
-            if (listObj[i].name == "Game_canvas")
+            if (rootObjects[i].name == "Game_canvas")
             {
-                ZoomBox = MyGameUtilities.ReturnDecendantOfParent(listObj[i], "ZoomBox");
+                ZoomBox = MyGameUtilities.ReturnDecendantOfParent(rootObjects[i], "ZoomBox");
                 break;
             }
         }
@@ -1147,9 +1146,9 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
             for (int m = 0; m < myPageDrawing.notePadDrawing.listOfNotePadPages.Count; m++)
             {
-                NotePadPage myNotePagePage = myPageDrawing.notePadDrawing.listOfNotePadPages[m];
+                NotePadPage myNotePadPage = myPageDrawing.notePadDrawing.listOfNotePadPages[m];
 
-                if (myNotePagePage.hasTexture) //for textures in the notepad
+                if (myNotePadPage.hasTexture) //for textures in the notepad
                 {
                     // Notepad images are stored as "<buildIndex>-np-<page>.png", with pages
                     // counted from 0, matching how they are saved.
@@ -1157,24 +1156,24 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
                     // A separate copy of the texture is stored for each page, so later edits to
                     // the shared raw image do not change the stored page.
-                    Texture2D tex2d = new Texture2D(notePadManager.notePadRawImage.texture.width, notePadManager.notePadRawImage.texture.height, TextureFormat.RGBA32, false);
-                    tex2d.name = notePadManager.pageIndex.ToString();
-                    tex2d.SetPixels32(((Texture2D)notePadManager.notePadRawImage.texture).GetPixels32());
-                    tex2d.Apply();
-                    notePadManager.notePadPages.Add(tex2d);
+                    Texture2D pageTexture = new Texture2D(notePadManager.notePadRawImage.texture.width, notePadManager.notePadRawImage.texture.height, TextureFormat.RGBA32, false);
+                    pageTexture.name = notePadManager.pageIndex.ToString();
+                    pageTexture.SetPixels32(((Texture2D)notePadManager.notePadRawImage.texture).GetPixels32());
+                    pageTexture.Apply();
+                    notePadManager.notePadPages.Add(pageTexture);
                 }
                 else
                 {
-                    Texture2D tex2d = new Texture2D(notePadManager.notePadRawImage.texture.width, notePadManager.notePadRawImage.texture.height, TextureFormat.RGBA32, false);
-                    tex2d.name = notePadManager.pageIndex.ToString();
+                    Texture2D pageTexture = new Texture2D(notePadManager.notePadRawImage.texture.width, notePadManager.notePadRawImage.texture.height, TextureFormat.RGBA32, false);
+                    pageTexture.name = notePadManager.pageIndex.ToString();
                     // A page with no saved image gets a fully transparent texture the same size as
                     // the notepad image.
-                    Color32[] rese = new Color32[notePadManager.notePadRawImage.texture.width * notePadManager.notePadRawImage.texture.height];
-                    rese.Fill(new Color32(0, 0, 0, 0));
+                    Color32[] clearPixels = new Color32[notePadManager.notePadRawImage.texture.width * notePadManager.notePadRawImage.texture.height];
+                    clearPixels.Fill(new Color32(0, 0, 0, 0));
 
-                    tex2d.SetPixels32(rese);
-                    tex2d.Apply();
-                    notePadManager.notePadPages.Add(tex2d);
+                    pageTexture.SetPixels32(clearPixels);
+                    pageTexture.Apply();
+                    notePadManager.notePadPages.Add(pageTexture);
                 }
 
                 // Each restored page gets its own undo history, starting from its restored pixels.
@@ -1186,60 +1185,60 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                 notePadManager.CreateNewItemsContainer(true);
 
                 //for webite links
-                for (int i = 0; i < myNotePagePage.listOfWebLinks.Count; i++)
+                for (int i = 0; i < myNotePadPage.listOfWebLinks.Count; i++)
                 {
                     GameObject drawn = Instantiate(myDrawable.WWWLinkPrefab, notePadManager.ListOfItemContainers[m]);
-                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePagePage.listOfWebLinks[i].anchoredPosition;
-                    drawn.GetComponent<WWWDrawButton>().WebAddressString = myNotePagePage.listOfWebLinks[i].webAddress;                    
+                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePadPage.listOfWebLinks[i].anchoredPosition;
+                    drawn.GetComponent<WWWDrawButton>().WebAddressString = myNotePadPage.listOfWebLinks[i].webAddress;                    
                 }
 
                 //hide panels
-                for (int i = 0; i < myNotePagePage.listOfHidePanels.Count; i++)
+                for (int i = 0; i < myNotePadPage.listOfHidePanels.Count; i++)
                 {
                     GameObject drawn = Instantiate(myDrawable.HidePanelPrefab, notePadManager.ListOfItemContainers[m]);
-                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePagePage.listOfHidePanels[i].anchoredPosition;
-                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePagePage.listOfHidePanels[i].sizeDelta;
-                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePagePage.listOfHidePanels[i].sizeDelta.x, -myNotePagePage.listOfHidePanels[i].sizeDelta.y);
+                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePadPage.listOfHidePanels[i].anchoredPosition;
+                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePadPage.listOfHidePanels[i].sizeDelta;
+                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePadPage.listOfHidePanels[i].sizeDelta.x, -myNotePadPage.listOfHidePanels[i].sizeDelta.y);
                     drawn.transform.GetChild(3).gameObject.SetActive(false);
                 }
 
                 //for peek panel (there can only be one)
-                if (myNotePagePage.peekPanel != null)
+                if (myNotePadPage.peekPanel != null)
                 {
                     GameObject drawn = Instantiate(myDrawable.PeekPanelPrefab, notePadManager.ListOfItemContainers[m]);
-                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePagePage.peekPanel.anchoredPosition;
-                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePagePage.peekPanel.sizeDelta;
-                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePagePage.peekPanel.sizeDelta.x, -myNotePagePage.peekPanel.sizeDelta.y);
+                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePadPage.peekPanel.anchoredPosition;
+                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePadPage.peekPanel.sizeDelta;
+                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePadPage.peekPanel.sizeDelta.x, -myNotePadPage.peekPanel.sizeDelta.y);
                     drawn.GetComponent<DeactivatePeekANDHidePanels>().Deactivate();
                     drawn.GetComponent<Image>().color = Color.clear;
                     drawn.GetComponent<PeekCoverScreen>().CoverNonPeekArea();
                 }
 
                 //for textpanel
-                for (int i = 0; i < myNotePagePage.listOfTextPanels.Count; i++)
+                for (int i = 0; i < myNotePadPage.listOfTextPanels.Count; i++)
                 {
                     GameObject drawn = Instantiate(myDrawable.TextPanelPrefab, notePadManager.ListOfItemContainers[m]);
-                    drawn.transform.GetChild(1).GetComponent<TMP_InputField>().text = myNotePagePage.listOfTextPanels[i].text;
-                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePagePage.listOfTextPanels[i].anchoredPosition;
-                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePagePage.listOfTextPanels[i].sizeDelta;
-                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePagePage.listOfTextPanels[i].sizeDelta.x, -myNotePagePage.listOfTextPanels[i].sizeDelta.y);
+                    drawn.transform.GetChild(1).GetComponent<TMP_InputField>().text = myNotePadPage.listOfTextPanels[i].text;
+                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePadPage.listOfTextPanels[i].anchoredPosition;
+                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePadPage.listOfTextPanels[i].sizeDelta;
+                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePadPage.listOfTextPanels[i].sizeDelta.x, -myNotePadPage.listOfTextPanels[i].sizeDelta.y);
                     drawn.transform.GetChild(1).gameObject.SetActive(false);
                     drawn.transform.GetChild(2).gameObject.SetActive(false);
                     drawn.transform.GetChild(3).gameObject.SetActive(false);
                     drawn.transform.GetChild(4).gameObject.SetActive(false);
-                    drawn.GetComponent<Image>().color = myNotePagePage.listOfTextPanels[i].BackGroundColor;
+                    drawn.GetComponent<Image>().color = myNotePadPage.listOfTextPanels[i].BackGroundColor;
                     drawn.transform.GetChild(1).GetChild(0).GetChild(1).GetComponent<TMP_Text>().text = string.Empty;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().text = myNotePagePage.listOfTextPanels[i].text;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().color = myNotePagePage.listOfTextPanels[i].FontColor;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().fontSize = myNotePagePage.listOfTextPanels[i].fontsize;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().fontStyle = myNotePagePage.listOfTextPanels[i].fontStyle;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().font = drawTextController.Fonts[myNotePagePage.listOfTextPanels[i].fontUsed];
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().text = myNotePadPage.listOfTextPanels[i].text;
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().color = myNotePadPage.listOfTextPanels[i].FontColor;
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().fontSize = myNotePadPage.listOfTextPanels[i].fontsize;
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().fontStyle = myNotePadPage.listOfTextPanels[i].fontStyle;
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().font = drawTextController.Fonts[myNotePadPage.listOfTextPanels[i].fontUsed];
                     TMP_Text myStaticText = drawn.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                    myStaticText.text = myNotePagePage.listOfTextPanels[i].text;
-                    myStaticText.color = myNotePagePage.listOfTextPanels[i].FontColor;
-                    myStaticText.fontSize = myNotePagePage.listOfTextPanels[i].fontsize;
-                    myStaticText.fontStyle = myNotePagePage.listOfTextPanels[i].fontStyle;
-                    myStaticText.font = drawTextController.Fonts[myNotePagePage.listOfTextPanels[i].fontUsed];
+                    myStaticText.text = myNotePadPage.listOfTextPanels[i].text;
+                    myStaticText.color = myNotePadPage.listOfTextPanels[i].FontColor;
+                    myStaticText.fontSize = myNotePadPage.listOfTextPanels[i].fontsize;
+                    myStaticText.fontStyle = myNotePadPage.listOfTextPanels[i].fontStyle;
+                    myStaticText.font = drawTextController.Fonts[myNotePadPage.listOfTextPanels[i].fontUsed];
                 }
             }
 
@@ -1753,7 +1752,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
     public void SaveTemp()
     {
-        byte[] myArray = myDrawable.drawable_texture.EncodeToPNG();
+        byte[] pngBytes = myDrawable.drawable_texture.EncodeToPNG();
 
         if (!Directory.Exists(Application.persistentDataPath + "/TempDrawings"))
         {
@@ -1762,7 +1761,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
         // The temp drawing is named after the page's build index, and each save replaces the
         // previous file.
-        File.WriteAllBytes(Application.persistentDataPath + "/TempDrawings/" + gameMaster.pageManager.gameObject.scene.buildIndex + ".png", myArray);
+        File.WriteAllBytes(Application.persistentDataPath + "/TempDrawings/" + gameMaster.pageManager.gameObject.scene.buildIndex + ".png", pngBytes);
     }
 
     public IEnumerator ExecuteTasksForNewScene(bool isTask)
