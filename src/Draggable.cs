@@ -25,7 +25,7 @@ public class Draggable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 
 
     }
-    public void OnPointerDown(PointerEventData dt)
+    public void OnPointerDown(PointerEventData eventData)
     {
 
         // Dragging pans the zoomed board only; at zoom step zero the pointer-down starts nothing.
@@ -42,7 +42,7 @@ public class Draggable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         }
 
     }
-    public void OnPointerUp(PointerEventData dt)
+    public void OnPointerUp(PointerEventData eventData)
     {
 
         isMouseDown = false;

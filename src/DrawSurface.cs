@@ -162,13 +162,13 @@ public class DrawSurface : MonoBehaviour, IPointerDownHandler,  IPointerUpHandle
 				// units back along z instead of being removed.
 				if((newPosition.x - lastPosition.x) > 0 )
 				{										
-					LineRenderer samp = drawingLinesList[i].GetComponent<LineRenderer>();
+					LineRenderer lineRenderer = drawingLinesList[i].GetComponent<LineRenderer>();
 
-					for (int j = 0; j < samp.positionCount; j++)
+					for (int j = 0; j < lineRenderer.positionCount; j++)
 					{
-						if(Vector3.Distance(samp.GetPosition(j), newPosition) < 200)
+						if(Vector3.Distance(lineRenderer.GetPosition(j), newPosition) < 200)
 						{
-							samp.SetPosition(j, samp.GetPosition(j) + Vector3.back * 30);
+							lineRenderer.SetPosition(j, lineRenderer.GetPosition(j) + Vector3.back * 30);
 						}
 					}
 				}

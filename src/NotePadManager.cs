@@ -207,24 +207,22 @@ public class NotePadManager : MonoBehaviour
 
     }
 
-    public Texture2D ClearTexture(Texture2D t2d)
+    public Texture2D ClearTexture(Texture2D texture)
     {
         Color32[] newColors = new Color32[notePadRawImage.texture.width * notePadRawImage.texture.height];
         // Fill comes from the Extensions namespace and repeats the one transparent colour across
         // the array.
         newColors.Fill(new Color32[1] { empty });
-        t2d.SetPixels32(newColors);
-        t2d.Apply();
-        return t2d;
+        texture.SetPixels32(newColors);
+        texture.Apply();
+        return texture;
     }
 
     public void LoadPageTexture(int index)
     {    
         // The page is copied into the live texture rather than swapped in, so the RawImage keeps
         // one texture.
-        Color32[] tex = notePadPages[index].GetPixels32();
-
-        (notePadRawImage.texture as Texture2D).SetPixels32(tex);
+        (notePadRawImage.texture as Texture2D).SetPixels32(notePadPages[index].GetPixels32());
         (notePadRawImage.texture as Texture2D).Apply();
     }
 

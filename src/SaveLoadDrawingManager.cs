@@ -107,25 +107,25 @@ public class SaveLoadDrawingManager : MonoBehaviour {
         FileNames.Clear();
 
         // Get all the Directories of the Saved Files
-        string[] Directories = Directory.GetDirectories(Application.persistentDataPath + "/Saved Files/");
+        string[] folders = Directory.GetDirectories(Application.persistentDataPath + "/Saved Files/");
 
         // get all the names of the directories
-        foreach (string Directory in Directories)
+        foreach (string folder in folders)
         {
             // Get the file in the Directory
-            string[] Files = System.IO.Directory.GetFiles(Directory, "*.xml");
+            string[] xmlFiles = Directory.GetFiles(folder, "*.xml");
 
-            if (Files.Length != 0) // if it's found
+            if (xmlFiles.Length != 0) // if it's found
             {
                 // Splits on the last backslash or slash, so only the file name is kept.
-                int k = Files[0].LastIndexOfAny(new[] { '\\', '/' }) + 1;
+                int nameStart = xmlFiles[0].LastIndexOfAny(new[] { '\\', '/' }) + 1;
 
                 // Get the name of the file and exclude the extension
-                string str = Files[0].Substring(k, Files[0].Length - k);
+                string fileName = xmlFiles[0].Substring(nameStart, xmlFiles[0].Length - nameStart);
                 // Removes the four characters of ".xml".
-                str = str.Substring(0, str.Length - 4);
+                fileName = fileName.Substring(0, fileName.Length - 4);
 
-                FileNames.Add(str);
+                FileNames.Add(fileName);
             }
         }
     }
