@@ -48,7 +48,7 @@ public class CursorControllerUI : MonoBehaviour
 public static class CursorControllerStatic
 {
     public static CursorControllerUI CCUI;
-    private static Transform PARENT;
+    private static Transform cursorCanvas;
     public static CursorState cursorState;
     public static bool isCursorBrush;
 
@@ -77,7 +77,7 @@ public static class CursorControllerStatic
     public static void CreateLink(CursorControllerUI _cursorControllerUI)
     {
         CCUI = _cursorControllerUI;
-        PARENT = CCUI.gameObject.transform;
+        cursorCanvas = CCUI.gameObject.transform;
 
         StoreWhiteboardCursors();
     }
@@ -121,16 +121,16 @@ public static class CursorControllerStatic
     public static void CursorToPaintBrush()
     {
         isCursorBrush = true;
-        PARENT.GetChild(0).GetChild(0).gameObject.SetActive(false);
-        PARENT.GetChild(0).GetChild(1).gameObject.SetActive(true);
-        PARENT.GetChild(1).gameObject.SetActive(false);
+        cursorCanvas.GetChild(0).GetChild(0).gameObject.SetActive(false);
+        cursorCanvas.GetChild(0).GetChild(1).gameObject.SetActive(true);
+        cursorCanvas.GetChild(1).gameObject.SetActive(false);
     }
     public static void PaintBrushToCursor()
     {
         isCursorBrush = false;
-        PARENT.GetChild(0).GetChild(0).gameObject.SetActive(true);
-        PARENT.GetChild(0).GetChild(1).gameObject.SetActive(false);
-        PARENT.GetChild(1).gameObject.SetActive(true);
+        cursorCanvas.GetChild(0).GetChild(0).gameObject.SetActive(true);
+        cursorCanvas.GetChild(0).GetChild(1).gameObject.SetActive(false);
+        cursorCanvas.GetChild(1).gameObject.SetActive(true);
         RestoreAwesomeFromTempDisableCursor();
     }
 
@@ -193,9 +193,9 @@ public static class CursorControllerStatic
             if (isCursorBrush)
             {
                 isCursorBrush = false;
-                PARENT.GetChild(0).GetChild(0).gameObject.SetActive(true);
-                PARENT.GetChild(0).GetChild(1).gameObject.SetActive(false);
-                PARENT.GetChild(1).gameObject.SetActive(true);
+                cursorCanvas.GetChild(0).GetChild(0).gameObject.SetActive(true);
+                cursorCanvas.GetChild(0).GetChild(1).gameObject.SetActive(false);
+                cursorCanvas.GetChild(1).gameObject.SetActive(true);
             }
         }
     }
