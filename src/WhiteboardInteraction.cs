@@ -206,25 +206,25 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         }
 
         //text panels in notepad raw image
-        Transform myNPIChildren = notePadManager.notePadRawImage.transform;
+        Transform myNotePadImageChildren = notePadManager.notePadRawImage.transform;
 
-        for (int i = 0; i < myNPIChildren.childCount; i++)
+        for (int i = 0; i < myNotePadImageChildren.childCount; i++)
         {
-            if (myNPIChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>())
-                myNPIChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
-            if (myNPIChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
-                myNPIChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
+            if (myNotePadImageChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>())
+                myNotePadImageChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
+            if (myNotePadImageChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
+                myNotePadImageChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
         }
 
         //text panels in last used item container
-        Transform myICChildren = notePadManager.ListOfItemContainers[notePadManager.pageIndex - 1].transform;
+        Transform myItemContainerChildren = notePadManager.ListOfItemContainers[notePadManager.pageIndex - 1].transform;
 
-        for (int i = 0; i < myICChildren.childCount; i++)
+        for (int i = 0; i < myItemContainerChildren.childCount; i++)
         {
-            if (myICChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>())
-                myICChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
-            if (myICChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
-                myICChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
+            if (myItemContainerChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>())
+                myItemContainerChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
+            if (myItemContainerChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
+                myItemContainerChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
         }
     }
 
@@ -252,25 +252,25 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         }
 
         //text panels in notepad raw image
-        Transform myNPIChildren = notePadManager.notePadRawImage.transform;
+        Transform myNotePadImageChildren = notePadManager.notePadRawImage.transform;
 
-        for (int i = 0; i < myNPIChildren.childCount; i++)
+        for (int i = 0; i < myNotePadImageChildren.childCount; i++)
         {
-            if (myNPIChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>() && myNPIChildren.GetChild(i).gameObject != gameObjectText)
-                myNPIChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
-            if (myNPIChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
-                myNPIChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
+            if (myNotePadImageChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>() && myNotePadImageChildren.GetChild(i).gameObject != gameObjectText)
+                myNotePadImageChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
+            if (myNotePadImageChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
+                myNotePadImageChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
         }
 
         //text panels in last used item container
-        Transform myICChildren = notePadManager.ListOfItemContainers[notePadManager.pageIndex - 1].transform;
+        Transform myItemContainerChildren = notePadManager.ListOfItemContainers[notePadManager.pageIndex - 1].transform;
 
-        for (int i = 0; i < myICChildren.childCount; i++)
+        for (int i = 0; i < myItemContainerChildren.childCount; i++)
         {
-            if (myICChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>() && myICChildren.GetChild(i).gameObject != gameObjectText)
-                myICChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
-            if (myICChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
-                myICChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
+            if (myItemContainerChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>() && myItemContainerChildren.GetChild(i).gameObject != gameObjectText)
+                myItemContainerChildren.GetChild(i).GetComponent<DeactivateTextPanelContols>().DeSelect();
+            if (myItemContainerChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>())
+                myItemContainerChildren.GetChild(i).GetComponent<DeactivatePeekANDHidePanels>().DeSelect();
         }
     }
 
@@ -325,8 +325,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         myDrawable.SetBrushToNothing();
         if (NotePadButton.isSelected)
         {
-            int i = (notePadManager.pageIndex - 1);
-            DecideTheFateOfDoUndoButtons(i);
+            DecideTheFateOfDoUndoButtons(notePadManager.pageIndex - 1);
 
             NotePadCanvas.enabled = true;
 
@@ -571,7 +570,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         myDrawable.scrollableRawImage = gameMaster.moduleLinks.DrawAreaScrolable.GetComponent<RawImage>();
         myDrawable.staticRawImage = gameMaster.moduleLinks.DrawAreaStatic.GetComponent<RawImage>();
         myDrawable.ScrollAreaRect = gameMaster.moduleLinks.ScrollAreaRect;
-        myDrawable.ScrollBar1 = gameMaster.moduleLinks.GameCanvasScrollBar.transform.GetChild(2).GetComponent<Scrollbar>();
+        myDrawable.ScrollBar = gameMaster.moduleLinks.GameCanvasScrollBar.transform.GetChild(2).GetComponent<Scrollbar>();
 
         StartCoroutine(myDrawable.CalculateDimentions());
 
@@ -616,7 +615,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         return currentZoomboxArea.GetComponent<RectTransform>();
     }
 
-    public void ZoonInFromArea(float desiredScale, Vector2 requiredMovement)
+    public void ZoomInFromArea(float desiredScale, Vector2 requiredMovement)
     {
         // Both offsets get the same value, so the rect shifts by requiredMovement without
         // changing size.
@@ -657,13 +656,13 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         yield return new WaitForSeconds(0.2f);
 
         Scene scene = SceneManager.GetSceneByPath(BookNavigation.LoadedModulePath);
-        GameObject[] listObj = scene.GetRootGameObjects();
-        for (int i = 0; i < listObj.Length; i++)
+        GameObject[] rootObjects = scene.GetRootGameObjects();
+        for (int i = 0; i < rootObjects.Length; i++)
         {
             yield return null;
-            if (listObj[i].name == "Game_canvas")
+            if (rootObjects[i].name == "Game_canvas")
             {
-                ZoomBox = MyGameUtilities.ReturnDecendantOfParent(listObj[i], "ZoomBox");
+                ZoomBox = MyGameUtilities.ReturnDecendantOfParent(rootObjects[i], "ZoomBox");
                 break;
             }
         }
@@ -1147,9 +1146,9 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
             for (int m = 0; m < myPageDrawing.notePadDrawing.listOfNotePadPages.Count; m++)
             {
-                NotePadPage myNotePagePage = myPageDrawing.notePadDrawing.listOfNotePadPages[m];
+                NotePadPage myNotePadPage = myPageDrawing.notePadDrawing.listOfNotePadPages[m];
 
-                if (myNotePagePage.hasTexture) //for textures in the notepad
+                if (myNotePadPage.hasTexture) //for textures in the notepad
                 {
                     // Notepad images are stored as "<buildIndex>-np-<page>.png", with pages
                     // counted from 0, matching how they are saved.
@@ -1157,24 +1156,24 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
                     // A separate copy of the texture is stored for each page, so later edits to
                     // the shared raw image do not change the stored page.
-                    Texture2D tex2d = new Texture2D(notePadManager.notePadRawImage.texture.width, notePadManager.notePadRawImage.texture.height, TextureFormat.RGBA32, false);
-                    tex2d.name = notePadManager.pageIndex.ToString();
-                    tex2d.SetPixels32(((Texture2D)notePadManager.notePadRawImage.texture).GetPixels32());
-                    tex2d.Apply();
-                    notePadManager.notePadPages.Add(tex2d);
+                    Texture2D pageTexture = new Texture2D(notePadManager.notePadRawImage.texture.width, notePadManager.notePadRawImage.texture.height, TextureFormat.RGBA32, false);
+                    pageTexture.name = notePadManager.pageIndex.ToString();
+                    pageTexture.SetPixels32(((Texture2D)notePadManager.notePadRawImage.texture).GetPixels32());
+                    pageTexture.Apply();
+                    notePadManager.notePadPages.Add(pageTexture);
                 }
                 else
                 {
-                    Texture2D tex2d = new Texture2D(notePadManager.notePadRawImage.texture.width, notePadManager.notePadRawImage.texture.height, TextureFormat.RGBA32, false);
-                    tex2d.name = notePadManager.pageIndex.ToString();
+                    Texture2D pageTexture = new Texture2D(notePadManager.notePadRawImage.texture.width, notePadManager.notePadRawImage.texture.height, TextureFormat.RGBA32, false);
+                    pageTexture.name = notePadManager.pageIndex.ToString();
                     // A page with no saved image gets a fully transparent texture the same size as
                     // the notepad image.
-                    Color32[] rese = new Color32[notePadManager.notePadRawImage.texture.width * notePadManager.notePadRawImage.texture.height];
-                    rese.Fill(new Color32(0, 0, 0, 0));
+                    Color32[] clearPixels = new Color32[notePadManager.notePadRawImage.texture.width * notePadManager.notePadRawImage.texture.height];
+                    clearPixels.Fill(new Color32(0, 0, 0, 0));
 
-                    tex2d.SetPixels32(rese);
-                    tex2d.Apply();
-                    notePadManager.notePadPages.Add(tex2d);
+                    pageTexture.SetPixels32(clearPixels);
+                    pageTexture.Apply();
+                    notePadManager.notePadPages.Add(pageTexture);
                 }
 
                 // Each restored page gets its own undo history, starting from its restored pixels.
@@ -1186,60 +1185,60 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
                 notePadManager.CreateNewItemsContainer(true);
 
                 //for webite links
-                for (int i = 0; i < myNotePagePage.listOfWebLinks.Count; i++)
+                for (int i = 0; i < myNotePadPage.listOfWebLinks.Count; i++)
                 {
                     GameObject drawn = Instantiate(myDrawable.WWWLinkPrefab, notePadManager.ListOfItemContainers[m]);
-                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePagePage.listOfWebLinks[i].anchoredPosition;
-                    drawn.GetComponent<WWWDrawButton>().WebAddressString = myNotePagePage.listOfWebLinks[i].webAddress;                    
+                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePadPage.listOfWebLinks[i].anchoredPosition;
+                    drawn.GetComponent<WWWDrawButton>().WebAddressString = myNotePadPage.listOfWebLinks[i].webAddress;                    
                 }
 
                 //hide panels
-                for (int i = 0; i < myNotePagePage.listOfHidePanels.Count; i++)
+                for (int i = 0; i < myNotePadPage.listOfHidePanels.Count; i++)
                 {
                     GameObject drawn = Instantiate(myDrawable.HidePanelPrefab, notePadManager.ListOfItemContainers[m]);
-                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePagePage.listOfHidePanels[i].anchoredPosition;
-                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePagePage.listOfHidePanels[i].sizeDelta;
-                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePagePage.listOfHidePanels[i].sizeDelta.x, -myNotePagePage.listOfHidePanels[i].sizeDelta.y);
+                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePadPage.listOfHidePanels[i].anchoredPosition;
+                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePadPage.listOfHidePanels[i].sizeDelta;
+                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePadPage.listOfHidePanels[i].sizeDelta.x, -myNotePadPage.listOfHidePanels[i].sizeDelta.y);
                     drawn.transform.GetChild(3).gameObject.SetActive(false);
                 }
 
                 //for peek panel (there can only be one)
-                if (myNotePagePage.peekPanel != null)
+                if (myNotePadPage.peekPanel != null)
                 {
                     GameObject drawn = Instantiate(myDrawable.PeekPanelPrefab, notePadManager.ListOfItemContainers[m]);
-                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePagePage.peekPanel.anchoredPosition;
-                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePagePage.peekPanel.sizeDelta;
-                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePagePage.peekPanel.sizeDelta.x, -myNotePagePage.peekPanel.sizeDelta.y);
+                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePadPage.peekPanel.anchoredPosition;
+                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePadPage.peekPanel.sizeDelta;
+                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePadPage.peekPanel.sizeDelta.x, -myNotePadPage.peekPanel.sizeDelta.y);
                     drawn.GetComponent<DeactivatePeekANDHidePanels>().Deactivate();
                     drawn.GetComponent<Image>().color = Color.clear;
                     drawn.GetComponent<PeekCoverScreen>().CoverNonPeekArea();
                 }
 
                 //for textpanel
-                for (int i = 0; i < myNotePagePage.listOfTextPanels.Count; i++)
+                for (int i = 0; i < myNotePadPage.listOfTextPanels.Count; i++)
                 {
                     GameObject drawn = Instantiate(myDrawable.TextPanelPrefab, notePadManager.ListOfItemContainers[m]);
-                    drawn.transform.GetChild(1).GetComponent<TMP_InputField>().text = myNotePagePage.listOfTextPanels[i].text;
-                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePagePage.listOfTextPanels[i].anchoredPosition;
-                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePagePage.listOfTextPanels[i].sizeDelta;
-                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePagePage.listOfTextPanels[i].sizeDelta.x, -myNotePagePage.listOfTextPanels[i].sizeDelta.y);
+                    drawn.transform.GetChild(1).GetComponent<TMP_InputField>().text = myNotePadPage.listOfTextPanels[i].text;
+                    drawn.GetComponent<RectTransform>().anchoredPosition = myNotePadPage.listOfTextPanels[i].anchoredPosition;
+                    drawn.GetComponent<RectTransform>().sizeDelta = myNotePadPage.listOfTextPanels[i].sizeDelta;
+                    drawn.transform.GetChild(3).GetComponent<RectTransform>().anchoredPosition = new Vector2(myNotePadPage.listOfTextPanels[i].sizeDelta.x, -myNotePadPage.listOfTextPanels[i].sizeDelta.y);
                     drawn.transform.GetChild(1).gameObject.SetActive(false);
                     drawn.transform.GetChild(2).gameObject.SetActive(false);
                     drawn.transform.GetChild(3).gameObject.SetActive(false);
                     drawn.transform.GetChild(4).gameObject.SetActive(false);
-                    drawn.GetComponent<Image>().color = myNotePagePage.listOfTextPanels[i].BackGroundColor;
+                    drawn.GetComponent<Image>().color = myNotePadPage.listOfTextPanels[i].BackGroundColor;
                     drawn.transform.GetChild(1).GetChild(0).GetChild(1).GetComponent<TMP_Text>().text = string.Empty;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().text = myNotePagePage.listOfTextPanels[i].text;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().color = myNotePagePage.listOfTextPanels[i].FontColor;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().fontSize = myNotePagePage.listOfTextPanels[i].fontsize;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().fontStyle = myNotePagePage.listOfTextPanels[i].fontStyle;
-                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().font = drawTextController.Fonts[myNotePagePage.listOfTextPanels[i].fontUsed];
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().text = myNotePadPage.listOfTextPanels[i].text;
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().color = myNotePadPage.listOfTextPanels[i].FontColor;
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().fontSize = myNotePadPage.listOfTextPanels[i].fontsize;
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().fontStyle = myNotePadPage.listOfTextPanels[i].fontStyle;
+                    drawn.transform.GetChild(0).GetComponent<TMP_Text>().font = drawTextController.Fonts[myNotePadPage.listOfTextPanels[i].fontUsed];
                     TMP_Text myStaticText = drawn.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                    myStaticText.text = myNotePagePage.listOfTextPanels[i].text;
-                    myStaticText.color = myNotePagePage.listOfTextPanels[i].FontColor;
-                    myStaticText.fontSize = myNotePagePage.listOfTextPanels[i].fontsize;
-                    myStaticText.fontStyle = myNotePagePage.listOfTextPanels[i].fontStyle;
-                    myStaticText.font = drawTextController.Fonts[myNotePagePage.listOfTextPanels[i].fontUsed];
+                    myStaticText.text = myNotePadPage.listOfTextPanels[i].text;
+                    myStaticText.color = myNotePadPage.listOfTextPanels[i].FontColor;
+                    myStaticText.fontSize = myNotePadPage.listOfTextPanels[i].fontsize;
+                    myStaticText.fontStyle = myNotePadPage.listOfTextPanels[i].fontStyle;
+                    myStaticText.font = drawTextController.Fonts[myNotePadPage.listOfTextPanels[i].fontUsed];
                 }
             }
 
@@ -1291,7 +1290,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     {
         int index = gameMaster.moduleLinks.gameObject.scene.buildIndex;
 
-        PageDrawing key = new PageDrawing();
+        PageDrawing pageDrawing = new PageDrawing();
 
         //start off with the scrollable area
         ScrollableDrawing ScrollableArea = new ScrollableDrawing();
@@ -1313,61 +1312,61 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
             // DeactivatePeekANDHidePanels.
             if (Child.GetComponent<WWWDrawButton>())
             {
-                WebLink Buffer = new WebLink();
-                Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                Buffer.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
-                ScrollableArea.listOfWebLinks.Add(Buffer);
+                WebLink webLink = new WebLink();
+                webLink.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                webLink.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
+                ScrollableArea.listOfWebLinks.Add(webLink);
             }
             else if (Child.GetComponent<DraggableDrawingText>())
             {
-                RectTransform Temp = Child.GetComponent<RectTransform>();
-                TextPanel Buffer = new TextPanel();
+                RectTransform panelRect = Child.GetComponent<RectTransform>();
+                TextPanel textPanel = new TextPanel();
 
-                Buffer.anchoredPosition = Temp.anchoredPosition;
-                Buffer.sizeDelta = Temp.sizeDelta;
-                Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
+                textPanel.anchoredPosition = panelRect.anchoredPosition;
+                textPanel.sizeDelta = panelRect.sizeDelta;
+                textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
                 // The stored text is taken from the input field's inner text (child 1, 0, 2), not
                 // from the display text.
-                TMP_Text BufferText = Temp.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                Buffer.FontColor = BufferText.color;
-                Buffer.fontsize = (int)BufferText.fontSize;
-                Buffer.fontStyle = BufferText.fontStyle;
-                Buffer.text = BufferText.text;
+                TMP_Text panelText = panelRect.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
+                textPanel.FontColor = panelText.color;
+                textPanel.fontsize = (int)panelText.fontSize;
+                textPanel.fontStyle = panelText.fontStyle;
+                textPanel.text = panelText.text;
                 // Only fonts 1 and 2 are recognised. Any other font leaves fontUsed at the
                 // TextPanel default.
-                if (BufferText.font == drawTextController.Fonts[1])
-                    Buffer.fontUsed = 1;
-                else if (BufferText.font == drawTextController.Fonts[2])
-                    Buffer.fontUsed = 2;
+                if (panelText.font == drawTextController.Fonts[1])
+                    textPanel.fontUsed = 1;
+                else if (panelText.font == drawTextController.Fonts[2])
+                    textPanel.fontUsed = 2;
 
-                ScrollableArea.listOfTextPanels.Add(Buffer);
+                ScrollableArea.listOfTextPanels.Add(textPanel);
             }
             else // all peek panels and hide panels
             {
                 UnityEngine.Debug.Log("item name= " + Child.name);
                 if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
                 {
-                    HidePanel Buffer = new HidePanel();
+                    HidePanel hidePanel = new HidePanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    ScrollableArea.listOfHidePanels.Add(Buffer);
+                    hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    ScrollableArea.listOfHidePanels.Add(hidePanel);
                 }
                 else
                 {
-                    PeekPanel Buffer = new PeekPanel();
+                    PeekPanel peekPanel = new PeekPanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    peekPanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    peekPanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
                     // A page holds at most one peek panel. If more than one is found, the last one
                     // overwrites the earlier ones.
-                    ScrollableArea.peekPanel = Buffer;
+                    ScrollableArea.peekPanel = peekPanel;
                 }
             }
 
         }
         //assign it to the page area of collection
-        key.scrollableDrawing = ScrollableArea;
+        pageDrawing.scrollableDrawing = ScrollableArea;
 
         yield return null;
         //now go to the static image for the page
@@ -1383,44 +1382,44 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
             if (Child.GetComponent<WWWDrawButton>())
             {
-                WebLink Buffer = new WebLink();
-                Buffer.anchoredPosition = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
-                Buffer.webAddress = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<WWWDrawButton>().WebAddressString;
-                staticArea.listOfWebLinks.Add(Buffer);
+                WebLink webLink = new WebLink();
+                webLink.anchoredPosition = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
+                webLink.webAddress = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<WWWDrawButton>().WebAddressString;
+                staticArea.listOfWebLinks.Add(webLink);
             }
             else if (Child.GetComponent<DraggableDrawingText>())
             {
-                RectTransform Temp = Child.GetComponent<RectTransform>();
-                TextPanel Buffer = new TextPanel();
+                RectTransform panelRect = Child.GetComponent<RectTransform>();
+                TextPanel textPanel = new TextPanel();
 
-                Buffer.anchoredPosition = Temp.anchoredPosition;
-                Buffer.sizeDelta = Temp.sizeDelta;
-                Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
-                TMP_Text BufferText = Temp.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                Buffer.FontColor = BufferText.color;
-                Buffer.fontsize = (int)BufferText.fontSize;
-                Buffer.fontStyle = BufferText.fontStyle;
-                Buffer.text = BufferText.text;
+                textPanel.anchoredPosition = panelRect.anchoredPosition;
+                textPanel.sizeDelta = panelRect.sizeDelta;
+                textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
+                TMP_Text panelText = panelRect.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
+                textPanel.FontColor = panelText.color;
+                textPanel.fontsize = (int)panelText.fontSize;
+                textPanel.fontStyle = panelText.fontStyle;
+                textPanel.text = panelText.text;
 
-                if (BufferText.font == drawTextController.Fonts[1])
-                    Buffer.fontUsed = 1;
-                else if (BufferText.font == drawTextController.Fonts[2])
-                    Buffer.fontUsed = 2;
+                if (panelText.font == drawTextController.Fonts[1])
+                    textPanel.fontUsed = 1;
+                else if (panelText.font == drawTextController.Fonts[2])
+                    textPanel.fontUsed = 2;
 
-                staticArea.listOfTextPanels.Add(Buffer);
+                staticArea.listOfTextPanels.Add(textPanel);
             }
             else if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
             {
-                HidePanel Buffer = new HidePanel();
+                HidePanel hidePanel = new HidePanel();
 
-                Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                staticArea.listOfHidePanels.Add(Buffer);
+                hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                staticArea.listOfHidePanels.Add(hidePanel);
             }
 
         }
         //assign it to the page area
-        key.staticDrawing = staticArea;
+        pageDrawing.staticDrawing = staticArea;
 
         yield return null;
         //notepad drawings
@@ -1433,11 +1432,11 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
         for (int i = 0; i < notePadManager.ListOfItemContainers.Count; i++)
         {
-            NotePadPage PageBuffer = new NotePadPage();
+            NotePadPage notePadPage = new NotePadPage();
 
             //get the textures
-            PageBuffer.hasTexture = myDrawable.DoesImageHaveTexture(notePadManager.notePadPages[i]);
-            if (PageBuffer.hasTexture)
+            notePadPage.hasTexture = myDrawable.DoesImageHaveTexture(notePadManager.notePadPages[i]);
+            if (notePadPage.hasTexture)
             {
                 myXMLManager.SaveTEMPImage(notePadManager.notePadPages[i], index.ToString() + "-np-" + i.ToString() + ".png");
             }
@@ -1449,56 +1448,56 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
                 if (Child.GetComponent<WWWDrawButton>())
                 {
-                    WebLink Buffer = new WebLink();
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
-                    PageBuffer.listOfWebLinks.Add(Buffer);
+                    WebLink webLink = new WebLink();
+                    webLink.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    webLink.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
+                    notePadPage.listOfWebLinks.Add(webLink);
                 }
                 else if (Child.GetComponent<DraggableDrawingText>())
                 {
-                    RectTransform Temp = Child.GetComponent<RectTransform>();
-                    TextPanel Buffer = new TextPanel();
+                    RectTransform panelRect = Child.GetComponent<RectTransform>();
+                    TextPanel textPanel = new TextPanel();
 
-                    Buffer.anchoredPosition = Temp.anchoredPosition;
-                    Buffer.sizeDelta = Temp.sizeDelta;
-                    Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
+                    textPanel.anchoredPosition = panelRect.anchoredPosition;
+                    textPanel.sizeDelta = panelRect.sizeDelta;
+                    textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
 
                     // For notepad pages the text is read from the display text (child 0).
-                    TMP_Text BufferText = Temp.transform.GetChild(0).GetComponent<TMP_Text>();
-                    Buffer.FontColor = BufferText.color;
-                    Buffer.fontsize = (int)BufferText.fontSize;
-                    Buffer.fontStyle = BufferText.fontStyle;
-                    Buffer.text = BufferText.text;
-                    if (BufferText.font == drawTextController.Fonts[1])
-                        Buffer.fontUsed = 1;
-                    else if (BufferText.font == drawTextController.Fonts[2])
-                        Buffer.fontUsed = 2;
-                    PageBuffer.listOfTextPanels.Add(Buffer);
+                    TMP_Text panelText = panelRect.transform.GetChild(0).GetComponent<TMP_Text>();
+                    textPanel.FontColor = panelText.color;
+                    textPanel.fontsize = (int)panelText.fontSize;
+                    textPanel.fontStyle = panelText.fontStyle;
+                    textPanel.text = panelText.text;
+                    if (panelText.font == drawTextController.Fonts[1])
+                        textPanel.fontUsed = 1;
+                    else if (panelText.font == drawTextController.Fonts[2])
+                        textPanel.fontUsed = 2;
+                    notePadPage.listOfTextPanels.Add(textPanel);
                 }
                 else if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
                 {
-                    HidePanel Buffer = new HidePanel();
+                    HidePanel hidePanel = new HidePanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    PageBuffer.listOfHidePanels.Add(Buffer);
+                    hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    notePadPage.listOfHidePanels.Add(hidePanel);
                 }
                 else
                 {
-                    PeekPanel Buffer = new PeekPanel();
+                    PeekPanel peekPanel = new PeekPanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    peekPanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    peekPanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
 
-                    PageBuffer.peekPanel = Buffer;
+                    notePadPage.peekPanel = peekPanel;
                 }
             }
 
-            notepadPages.listOfNotePadPages.Add(PageBuffer);
+            notepadPages.listOfNotePadPages.Add(notePadPage);
             yield return null;
         }
 
-        key.notePadDrawing = notepadPages;
+        pageDrawing.notePadDrawing = notepadPages;
 
         // now add the the corrent page id in the the XML and assign values;
         int currentPageIDLocation = myXMLManager.bookData.listOfPageBuildID.IndexOf(index);
@@ -1507,11 +1506,11 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         if (currentPageIDLocation == -1) //if page id does not exist
         {
             myXMLManager.bookData.listOfPageBuildID.Add(index);
-            myXMLManager.bookData.listOfPageDrawing.Add(key);
+            myXMLManager.bookData.listOfPageDrawing.Add(pageDrawing);
         }
         else //if pageid exists simply update it
         {
-            myXMLManager.bookData.listOfPageDrawing[currentPageIDLocation] = key;
+            myXMLManager.bookData.listOfPageDrawing[currentPageIDLocation] = pageDrawing;
         }
 
         yield return null;
@@ -1527,7 +1526,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
     {
         int index = gameMaster.moduleLinks.gameObject.scene.buildIndex;
 
-        PageDrawing key = new PageDrawing();
+        PageDrawing pageDrawing = new PageDrawing();
 
         //start off with the scrollable area
         ScrollableDrawing ScrollableArea = new ScrollableDrawing();
@@ -1546,55 +1545,55 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
             if (Child.GetComponent<WWWDrawButton>())
             {
-                WebLink Buffer = new WebLink();
-                Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                Buffer.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
-                ScrollableArea.listOfWebLinks.Add(Buffer);
+                WebLink webLink = new WebLink();
+                webLink.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                webLink.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
+                ScrollableArea.listOfWebLinks.Add(webLink);
             }
             else if (Child.GetComponent<DraggableDrawingText>())
             {
-                RectTransform Temp = Child.GetComponent<RectTransform>();
-                TextPanel Buffer = new TextPanel();
+                RectTransform panelRect = Child.GetComponent<RectTransform>();
+                TextPanel textPanel = new TextPanel();
 
-                Buffer.anchoredPosition = Temp.anchoredPosition;
-                Buffer.sizeDelta = Temp.sizeDelta;
-                Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
+                textPanel.anchoredPosition = panelRect.anchoredPosition;
+                textPanel.sizeDelta = panelRect.sizeDelta;
+                textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
                 // On this path the scrollable text is read from the display text (child 0).
-                TMP_Text BufferText = Temp.transform.GetChild(0).GetComponent<TMP_Text>();
-                Buffer.FontColor = BufferText.color;
-                Buffer.fontsize = (int)BufferText.fontSize;
-                Buffer.fontStyle = BufferText.fontStyle;
-                Buffer.text = BufferText.text;
+                TMP_Text panelText = panelRect.transform.GetChild(0).GetComponent<TMP_Text>();
+                textPanel.FontColor = panelText.color;
+                textPanel.fontsize = (int)panelText.fontSize;
+                textPanel.fontStyle = panelText.fontStyle;
+                textPanel.text = panelText.text;
 
-                if (BufferText.font == drawTextController.Fonts[1])
-                    Buffer.fontUsed = 1;
-                else if (BufferText.font == drawTextController.Fonts[2])
-                    Buffer.fontUsed = 2;
+                if (panelText.font == drawTextController.Fonts[1])
+                    textPanel.fontUsed = 1;
+                else if (panelText.font == drawTextController.Fonts[2])
+                    textPanel.fontUsed = 2;
 
-                ScrollableArea.listOfTextPanels.Add(Buffer);
+                ScrollableArea.listOfTextPanels.Add(textPanel);
             }
             else // all peek panels and hide panels
             {
                 if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
                 {
-                    HidePanel Buffer = new HidePanel();
+                    HidePanel hidePanel = new HidePanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    ScrollableArea.listOfHidePanels.Add(Buffer);
+                    hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    ScrollableArea.listOfHidePanels.Add(hidePanel);
                 }
                 else
                 {
-                    PeekPanel Buffer = new PeekPanel();
+                    PeekPanel peekPanel = new PeekPanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    ScrollableArea.peekPanel = Buffer;
+                    peekPanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    peekPanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    ScrollableArea.peekPanel = peekPanel;
                 }
             }
         }
         //assign it to the page area of collection
-        key.scrollableDrawing = ScrollableArea;
+        pageDrawing.scrollableDrawing = ScrollableArea;
 
         yield return null;
         //now go to the static image for the page
@@ -1612,43 +1611,43 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
             if (Child.GetComponent<WWWDrawButton>())
             {
-                WebLink Buffer = new WebLink();
-                Buffer.anchoredPosition = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
-                Buffer.webAddress = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<WWWDrawButton>().WebAddressString;
-                staticArea.listOfWebLinks.Add(Buffer);
+                WebLink webLink = new WebLink();
+                webLink.anchoredPosition = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
+                webLink.webAddress = myDrawable.staticRawImage.transform.GetChild(i).GetComponent<WWWDrawButton>().WebAddressString;
+                staticArea.listOfWebLinks.Add(webLink);
             }
             else if (Child.GetComponent<DraggableDrawingText>())
             {
-                RectTransform Temp = Child.GetComponent<RectTransform>();
-                TextPanel Buffer = new TextPanel();
+                RectTransform panelRect = Child.GetComponent<RectTransform>();
+                TextPanel textPanel = new TextPanel();
 
-                Buffer.anchoredPosition = Temp.anchoredPosition;
-                Buffer.sizeDelta = Temp.sizeDelta;
-                Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
-                TMP_Text BufferText = Temp.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                Buffer.FontColor = BufferText.color;
-                Buffer.fontsize = (int)BufferText.fontSize;
-                Buffer.fontStyle = BufferText.fontStyle;
-                Buffer.text = BufferText.text;
+                textPanel.anchoredPosition = panelRect.anchoredPosition;
+                textPanel.sizeDelta = panelRect.sizeDelta;
+                textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
+                TMP_Text panelText = panelRect.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
+                textPanel.FontColor = panelText.color;
+                textPanel.fontsize = (int)panelText.fontSize;
+                textPanel.fontStyle = panelText.fontStyle;
+                textPanel.text = panelText.text;
 
-                if (BufferText.font == drawTextController.Fonts[1])
-                    Buffer.fontUsed = 1;
-                else if (BufferText.font == drawTextController.Fonts[2])
-                    Buffer.fontUsed = 2;
+                if (panelText.font == drawTextController.Fonts[1])
+                    textPanel.fontUsed = 1;
+                else if (panelText.font == drawTextController.Fonts[2])
+                    textPanel.fontUsed = 2;
 
-                staticArea.listOfTextPanels.Add(Buffer);
+                staticArea.listOfTextPanels.Add(textPanel);
             }
             else if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
             {
-                HidePanel Buffer = new HidePanel();
+                HidePanel hidePanel = new HidePanel();
 
-                Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                staticArea.listOfHidePanels.Add(Buffer);
+                hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                staticArea.listOfHidePanels.Add(hidePanel);
             }
         }
         //assign it to the page area
-        key.staticDrawing = staticArea;
+        pageDrawing.staticDrawing = staticArea;
 
         yield return null;
         //notepad drawings
@@ -1659,12 +1658,12 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
         for (int i = 0; i < notePadManager.ListOfItemContainers.Count; i++)
         {
-            NotePadPage PageBuffer = new NotePadPage();
+            NotePadPage notePadPage = new NotePadPage();
 
             //get the textures
             if (myDrawable.DoesImageHaveTexture(notePadManager.notePadPages[i]) == true)
             {
-                PageBuffer.hasTexture = true;
+                notePadPage.hasTexture = true;
                 myXMLManager.SaveTEMPImage(notePadManager.notePadPages[i], index.ToString() + "-np-" + i.ToString() + ".png");
             }
 
@@ -1675,55 +1674,55 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
                 if (Child.GetComponent<WWWDrawButton>())
                 {
-                    WebLink Buffer = new WebLink();
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
-                    PageBuffer.listOfWebLinks.Add(Buffer);
+                    WebLink webLink = new WebLink();
+                    webLink.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    webLink.webAddress = Child.GetComponent<WWWDrawButton>().WebAddressString;
+                    notePadPage.listOfWebLinks.Add(webLink);
                 }
                 else if (Child.GetComponent<DraggableDrawingText>())
                 {
-                    RectTransform Temp = Child.GetComponent<RectTransform>();
-                    TextPanel Buffer = new TextPanel();
+                    RectTransform panelRect = Child.GetComponent<RectTransform>();
+                    TextPanel textPanel = new TextPanel();
 
-                    Buffer.anchoredPosition = Temp.anchoredPosition;
-                    Buffer.sizeDelta = Temp.sizeDelta;
-                    Buffer.BackGroundColor = Temp.GetComponent<Image>().color;
-                    TMP_Text BufferText = Temp.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
-                    Buffer.FontColor = BufferText.color;
-                    Buffer.fontsize = (int)BufferText.fontSize;
-                    Buffer.fontStyle = BufferText.fontStyle;
-                    Buffer.text = BufferText.text;
-                    if (BufferText.font == drawTextController.Fonts[1])
-                        Buffer.fontUsed = 1;
-                    else if (BufferText.font == drawTextController.Fonts[2])
-                        Buffer.fontUsed = 2;
+                    textPanel.anchoredPosition = panelRect.anchoredPosition;
+                    textPanel.sizeDelta = panelRect.sizeDelta;
+                    textPanel.BackGroundColor = panelRect.GetComponent<Image>().color;
+                    TMP_Text panelText = panelRect.transform.GetChild(1).GetChild(0).GetChild(2).GetComponent<TMP_Text>();
+                    textPanel.FontColor = panelText.color;
+                    textPanel.fontsize = (int)panelText.fontSize;
+                    textPanel.fontStyle = panelText.fontStyle;
+                    textPanel.text = panelText.text;
+                    if (panelText.font == drawTextController.Fonts[1])
+                        textPanel.fontUsed = 1;
+                    else if (panelText.font == drawTextController.Fonts[2])
+                        textPanel.fontUsed = 2;
 
-                    PageBuffer.listOfTextPanels.Add(Buffer);
+                    notePadPage.listOfTextPanels.Add(textPanel);
                 }
                 else if (Child.GetComponent<DeactivatePeekANDHidePanels>().isHideComponent)
                 {
-                    HidePanel Buffer = new HidePanel();
+                    HidePanel hidePanel = new HidePanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
-                    PageBuffer.listOfHidePanels.Add(Buffer);
+                    hidePanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    hidePanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    notePadPage.listOfHidePanels.Add(hidePanel);
                 }
                 else
                 {
-                    PeekPanel Buffer = new PeekPanel();
+                    PeekPanel peekPanel = new PeekPanel();
 
-                    Buffer.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
-                    Buffer.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
+                    peekPanel.anchoredPosition = Child.GetComponent<RectTransform>().anchoredPosition;
+                    peekPanel.sizeDelta = Child.GetComponent<RectTransform>().sizeDelta;
 
-                    PageBuffer.peekPanel = Buffer;
+                    notePadPage.peekPanel = peekPanel;
                 }
             }
 
-            notepadPages.listOfNotePadPages.Add(PageBuffer);
+            notepadPages.listOfNotePadPages.Add(notePadPage);
             yield return null;
         }
 
-        key.notePadDrawing = notepadPages;
+        pageDrawing.notePadDrawing = notepadPages;
 
         // now add the the corrent page id in the the XML and assign values;
         int currentPageIDLocation = myXMLManager.bookData.listOfPageBuildID.IndexOf(index);
@@ -1731,11 +1730,11 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
         if (currentPageIDLocation == -1) //if page id does not exist
         {
             myXMLManager.bookData.listOfPageBuildID.Add(index);
-            myXMLManager.bookData.listOfPageDrawing.Add(key);
+            myXMLManager.bookData.listOfPageDrawing.Add(pageDrawing);
         }
         else //if pageid exists simply update it
         {
-            myXMLManager.bookData.listOfPageDrawing[currentPageIDLocation] = key;
+            myXMLManager.bookData.listOfPageDrawing[currentPageIDLocation] = pageDrawing;
         }
 
         yield return null;
@@ -1753,7 +1752,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
     public void SaveTemp()
     {
-        byte[] myArray = myDrawable.drawable_texture.EncodeToPNG();
+        byte[] pngBytes = myDrawable.drawable_texture.EncodeToPNG();
 
         if (!Directory.Exists(Application.persistentDataPath + "/TempDrawings"))
         {
@@ -1762,7 +1761,7 @@ public class WhiteboardInteraction : MonoBehaviour, IPointerClickHandler
 
         // The temp drawing is named after the page's build index, and each save replaces the
         // previous file.
-        File.WriteAllBytes(Application.persistentDataPath + "/TempDrawings/" + gameMaster.pageManager.gameObject.scene.buildIndex + ".png", myArray);
+        File.WriteAllBytes(Application.persistentDataPath + "/TempDrawings/" + gameMaster.pageManager.gameObject.scene.buildIndex + ".png", pngBytes);
     }
 
     public IEnumerator ExecuteTasksForNewScene(bool isTask)
