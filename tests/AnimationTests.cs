@@ -6,7 +6,7 @@ using Xunit;
 using static WidgetScenes;
 
 /// <summary>
-/// Job 39: the animations started by hover, Start or a call reach the values their tweens aim at,
+/// The animations started by hover, Start or a call reach the values their tweens aim at,
 /// over stand-in time.
 /// </summary>
 public class AnimationTests

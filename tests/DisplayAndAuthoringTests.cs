@@ -8,7 +8,7 @@ using Xunit;
 using static WidgetScenes;
 
 /// <summary>
-/// Jobs 40 and 41: the status displays and the read-along scroll; the authoring tools, each on a
+/// The status displays and the read-along scroll; the authoring tools, each on a
 /// small text, writing their files under a temporary folder.
 /// </summary>
 public class DisplayAndAuthoringTests
@@ -86,7 +86,7 @@ public class DisplayAndAuthoringTests
             captions.ConvertUtubeCaptions();
             Assert.Equal(new[] { "0:01#Hello there", "0:04#How are you?" }, File.ReadAllLines(Path.Combine(folder, "Assets/Videos/Captions/Lesson 2.txt")));
         });
-        // Shared with job 19: the grid is rebuilt from the text, one cell a letter, named by row and column.
+        // The grid is rebuilt from the text, one cell a letter, named by row and column.
         var creator = new GameObject("Crossword").AddComponent<CrosswordsCreator>();
         creator.CrosswordTransform = Ui.Node("Grid", null).transform;
         Ui.Node("Old cell", creator.CrosswordTransform);

@@ -6,7 +6,7 @@ using Xunit;
 using static WidgetScenes;
 
 /// <summary>
-/// Job 38: the small interactive helpers, each pressed or called as its scene would, giving the
+/// The small interactive helpers, each pressed or called as its scene would, giving the
 /// state its code sets.
 /// </summary>
 public class HelperTests

@@ -8,7 +8,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 17 to 23: the word search, irregular verbs, crossword grid, Show More, grammar reference,
+/// The word search, irregular verbs, crossword grid, Show More, grammar reference,
 /// captions and word list, opened through the toolbar and pressed as the learner would.
 /// </summary>
 public class PopUpTests

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 25: the settings panel (tap-tap or drag, the whiteboard tools minimized, the scroll speed) saves
+/// The settings panel (tap-tap or drag, the whiteboard tools minimized, the scroll speed) saves
 /// to PlayerPrefs, is read back on the next start, reaches the open page, and Restore Defaults puts it
 /// back. PlayerPrefs live in a file, so each test starts and ends with none saved.
 /// </summary>

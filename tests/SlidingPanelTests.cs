@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 26: the credits (from the settings panel) and the whiteboard tools' option panels slide open
+/// The credits (from the settings panel) and the whiteboard tools' option panels slide open
 /// and closed through Closed, Opening, Opened and Closing, close at once, and turn back mid-way.
 /// </summary>
 public class SlidingPanelTests

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 24: the timer on the toolbar scene: the timer button opens its panel, vertical drags on the
+/// The timer on the toolbar scene: the timer button opens its panel, vertical drags on the
 /// digits set the time, Start/Pause/Continue/Reset, the countdown to time-up, and the clock docking in
 /// the toolbar while the panel is closed.
 /// </summary>

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Job 2: page navigation through the toolbar, pressed as the learner's pointer would, with the
+/// Page navigation through the toolbar, pressed as the learner's pointer would, with the
 /// toolbar following the page type.
 /// </summary>
 public class ToolbarNavigationTests

@@ -4,7 +4,7 @@ using Xunit;
 using static WidgetScenes;
 
 /// <summary>
-/// Jobs 36 and 37: the window and screen size (the strip, its slider and the mini container
+/// The window and screen size (the strip, its slider and the mini container
 /// re-laid out) and the scroll controls (arrows, wheel, scroll rects), stepped as written.
 /// </summary>
 public class WindowAndScrollTests
