@@ -11,7 +11,7 @@ public class DraggablePanel : MonoBehaviour, IPointerDownHandler, IPointerUpHand
 
 
     private IEnumerator CursorTrackingCoroutine;
-    public void OnPointerDown(PointerEventData dt)
+    public void OnPointerDown(PointerEventData eventData)
     {
         isMouseDown = true;
         // Keeps the grab offset so the panel does not jump its pivot to the cursor.
@@ -20,7 +20,7 @@ public class DraggablePanel : MonoBehaviour, IPointerDownHandler, IPointerUpHand
         StartCoroutine(CursorTrackingCoroutine);
 
     }
-    public void OnPointerUp(PointerEventData dt)
+    public void OnPointerUp(PointerEventData eventData)
     {
 
         isMouseDown = false;
