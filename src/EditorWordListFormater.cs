@@ -79,7 +79,7 @@ public class EditorWordListFormater : MonoBehaviour
 
                 char lastLetter = ' ';
 
-                for (int i2 = 0; i2 < AllLines[i].Length; i2++)
+                for (int j = 0; j < AllLines[i].Length; j++)
                 {
 
                     if (System.Convert.ToInt16(tempStr[0]) > 900 && tempStr[0] != '’' && tempStr[0] != '‘' && tempStr[0] != '’')
@@ -146,21 +146,21 @@ public class EditorWordListFormater : MonoBehaviour
 
         }
 
-        FileInfo g = new FileInfo("Assets/TextFiles/Raw Wordlist/" + newFileName);
+        FileInfo file = new FileInfo("Assets/TextFiles/Raw Wordlist/" + newFileName);
         try
         {
             // this statement will check if this file exists
-            if (g.Exists)
+            if (file.Exists)
             {
                 // this statement will delete the existing file  
-                g.Delete();
+                file.Delete();
             }
             //here we create the file
-            using (StreamWriter w = g.CreateText())
+            using (StreamWriter writer = file.CreateText())
             {
-                for (int i3 = 0; i3 < AllLines.Count; i3++)
+                for (int i = 0; i < AllLines.Count; i++)
                 {
-                    w.WriteLine(AllLines[i3]);
+                    writer.WriteLine(AllLines[i]);
                 }
             }
         }
@@ -231,21 +231,21 @@ public class EditorWordListFormater : MonoBehaviour
 
         string fileName2 = "sortedWordlist2.txt";
 
-        FileInfo g = new FileInfo("Assets/TextFiles/Raw Wordlist/" + fileName2);
+        FileInfo file = new FileInfo("Assets/TextFiles/Raw Wordlist/" + fileName2);
         try
         {
             // this statement will check if this file exists
-            if (g.Exists)
+            if (file.Exists)
             {
                 // this statement will delete the existing file  
-                g.Delete();
+                file.Delete();
             }
             //here we create the file
-            using (StreamWriter w = g.CreateText())
+            using (StreamWriter writer = file.CreateText())
             {
                 for (int i = 0; i < AllLines.Count; i++)
                 {
-                    w.WriteLine(AllLines[i]);
+                    writer.WriteLine(AllLines[i]);
                 }
             }
         }
