@@ -428,17 +428,16 @@ public class WordListManager : MonoBehaviour
         }
 
 
-        int id2 = id;
         if (audioSource.isPlaying)
         {
             audioSource.Stop();
         }
 
         // Clips load from Resources by row id, e.g. "WordListSounds/<unit>/<lesson>/7".
-        audioSource.PlayOneShot(Resources.Load<AudioClip>(AudioClipPath + id2.ToString()));
+        audioSource.PlayOneShot(Resources.Load<AudioClip>(AudioClipPath + id.ToString()));
 
 
-        LastPlayedSound = id2;
+        LastPlayedSound = id;
 
     }
 
@@ -482,8 +481,7 @@ public class WordListManager : MonoBehaviour
         TextAsImage.text = string.Empty;
 
         // Picture ids are 1-based; '@' in the entry stands for a line break.
-        string image = ImagesList[id - 1].Replace("@", System.Environment.NewLine);
-        TextAsImage.text = image;
+        TextAsImage.text = ImagesList[id - 1].Replace("@", System.Environment.NewLine);
 
         // Appending a space one frame later forces TextMeshPro to lay out the new text again.
         StartCoroutine(UpdateTextOneFrameAfter());
