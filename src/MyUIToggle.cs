@@ -221,7 +221,7 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
         {
             if (SwitchIcon)
             {
-               iconRenderer.GetComponent<Image>().sprite = icon2;
+               iconRenderer.sprite = icon2;
                 InfoBubble.transform.GetChild(0).GetComponent<TMP_Text>().text = "Coursebook";
             }
             else
@@ -234,7 +234,7 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
         {
             if (SwitchIcon)
             {
-               iconRenderer.GetComponent<Image>().sprite = icon1;
+               iconRenderer.sprite = icon1;
                 InfoBubble.transform.GetChild(0).GetComponent<TMP_Text>().text = "Workbook";
             }
             else
@@ -256,7 +256,7 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
             if (SwitchIcon)
             {
                 
-                iconRenderer.GetComponent<Image>().sprite = icon2;
+                iconRenderer.sprite = icon2;
             }
         }
         else
@@ -265,7 +265,7 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
             {
                 if (SwitchIcon)
                 {
-                    iconRenderer.GetComponent<Image>().sprite = icon1;
+                    iconRenderer.sprite = icon1;
                 }
             }
         }
@@ -310,7 +310,7 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
     {
         isToggled = false;
         if (SwitchIcon)
-            iconRenderer.GetComponent<Image>().sprite = icon1;
+            iconRenderer.sprite = icon1;
         iconRenderer.color = genericButtoninfo.normalIconColor;
         buttonRenderer.color = genericButtoninfo.normalButtonColor;
     }
@@ -319,7 +319,7 @@ public class MyUIToggle : MonoBehaviour, IInteractiveButton, IPointerEnterHandle
 
         isToggled =true;
         if(SwitchIcon)
-            iconRenderer.GetComponent<Image>().sprite = icon2;
+            iconRenderer.sprite = icon2;
         else
         {
             buttonRenderer.color = genericButtoninfo.toggledButtonColor;

@@ -25,7 +25,7 @@ public class TabController : MonoBehaviour
         // Each tab's label must be a TMP_Text on its first child.
         Tabs[selectedTab].transform.GetChild(0).GetComponent<TMP_Text>().color = Color.white;
         Pages[TabID].SetActive(true);
-        Tabs[TabID].transform.transform.localScale = Vector3.one;
+        Tabs[TabID].transform.localScale = Vector3.one;
         Tabs[TabID].texture = selectedTabTexture;
         Tabs[TabID].raycastTarget = false;
         Tabs[TabID].transform.GetChild(0).GetComponent<TMP_Text>().color = Color.black;

@@ -58,7 +58,6 @@ public class TweenLogoAnimation : MonoBehaviour
 
         yield return new WaitForSeconds(0.2f);
 
-        Pen.GetComponent<RectTransform>();
         // The tween's completion sets readyForNextStep, which the wait loop below polls.
         LeanTween.move(Pen, PenWayPoint1Position.anchoredPosition, penEnteringTime).setOnComplete(ConfirmNextStep).setDelay(0.5f);
 
