@@ -189,9 +189,9 @@ public class AnimationTests
         circles.ExecuteSceneTransitionAnimationEnter();
         triangle.ExecuteSceneTransitionAnimationEnter();
         Engine.Run(1.1f);
-        Vector2 At2(GameObject g) => ((RectTransform)g.transform).anchoredPosition;
+        Vector2 PositionOf(GameObject g) => ((RectTransform)g.transform).anchoredPosition;
         Assert.Equal("(-900.00, 60.00) (1000.00, 60.00) (10.00, 10.00, 10.00) (0.30, 0.30, 0.30) (-960.00, -540.00) (960.00, 540.00)",
-            $"{At2(curtains.plane1)} {At2(curtains.plane2)} {Scale(circles.c1.transform)} {Scale(circles.c2.transform)} {At2(triangle.plane1)} {At2(triangle.plane2)}");
+            $"{PositionOf(curtains.plane1)} {PositionOf(curtains.plane2)} {Scale(circles.c1.transform)} {Scale(circles.c2.transform)} {PositionOf(triangle.plane1)} {PositionOf(triangle.plane2)}");
         Assert.True(curtains.plane1.transform.eulerAngles == new Vector3(0, 0, 4));
         curtains.ExecuteSceneTransitionAnimationExit();
         circles.ExecuteSceneTransitionAnimationExit();
