@@ -62,9 +62,9 @@ public static class BookNavigation
         else
         {
             //check if there is a scene with the same path as ours
-            string currentSceneScene = LoadedModulePath;
+            string currentScenePath = LoadedModulePath;
             // Keeps the trailing '/' so that only scenes in the same folder match the prefix.
-            string backwardPathOfTheCurrentScene = currentSceneScene.Substring(0, currentSceneScene.LastIndexOf('/') + 1);
+            string backwardPathOfTheCurrentScene = currentScenePath.Substring(0, currentScenePath.LastIndexOf('/') + 1);
 
             //go forward one step and check anything that satifies our conditions.
             for (int i = currentSceneIndex + 1; i < SceneManager.sceneCountInBuildSettings; i++)
@@ -72,7 +72,7 @@ public static class BookNavigation
 
                 string theScenePath = SceneUtility.GetScenePathByBuildIndex(i);
 
-                if (theScenePath.Contains(backwardPathOfTheCurrentScene) && MyGameUtilities.CountCharsInPath(theScenePath, '/') == MyGameUtilities.CountCharsInPath(currentSceneScene, '/'))
+                if (theScenePath.Contains(backwardPathOfTheCurrentScene) && MyGameUtilities.CountCharsInPath(theScenePath, '/') == MyGameUtilities.CountCharsInPath(currentScenePath, '/'))
                 {
                     //we found as scene which has the same path as our current scene, now lets see if it is also a review scene.
                     foundSceneIndex = i;
@@ -132,16 +132,16 @@ public static class BookNavigation
         else
         {
             //check if there is a scene with the same path as ours
-            string currentSceneScene = LoadedModulePath;
+            string currentScenePath = LoadedModulePath;
             // Same folder prefix as in GetNextScene, including the trailing '/'.
-            string backwardPathOfTheCurrentScene = currentSceneScene.Substring(0, currentSceneScene.LastIndexOf('/') + 1);
+            string backwardPathOfTheCurrentScene = currentScenePath.Substring(0, currentScenePath.LastIndexOf('/') + 1);
 
             for (int i = currentSceneIndex - 1; i > 0; i--)
             {
 
                 string theScenePath = SceneUtility.GetScenePathByBuildIndex(i);
 
-                if (theScenePath.Contains(backwardPathOfTheCurrentScene)==true && MyGameUtilities.CountCharsInPath(theScenePath,'/')== MyGameUtilities.CountCharsInPath(currentSceneScene,'/'))
+                if (theScenePath.Contains(backwardPathOfTheCurrentScene)==true && MyGameUtilities.CountCharsInPath(theScenePath,'/')== MyGameUtilities.CountCharsInPath(currentScenePath,'/'))
                 {
                     //we found as scene which has the same path as our current scene, now lets see if it is also a review scene.
                     foundSceneIndex = i;
@@ -169,27 +169,27 @@ public static class BookNavigation
         //keep in mind that if we are in review mode then we must continue to live in review mode
 
 
-        string currentSceneScenePath = LoadedModulePath;
+        string currentScenePath = LoadedModulePath;
 
-        Debug.Log(currentSceneScenePath);
+        Debug.Log(currentScenePath);
 
         // Scene depth is read from the slash count: 6, 5 and 4 each have their own parent rule
         // below.
-        int countHowManySpecificCharactersInString = MyGameUtilities.CountCharsInPath(currentSceneScenePath, '/');
+        int countHowManySpecificCharactersInString = MyGameUtilities.CountCharsInPath(currentScenePath, '/');
 
         Debug.Log(countHowManySpecificCharactersInString);
         //we are in the main page we must be carefull to go to the correct unit page
         if (countHowManySpecificCharactersInString == 6)
         {
             //we want back to the previous sceen main page
-            currentSceneScenePath = currentSceneScenePath.Substring(0, currentSceneScenePath.LastIndexOf('/'))+".unity";
+            currentScenePath = currentScenePath.Substring(0, currentScenePath.LastIndexOf('/'))+".unity";
 
-            Debug.Log(currentSceneScenePath);
+            Debug.Log(currentScenePath);
 
             for (int i = SceneManager.sceneCountInBuildSettings - 1; i > 0 ; i--)
             {
 
-                if (SceneUtility.GetScenePathByBuildIndex(i) == currentSceneScenePath)
+                if (SceneUtility.GetScenePathByBuildIndex(i) == currentScenePath)
                 {
                     foundSceneIndex = i;
                     break;
@@ -202,16 +202,16 @@ public static class BookNavigation
         {
             //if we are in this scene then we are in lesson 3 scene
 
-            currentSceneScenePath = currentSceneScenePath.Substring(0, currentSceneScenePath.LastIndexOf('/'));
+            currentScenePath = currentScenePath.Substring(0, currentScenePath.LastIndexOf('/'));
             // Depth 5 parents live under a "Lessons" name, not "Units", so the name is swapped
             // before the lookup.
-            currentSceneScenePath = currentSceneScenePath.Replace("Units", "Lessons");
-            currentSceneScenePath += ".unity";
-            Debug.Log(currentSceneScenePath);
+            currentScenePath = currentScenePath.Replace("Units", "Lessons");
+            currentScenePath += ".unity";
+            Debug.Log(currentScenePath);
             Debug.Log("Assets/Scenes/WTG C1C2/Lessons 1-3/Lessons 1-3.unity");
             for (int i = SceneManager.sceneCountInBuildSettings - 1; i > 0; i--)
             {
-                if (SceneUtility.GetScenePathByBuildIndex(i) == currentSceneScenePath)
+                if (SceneUtility.GetScenePathByBuildIndex(i) == currentScenePath)
                 {
                     foundSceneIndex = i;
                     break;
