@@ -39,18 +39,18 @@ public class CaptionsManager : MonoBehaviour {
         // The left edge leaves room for the image width plus a 60-unit margin on a 1920-wide
         // layout.
         scrollableRect.offsetMin = new Vector2((1920f - width - 60f), scrollableRect.offsetMin.y);
-        RectTransform tempRect = this.GetComponent<RectTransform>();
+        RectTransform canvasRect = this.GetComponent<RectTransform>();
         
         // Images taller than 70% of the canvas are capped at that height and scroll. Shorter ones
         // get an area of their height plus 50.
-        if (height > (tempRect.rect.height * CanvasToScrollareaHeightRatio))
+        if (height > (canvasRect.rect.height * CanvasToScrollareaHeightRatio))
         {
-            scrollArea.offsetMax = new Vector2(scrollArea.offsetMax.x, -((1f - CanvasToScrollareaHeightRatio) * tempRect.rect.height));
+            scrollArea.offsetMax = new Vector2(scrollArea.offsetMax.x, -((1f - CanvasToScrollareaHeightRatio) * canvasRect.rect.height));
             return;
         }
         else
         {
-            scrollArea.offsetMax = new Vector2(scrollArea.offsetMax.x, -tempRect.rect.height + height + 50f);
+            scrollArea.offsetMax = new Vector2(scrollArea.offsetMax.x, -canvasRect.rect.height + height + 50f);
         }
 	}
 }

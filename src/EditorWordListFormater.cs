@@ -40,14 +40,14 @@ public class EditorWordListFormater : MonoBehaviour
         AllText = RawText.text;
 
         //split the all text into easily digestable sections
-        string[] temp = Regex.Split(AllText, "\n|\r|\r\n");
+        string[] lines = Regex.Split(AllText, "\n|\r|\r\n");
 
         //fill AllLines array
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < lines.Length; i++)
         {
-            if (temp[i] != string.Empty)
+            if (lines[i] != string.Empty)
             {
-                AllLines.Add(temp[i]);
+                AllLines.Add(lines[i]);
             }
         }
 
@@ -196,14 +196,14 @@ public class EditorWordListFormater : MonoBehaviour
         AllText = sortedWordListNew.text;
 
         //split the all text into easily digestable sections
-        string[] temp = Regex.Split(AllText, "\n|\r|\r\n");
+        string[] lines = Regex.Split(AllText, "\n|\r|\r\n");
 
         //fill AllLines array
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < lines.Length; i++)
         {
-            if (temp[i] != string.Empty)
+            if (lines[i] != string.Empty)
             {
-                AllLines.Add(temp[i]);
+                AllLines.Add(lines[i]);
             }
         }
 

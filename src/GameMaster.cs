@@ -255,7 +255,7 @@ public class GameMaster : MonoBehaviour
                 // sets when the tools are hidden. Both places must change together.
                 GameCanvas.transform.GetChild(0).GetComponent<RectTransform>().offsetMin = new Vector2(GameCanvas.transform.GetChild(0).GetComponent<RectTransform>().offsetMin.x, 50f);
 
-                PopUpCanvasImage.GetComponent<RectTransform>().offsetMin = new Vector2(PopUpCanvasImage.GetComponent<RectTransform>().offsetMin.x, 56f);
+                PopUpCanvasImage.offsetMin = new Vector2(PopUpCanvasImage.offsetMin.x, 56f);
 
                 moduleLinks.GameCanvasScrollBar.GetComponent<RectTransform>().offsetMin = new Vector2(moduleLinks.GameCanvasScrollBar.GetComponent<RectTransform>().offsetMin.x, 72f);
 
@@ -277,8 +277,8 @@ public class GameMaster : MonoBehaviour
                     {
                         // When there is no game canvas, the layout is read from the third root
                         // object of the page scene, so that scene's root order matters.
-                        RectTransform temp = pageManager.gameObject.scene.GetRootGameObjects()[2].transform.GetChild(0).GetComponent<RectTransform>();
-                        temp.offsetMin = new Vector2(temp.offsetMin.x, 92.5f);
+                        RectTransform layoutRect = pageManager.gameObject.scene.GetRootGameObjects()[2].transform.GetChild(0).GetComponent<RectTransform>();
+                        layoutRect.offsetMin = new Vector2(layoutRect.offsetMin.x, 92.5f);
 
                     }
 
@@ -805,10 +805,10 @@ public class GameMaster : MonoBehaviour
 
         }
     }
-    public void ResizeSocket(float val)
+    public void ResizeSocket(float width)
     {
         // Only the socket width is tweened; the height stays at 158.
-        timerButton.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(val, 158);
+        timerButton.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(width, 158);
     }
     void DisableOrEnableNextButtonIfAtLastPage()
     {
@@ -945,7 +945,7 @@ public class GameMaster : MonoBehaviour
             // branch restores them.
             uiInteractionGroupRect.anchoredPosition = Vector2.up * 66.65967f;
 
-            PopUpCanvasImage.GetComponent<RectTransform>().offsetMin = new Vector2(PopUpCanvasImage.GetComponent<RectTransform>().offsetMin.x, 132.9f);
+            PopUpCanvasImage.offsetMin = new Vector2(PopUpCanvasImage.offsetMin.x, 132.9f);
             if (GameCanvas != null)//regular scene manager
             {
                 if (isSceneATask)
@@ -976,7 +976,7 @@ public class GameMaster : MonoBehaviour
             whiteBoardPanelRect.anchoredPosition = Vector2.down * 100;
             uiInteractionGroupRect.anchoredPosition = Vector2.down * 11;
 
-            PopUpCanvasImage.GetComponent<RectTransform>().offsetMin = new Vector2(PopUpCanvasImage.GetComponent<RectTransform>().offsetMin.x, 56f);
+            PopUpCanvasImage.offsetMin = new Vector2(PopUpCanvasImage.offsetMin.x, 56f);
             if (GameCanvas != null)
             {
                 if (isSceneATask)
@@ -1006,8 +1006,8 @@ public class GameMaster : MonoBehaviour
                 // This guard covers an empty module list from a page that has no game canvas.
                 if (moduleLogic.Count > 0 && moduleLogic[0].ReturnModuleType() == Modules.Contents)
                 {
-                    RectTransform temp = pageManager.gameObject.scene.GetRootGameObjects()[2].transform.GetChild(0).GetComponent<RectTransform>();
-                    temp.offsetMin = new Vector2(temp.offsetMin.x, 92.5f);
+                    RectTransform layoutRect = pageManager.gameObject.scene.GetRootGameObjects()[2].transform.GetChild(0).GetComponent<RectTransform>();
+                    layoutRect.offsetMin = new Vector2(layoutRect.offsetMin.x, 92.5f);
 
                 }
             }

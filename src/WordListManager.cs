@@ -508,9 +508,9 @@ public class WordListManager : MonoBehaviour
     /// <summary>
     /// Only the blind's height is animated; the width stays fixed.
     /// </summary>
-    void UpdateHeight(float val)
+    void UpdateHeight(float height)
     {
-        Blinds.sizeDelta = new Vector2(536.73f, val);
+        Blinds.sizeDelta = new Vector2(536.73f, height);
     }
 
 
