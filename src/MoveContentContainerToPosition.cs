@@ -24,7 +24,7 @@ public class MoveContentContainerToPosition : MonoBehaviour
             // moves to 300.
             maxValueContainerCanBeMoved = ContentContainerHeight - WindowHeight;
             float targetHeight = heightInPercentage * maxValueContainerCanBeMoved;
-            contentContainer.GetComponent<RectTransform>().anchoredPosition = Vector2.up * targetHeight;
+            contentContainer.anchoredPosition = Vector2.up * targetHeight;
         }
     }
 }
