@@ -27,10 +27,10 @@ public class ConvertTxtToBinary : MonoBehaviour
     {
         // The relative path resolves against the process working directory, and FileMode.Create
         // overwrites any earlier file.
-        BinaryWriter WriteLocationData = new BinaryWriter(File.Open("Abba.bin",FileMode.Create));
+        BinaryWriter writer = new BinaryWriter(File.Open("Abba.bin",FileMode.Create));
         byte[] bytes = System.Text.Encoding.Unicode.GetBytes(AllTheText);
-        WriteLocationData.Write(bytes);
-        WriteLocationData.Close();
+        writer.Write(bytes);
+        writer.Close();
     }
     
     

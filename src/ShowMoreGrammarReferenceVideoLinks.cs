@@ -26,11 +26,11 @@ public class ShowMoreGrammarReferenceVideoLinks : MonoBehaviour
     public void SetupModuleLinks(GameMaster theGameMaster)
     {
         gameMaster = theGameMaster;
-        SettingsManager sm = gameMaster.GetComponent<SettingsManager>();
+        SettingsManager settingsManager = gameMaster.GetComponent<SettingsManager>();
 
         // 20 counts as the default scroll speed, so a ScrollRect is only changed when the setting
         // differs. Needs a ScrollRect on the first child of ScrollAreaRect.
-        if (ScrollAreaRect && sm.scrollSpeed != 20)
+        if (ScrollAreaRect && settingsManager.scrollSpeed != 20)
         {
             ScrollAreaRect.transform.GetChild(0).GetComponent<ScrollRect>().scrollSensitivity = gameMaster.GetComponent<SettingsManager>().scrollSpeed;
         }
