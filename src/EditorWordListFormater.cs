@@ -40,14 +40,14 @@ public class EditorWordListFormater : MonoBehaviour
         AllText = RawText.text;
 
         //split the all text into easily digestable sections
-        string[] temp = Regex.Split(AllText, "\n|\r|\r\n");
+        string[] lines = Regex.Split(AllText, "\n|\r|\r\n");
 
         //fill AllLines array
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < lines.Length; i++)
         {
-            if (temp[i] != string.Empty)
+            if (lines[i] != string.Empty)
             {
-                AllLines.Add(temp[i]);
+                AllLines.Add(lines[i]);
             }
         }
 
@@ -79,7 +79,7 @@ public class EditorWordListFormater : MonoBehaviour
 
                 char lastLetter = ' ';
 
-                for (int i2 = 0; i2 < AllLines[i].Length; i2++)
+                for (int j = 0; j < AllLines[i].Length; j++)
                 {
 
                     if (System.Convert.ToInt16(tempStr[0]) > 900 && tempStr[0] != '’' && tempStr[0] != '‘' && tempStr[0] != '’')
@@ -146,21 +146,21 @@ public class EditorWordListFormater : MonoBehaviour
 
         }
 
-        FileInfo g = new FileInfo("Assets/TextFiles/Raw Wordlist/" + newFileName);
+        FileInfo file = new FileInfo("Assets/TextFiles/Raw Wordlist/" + newFileName);
         try
         {
             // this statement will check if this file exists
-            if (g.Exists)
+            if (file.Exists)
             {
                 // this statement will delete the existing file  
-                g.Delete();
+                file.Delete();
             }
             //here we create the file
-            using (StreamWriter w = g.CreateText())
+            using (StreamWriter writer = file.CreateText())
             {
-                for (int i3 = 0; i3 < AllLines.Count; i3++)
+                for (int i = 0; i < AllLines.Count; i++)
                 {
-                    w.WriteLine(AllLines[i3]);
+                    writer.WriteLine(AllLines[i]);
                 }
             }
         }
@@ -196,14 +196,14 @@ public class EditorWordListFormater : MonoBehaviour
         AllText = sortedWordListNew.text;
 
         //split the all text into easily digestable sections
-        string[] temp = Regex.Split(AllText, "\n|\r|\r\n");
+        string[] lines = Regex.Split(AllText, "\n|\r|\r\n");
 
         //fill AllLines array
-        for (int i = 0; i < temp.Length; i++)
+        for (int i = 0; i < lines.Length; i++)
         {
-            if (temp[i] != string.Empty)
+            if (lines[i] != string.Empty)
             {
-                AllLines.Add(temp[i]);
+                AllLines.Add(lines[i]);
             }
         }
 
@@ -231,21 +231,21 @@ public class EditorWordListFormater : MonoBehaviour
 
         string fileName2 = "sortedWordlist2.txt";
 
-        FileInfo g = new FileInfo("Assets/TextFiles/Raw Wordlist/" + fileName2);
+        FileInfo file = new FileInfo("Assets/TextFiles/Raw Wordlist/" + fileName2);
         try
         {
             // this statement will check if this file exists
-            if (g.Exists)
+            if (file.Exists)
             {
                 // this statement will delete the existing file  
-                g.Delete();
+                file.Delete();
             }
             //here we create the file
-            using (StreamWriter w = g.CreateText())
+            using (StreamWriter writer = file.CreateText())
             {
                 for (int i = 0; i < AllLines.Count; i++)
                 {
-                    w.WriteLine(AllLines[i]);
+                    writer.WriteLine(AllLines[i]);
                 }
             }
         }
